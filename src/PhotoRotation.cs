@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PhotoRotation : MonoBehaviour {
+public GameObject platformRotation;
+public float speed=0.1f;
+public float lastDelta;
+ public virtual void Update(){
+	if((Input.touchCount==1)&&(Input.GetTouch(0).phase == TouchPhase.Moved))
+		{
+			var pos = Input.GetTouch(0).deltaPosition;
+			var degree=platformRotation.transform.localRotation.eulerAngles.y-pos.x*speed;
+			var localRot = platformRotation.transform.localRotation;
+			var rot = localRot.eulerAngles;
+			rot.y = degree;
+			localRot.eulerAngles=rot;
+
+
+			platformRotation.transform.localRotation = localRot;
+			lastDelta= pos.x*speed;
+		}
+		else
+		  	{
+			var degree1=platformRotation.transform.localRotation.eulerAngles.y-lastDelta;
+			var localRot1 = platformRotation.transform.localRotation;
+			var rot1 = localRot1.eulerAngles;
+			rot1.y = degree1;
+			localRot1.eulerAngles=rot1;
+
+
+			platformRotation.transform.localRotation = localRot1;
+			lastDelta=Mathf.Lerp(lastDelta,0,Time.deltaTime*5);
+			}
+ }
+}

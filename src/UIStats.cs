@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Random = System.Random;
+using Boo.Lang;
+using UnityEngine.UI;
+
+[Serializable]
+public class UIStats : MonoBehaviour 
+{
+	public Text[] 	txt;
+
+	public virtual void UpdateValue()
+	{
+		// timePlayed is in seconds, so 5400 shows "2 h 30 m" because hours are rounded.
+		txt[0].text = "" + Mathf.RoundToInt(Stats.timePlayed/60/60) + " h " + Mathf.RoundToInt(Stats.timePlayed/60%60) + " m";
+		txt[1].text = "" + Stats.gamePlayed;
+		txt[2].text = "" + Stats.crash;
+		txt[3].text = "" + Stats.spendCash;
+		txt[4].text = "" + Stats.spendGold;
+		txt[5].text = "" + Stats.damageBike;
+		// Index 7 gets best score and 6 gets level score.
+		txt[7].text = "" + Stats.GetAvaregeBestScore();
+		txt[6].text = "" + Stats.GetAvaregeLevelScore();
+	}
+
+}
