@@ -9,7 +9,7 @@ public class PlayerData : MonoBehaviour
 	/// <summary>
 	/// Empty entry point; this component holds no data or behaviour.
 	/// </summary>
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
    }

@@ -45,9 +45,9 @@ public class UISkills : MonoBehaviour
                 value[i].color      = new Color32(0,255,73,255);
 
                 // Level 0 is greyed out, and both 0 and 6 dim the lock to half alpha.
-                if (Skills.skills[i] == 0 || Skills.skills[i] == 6)
+                if (Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Skills.skills[i]) == 0 || Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Skills.skills[i]) == 6)
                 {
-                    if (Skills.skills[i] == 0)
+                    if (Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Skills.skills[i]) == 0)
                         value[i].color  = new Color32(175,182,177,255);
 
 
