@@ -99,9 +99,12 @@ public class Settings : MonoBehaviour
     Server.updateValue("countMission","0");
     Player.cash=15000;
     Player.gold=3;
+    // setStringBArticle writes by position and kept the articles bought past the first two: cleared first.
+    Player.bArticle.Clear();
     Player.setStringBArticle("61|51");
     Player.completedMission=0;
-    for(int p=1;p<7;p++)
+    // All seven bikes (BIKE_7 too, as Player and FirstSplash keep it); p<7 left bike 7 worn.
+    for(int p=1;p<8;p++)
 	PlayerPrefs.SetString("BIKE_"+p,Crypt.Encrypt("100"));
     Player.scoreUpdate=0;
     Player.buyItemByCash(0);

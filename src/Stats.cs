@@ -83,8 +83,8 @@ public class Stats : MonoBehaviour
 
 	public static void updateConfig()
         {
-	 if((gamePlayed==0)||(timePlayed==0))
-	 LoadConfig();
+	 // Player.check loads the stats at launch. A reload here while gamePlayed or timePlayed was 0
+	 // threw away the count just made, so the first game and crash were lost: dropped.
 	  string[] lines = new string[1];
 	  timePlayed+=Time.time-defTime;
 	  defTime=Time.time;

@@ -32,7 +32,7 @@ namespace UnityEngine
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
 
-		internal void CopyPoseTo(Transform t)
+		internal virtual void CopyPoseTo(Transform t)
 		{
 			t.localPosition = localPosition; t.localRotation = localRotation; t.localScale = localScale;
 		}
@@ -98,5 +98,12 @@ namespace UnityEngine
 		public Vector2 anchoredPosition;
 		public Vector2 sizeDelta;
 		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
+
+		internal override void CopyPoseTo(Transform t)
+		{
+			base.CopyPoseTo(t);
+			((RectTransform)t).anchoredPosition = anchoredPosition;
+			((RectTransform)t).sizeDelta = sizeDelta;
+		}
 	}
 }
