@@ -307,12 +307,13 @@ public class AddItems : MonoBehaviour
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			controlPrefabItem = (ControlPrefabItem)gameObject.GetComponent("ControlPrefabItem");
 			// Catalog slots are numbered from 1 while j starts at 0. The slot number is mapped to
-			// an item ID, and the price and image are then looked up by that ID.
+			// an item ID and the image is looked up by that ID; the price is looked up by the slot,
+			// as getItemPrice reads it (asked with the ID, a card showed another item's price).
 			string itemID = this.shop.getItemID((j + 1).ToString());
 			controlPrefabItem.numItem = UnityBuiltins.parseInt(itemID);
 			Texture2D texture = this.shop.getItemImage(itemID);
 			controlPrefabItem.image = Sprite.Create(texture, new Rect(0f, 0f, (float)texture.width, (float)texture.height), new Vector2(0.5f, 0.5f));
-			controlPrefabItem.price = UnityBuiltins.parseInt(this.shop.getItemPrice(itemID));
+			controlPrefabItem.price = UnityBuiltins.parseInt(this.shop.getItemPrice((j + 1).ToString()));
 			RectTransform imageRect = (RectTransform)controlPrefabItem.imageBox.transform.GetComponent(typeof(RectTransform));
 			Debug.Log((string)RuntimeServices.op_Addition(string.Empty, imageRect.rect.width));
 			// Items are laid out in rows of three. Column c = j % 3 is offset by 0.088*W +

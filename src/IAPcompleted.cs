@@ -15,7 +15,8 @@ public class IAPcompleted : MonoBehaviour
 		if(PlayerPrefs.HasKey("CashIAP"))
 		    {
 		    Player.cash=Player.cash+PlayerPrefs.GetInt("CashIAP");
-		    Player.buyItemByGold(0);
+		    // Saves the cash and sends it to the server; the gold call here sent the gold and left the server's cash behind.
+		    Player.buyItemByCash(0);
 		    PlayerPrefs.DeleteKey("CashIAP");
 		    Debug.Log("CashIAP");
 		    }

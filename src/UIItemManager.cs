@@ -43,7 +43,8 @@ public class UIItemManager: MonoBehaviour {
 
 	public virtual void Update() {
 		if (PlayerPrefs.HasKey("BuyingBMX24") && PlayerPrefs.HasKey("BMX24") && Crypt.Decrypt(PlayerPrefs.GetString("BMX24")) == "yes") {
-			Player.bArticle.Add("70");
+			// A click with BMX24 already set has added "70"; it was added here a second time.
+			if (!Player.checkBArticle("70")) Player.bArticle.Add("70");
 			items[this.VBikeNum].@lock.SetActive(false);
 			Player.buyItemByCash(0);
 			Server.updateValue("articles", Player.getStringBArticle());

@@ -39,6 +39,8 @@ public class UIStrength : MonoBehaviour
 		float interval 		= 3600 - UnityBuiltins.parseFloat((100-Player.GetCurrentStrength()) * 10 / koef)*3.6f;
 		
 		((UITimer)timer_panel.GetComponent(typeof(UITimer))).interval 		= interval;
+		// UITimer.Update counts only an active timer; without this the repair timer never ran.
+		((UITimer)timer_panel.GetComponent(typeof(UITimer))).active 		= true;
 	}
 
 	public virtual void goldFast()
