@@ -21,7 +21,9 @@ public class Damage : MonoBehaviour {
 		if(Application.isMobilePlatform)UnityEngine.Analytics.Analytics.CustomEvent("Damage", dicEx);
 		}
 		
+	// The callers' name for bd(), which nothing called: UpdateDamage was left empty.
 	public virtual void UpdateDamage () {
+		bd();
 	}
 		
 }

@@ -86,22 +86,30 @@ namespace UnityEngine
 			return copy;
 		}
 
-		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
-			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(object) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					object v = f.GetValue(from);
-					if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
-					else if (v is Object[] arr)
-					{
-						var a = (Object[])arr.Clone();
-						for (int i = 0; i < a.Length; i++)
-							if (!ReferenceEquals(a[i], null) && map.TryGetValue(a[i], out Object m)) a[i] = m;
-						v = a;
-					}
-					f.SetValue(to, v);
-				}
+					f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
+
+		// The scripts' own [Serializable] classes, and arrays of them, are copied with the object as
+		// the engine's serializer does, so a clone does not share them with its original.
+		static object CopyValue(object v, Dictionary<Object, Object> map)
+		{
+			if (v is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : v;
+			if (v is Array arr && (arr is Object[] || Own(arr.GetType().GetElementType())))
+			{
+				var a = (Array)arr.Clone();
+				for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map), i);
+				return a;
+			}
+			if (v == null || !Own(v.GetType())) return v;
+			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
+			CopyFields(v, copy, map);
+			return copy;
+		}
+
+		static bool Own(Type t) { return t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t); }
 	}
 }
