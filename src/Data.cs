@@ -99,7 +99,7 @@ public class parse : MonoBehaviour
             firstUpdate += 1;
         }
         // Y writes the file and then rewrite appends the " !" markers. T does the same for the
-        // camera file, then leaves NameBase pointing at the camera file.
+        // camera file, then points NameBase back at the bike file for a later Y.
         if (Input.GetKey(KeyCode.Y))
         {
             write();
@@ -108,8 +108,10 @@ public class parse : MonoBehaviour
         }
         else if(Input.GetKey(KeyCode.T) && !cont.Wrap){
 			writeCam ();
+			string bikeName = NameBase;
 			NameBase = NameCam;
 			rewrite ();
+			NameBase = bikeName;
 			Debug.Log ("WriteCam");
 		}
         else if (cont.Wrap == false && handSet == false && cont.ScreenShots == false)

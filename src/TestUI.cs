@@ -120,11 +120,11 @@ public class TestUI : MonoBehaviour
 	{
 		if (lowQuality.isOn)
 		{
-			PlayerPrefs.SetInt("Quality", 1);
+			PlayerPrefs.SetInt("Quallity", 1);
 		}
 		else
 		{
-			PlayerPrefs.SetInt("Quality", 0);
+			PlayerPrefs.SetInt("Quallity", 0);
 		}
 	}
 
@@ -182,7 +182,7 @@ public class TestUI : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("Bike", 1);
 		}
-		if (PlayerPrefs.HasKey("Leg"))
+		if (!PlayerPrefs.HasKey("Leg"))
 		{
 			PlayerPrefs.SetInt("Leg", 1);
 		}
