@@ -302,11 +302,14 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
 
     /// <summary>
     /// This fills slot `place` with tricks scaled to `level`, the player's rating as an integer.
-    /// Bands are &lt;3, &lt;6, &lt;10, &lt;15, &lt;20, &lt;40 and &lt;=50. No tricks are set for a
-    /// level above 50. It also bumps the shared score targets and clears the slot's completed flag.
+    /// Bands are &lt;3, &lt;6, &lt;10, &lt;15, &lt;20, &lt;40 and &lt;=50; a level above 50 draws from
+    /// the last band. It also bumps the shared score targets and clears the slot's completed flag.
     /// </summary>
     public virtual void GenerateMission(int place, int level)
     {
+        // Player.UpdatePlayerRaiting allows rank 51: above 50 no trick was drawn and the retry
+        // below recursed without end.
+        level = System.Math.Min(level, 50);
         // The trick slots are cleared first because the save and display code read tricks up to
         // the first zero after index 0. Leftover values from an earlier mission would otherwise
         // stay in the list.

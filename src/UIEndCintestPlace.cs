@@ -69,32 +69,28 @@ int botCount = 11;
 for(int i = 0; i < botCount; i++)
  {
   string botPath = "/data/contest[@id=\""+contestID+"\"]/BotList/login[@num=\""+i+"\"]";
-  botLogins[i].text = parse.getValue(botPath);
-  botScore[i].text = parse.getAttributes(botPath,"score");
+  int score = int.Parse(parse.getAttributes(botPath,"score"));
+  bool beaten = score < playerScore || i == 0 && score <= playerScore;
 
-  if(i > 0)
+  // The player takes the row of the first bot scoring less (or no more, at the top), so place i+1,
+  // with that slot's prize plus a random 0 to 99; that bot and those below move one row down and
+  // the last leaves the list. Below every bot the player takes the last row, place 12. (The player
+  // was written over bot i-1 instead: one place too high, and that bot left the list.)
+  if(curPlace == -1 && (beaten || i == botCount-1))
   {
-   // The player takes slot i-1 when they sit between bot i-1 and bot i. At i == 1 they also take
-   // first place when they are at or above the top bot. The prize is that slot's prize plus a
-   // random 0 to 99.
-   if(int.Parse(botScore[i].text) < playerScore && int.Parse(botScore[i-1].text) >= playerScore || i == 1 && int.Parse(botScore[i-1].text) <= playerScore)
-   {
-    botScore[i-1].text = playerScore+"";
-    botLogins[i-1].text = Player.login;
-    string placePath = "/data/contest[@id=\""+contestID+"\"]/BotList/login[@num=\""+(i-1)+"\"]";
-    prize = int.Parse(parse.getAttributes(placePath,"prize"))+Random.Range(0,100);
-    curPlace = i;
-    Debug.Log("Place "+i);
-   }else if(curPlace == -1 && i == botCount-1)
-   {
-    botScore[i].text = playerScore+"";
-    botLogins[i].text = Player.login;
-    prize = int.Parse(parse.getAttributes(botPath,"prize"))+Random.Range(0,100);
-    curPlace = i+1;
-    Debug.Log("Place "+curPlace);
-   }//end if else
+   botScore[i].text = playerScore+"";
+   botLogins[i].text = Player.login;
+   prize = int.Parse(parse.getAttributes(botPath,"prize"))+Random.Range(0,100);
+   curPlace = beaten ? i+1 : i+2;
+   Debug.Log("Place "+curPlace);
   }//end if
 
+  int row = curPlace == -1 ? i : i+1;
+  if(row < botCount)
+  {
+   botLogins[row].text = parse.getValue(botPath);
+   botScore[row].text = score+"";
+  }//end if
  }//end for
 
 }//end load contest info

@@ -144,8 +144,8 @@ public class UILocalContest: MonoBehaviour {
 		}
 		else {
 			Debug.Log("create");
+			// createContest ends in loadContest; a second call here made every card twice.
 			this.createContest();
-			this.loadContest();
 		}
 	}
 
