@@ -148,6 +148,8 @@ public class GOB : MonoBehaviour
 	public virtual void CreateRoom(string IDenemy, string location)
 	{
 		string roomId = Server.GOBApi.createRoom(IDenemy, location);
+		// The new room id is stored before the invite, which names the room by RoomID.
+		PlayerPrefs.SetString("RoomID",roomId);
 		Server.GOBApi.addPlayer(IDenemy);
 		Debug.Log("Add player in room" + IDenemy);
 		dataRoom[0].login = Player.login;
@@ -155,7 +157,6 @@ public class GOB : MonoBehaviour
 		// Rooms.IDRooms holds three slots; countRoom past 2 would index beyond them.
 		Rooms.IDRooms[Rooms.countRoom]=roomId;
 		Rooms.countRoom++;
-		PlayerPrefs.SetString("RoomID",roomId);
 		Debug.Log("Room id  " + roomId);
 		PlayerPrefs.SetInt("lastRun",-1);
 		getInfo();
@@ -461,8 +462,13 @@ public class GOB : MonoBehaviour
 		else
 		{
 			resultText.text = "You win! " + "\n" + " + 70 coins";
-			Player.buyItemByCash(-70);
-			Player.changeCompletedMission(1);
+			// The win is paid once: GOBPaid keeps the room paid for, so opening it again pays nothing.
+			if (PlayerPrefs.GetString("GOBPaid") != PlayerPrefs.GetString("RoomID"))
+			{
+				Player.buyItemByCash(-70);
+				Player.changeCompletedMission(1);
+			}
+			PlayerPrefs.SetString("GOBPaid", PlayerPrefs.GetString("RoomID"));
 		}
 		Dictionary<string, object> customParams = new Dictionary<string, object>(); 
 		customParams.Add ("End game", 1);
@@ -480,6 +486,8 @@ public class GOB : MonoBehaviour
 		PlayerPrefs.SetInt("GOBPlay", 0);
 		PlayerPrefs.SetInt("RoomID", 0);
 		PlayerPrefs.SetInt("EnableBot", 0);
+		// The next game in a room of the same id (the bot's "-1") is paid again.
+		PlayerPrefs.DeleteKey("GOBPaid");
 		for (int i = 0; i < 4; i++)
 		{
 			dataRoom[i].login = string.Empty;

@@ -39,6 +39,8 @@ public class GOBot : MonoBehaviour {
 		BOT.agree[0] = 1;
 		BOT.scores[0] = 0;
 		BOT.scores[1] = 0;
+		// The room is the bot's from now on (GOB.Start, UIGOB.ChangeObject read EnableBot); nothing else set it.
+		PlayerPrefs.SetInt("EnableBot", 1);
 
 		Debug.Log("Create room bot");
 		this.setAgree(1);
@@ -73,6 +75,9 @@ public class GOBot : MonoBehaviour {
 
 		XmlDocument doc = new XmlDocument();
 
+		// The name base is the server's (Server.downloadBaseOfBotName), kept here once downloaded.
+		if (!System.IO.File.Exists(Application.persistentDataPath + "/bot_name_base_local.xml"))
+			System.IO.File.WriteAllText(Application.persistentDataPath + "/bot_name_base_local.xml", Server.downloadBaseOfBotName());
 	    doc.Load (Application.persistentDataPath + "/bot_name_base_local.xml");
 		
 		string str = doc.SelectSingleNode ("/data/login/name[@num=\""+num+"\"]").InnerText;
@@ -139,7 +144,8 @@ public class GOBot : MonoBehaviour {
 
 		string[] words = trick.Split(new string[]{"|"}, StringSplitOptions.None);
 
-		if(object.Equals(words[0], 0) && words.Length < 3){
+		// A line of no jump and one air trick is always landed; words[0] is compared as the text it is.
+		if(words[0] == "0" && words.Length < 3){
 			StartCoroutine(sendResult("1", 0));
 		} 
 
@@ -162,8 +168,9 @@ public class GOBot : MonoBehaviour {
 		int countPlayers = BOT.players.length;
 
 		while(falseRun == 0){					
-			// Slots whose entry equals 4 are skipped, and the index wraps around the player count.
-			if(object.Equals(BOT.players[(RunNow + valRun) % countPlayers], 4)) valRun++;
+			// Seats with four letters are out and skipped (scores, not the players' ids, hold the
+			// letters), and the index wraps around the player count.
+			if(object.Equals(BOT.scores[(RunNow + valRun) % countPlayers], 4)) valRun++;
 
 			else falseRun = 1;
 		}
@@ -196,7 +203,12 @@ public class GOBot : MonoBehaviour {
 	}
 
 	public IEnumerator setTrick(string trick){
-		if(trick == "0") nextRun(BOT.run);
+		// "0": the player set no trick. The turn passes on (nextRun's result was dropped), to the
+		// bot, which sets one, as at the end of a round.
+		if(trick == "0") {
+			BOT.run = nextRun(BOT.run);
+			if(BOT.run == 0) this.selectTrick();
+		}
 		else {
 			BOT.currentTrick = trick;
 			BOT.countResult = 1; 

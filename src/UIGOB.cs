@@ -143,12 +143,12 @@ public class UIGOB : MonoBehaviour {
 	}
 
 	public void IviteDontAgree() { 
-		string[] words = dataGCM.Split(new string[]{"_"}, StringSplitOptions.None);
-
-		PlayerPrefs.SetString("RoomID", words[1]); 
+		// dataGCM holds the room id alone (invite split the message), so it is not split again.
+		PlayerPrefs.SetString("RoomID", dataGCM); 
 		Server.GOBApi.setAgree(0);
 
-		LoadCurPrefs(countRoom);
+		// The open room's state comes back; countRoom is one past the last room.
+		LoadCurPrefs(curObject);
 	}
 	
 	public void UpdateRoom(string numRoom){
