@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 
@@ -63,10 +64,39 @@ public static class Game
 		return data;
 	}
 
+	// The server stand-in's value of the player on this device, waited for: updateValue is sent
+	// without waiting for the answer.
+	public static void ServerHas(string name, string value)
+	{
+		string got = null;
+		for (int i = 0; i < 100 && got != value; i++)
+		{
+			if (i > 0) Thread.Sleep(20);
+			var x = new XMLParse();
+			x.setXml(Server.checkLoginByDeviceID());
+			got = x.getValue("/data/" + name);
+		}
+		Xunit.Assert.Equal(value, got);
+	}
+
+	// A scene object under parent (a root when null); UI objects take a RectTransform.
+	public static GameObject Object(string name, Transform parent = null, bool active = true, bool rect = false)
+	{
+		var go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent);
+		go.SetActive(active);
+		return go;
+	}
+
 	public static T Add<T>(string name = null, Transform parent = null) where T : Component
 	{
-		var go = new GameObject(name ?? typeof(T).Name);
-		if (parent != null) go.transform.SetParent(parent);
-		return go.AddComponent<T>();
+		return Object(name ?? typeof(T).Name, parent).AddComponent<T>();
+	}
+
+	// A key pressed for one frame.
+	public static void Press(KeyCode key)
+	{
+		Input.keysDown.Add(key);
+		EngineHost.Frame();
 	}
 }

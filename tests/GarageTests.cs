@@ -1,46 +1,25 @@
 // J15-J21: the garage, the shops, repair, skills, purchases delivered and ads.
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class GarageTests
 {
-	static GameObject Go(string name, Transform parent = null, bool rect = false)
-	{
-		var go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent);
-		return go;
-	}
-
-	// The value the server holds for this device, once the game's updateValue calls have arrived.
-	static string ServerValue(string name, string expected)
-	{
-		string value = null;
-		for (int i = 0; i < 100 && value != expected; i++)
-		{
-			if (i > 0) Thread.Sleep(20);
-			var xml = new XMLParse();
-			xml.setXml(Server.checkLoginByDeviceID());
-			value = xml.getValue("/data/" + name);
-		}
-		return value;
-	}
 
 	// The card prefab of the bike, clothes and paint shops, and the scrolled list holding the cards.
 	static T ShopList<T>() where T : Component
 	{
-		GameObject card = Go("card", null, true);
+		GameObject card = Game.Object("card", null, true, true);
 		((RectTransform)card.transform).sizeDelta = new Vector2(100, 74);
 		card.AddComponent<ItemButton>();
 		Game.Add<Text>("title", card.transform);
 		Game.Add<Image>("bg", card.transform);
-		Game.Add<Text>("price", Go("buy", Go("lock", card.transform).transform).transform);
-		Go("active", card.transform);
+		Game.Add<Text>("price", Game.Object("buy", Game.Object("lock", card.transform).transform).transform);
+		Game.Object("active", card.transform);
 		var scroll = Game.Add<ScrollRect>("Scroll");
-		GameObject list = Go("List", Go("View", scroll.transform, true).transform, true);
+		GameObject list = Game.Object("List", Game.Object("View", scroll.transform, true, true).transform, true, true);
 		((RectTransform)list.transform).sizeDelta = new Vector2(700, 74);
 		T shop = list.AddComponent<T>();
 		shop.GetType().GetField("itemPrefab").SetValue(shop, card);
@@ -62,9 +41,9 @@ public class GarageTests
 		UIItemManager shop = ShopList<UIItemManager>();
 		shop.showModel = true;
 		shop.partNav = Nav();
-		shop.closedImage = Go("closed");
-		shop.msgVBIKE = Go("vip");
-		shop.items = Enumerable.Range(0, 7).Select(i => new item { name = "bike " + i, article = i == 6 ? "70" : "5" + i, price = (5000 * i).ToString(), forShowModel = Go("model " + i) }).ToArray();
+		shop.closedImage = Game.Object("closed");
+		shop.msgVBIKE = Game.Object("vip");
+		shop.items = Enumerable.Range(0, 7).Select(i => new item { name = "bike " + i, article = i == 6 ? "70" : "5" + i, price = (5000 * i).ToString(), forShowModel = Game.Object("model " + i) }).ToArray();
 		return shop;
 	}
 
@@ -73,8 +52,8 @@ public class GarageTests
 	{
 		UIItemManager shop = ShopList<UIItemManager>();
 		shop.material = shirt;
-		shop.closedImage = Go("closed");
-		shop.msgVBIKE = Go("vip");
+		shop.closedImage = Game.Object("closed");
+		shop.msgVBIKE = Game.Object("vip");
 		shop.items = new[] { "tshirt_black", "tshirt_red" }.Select((f, i) => new item { name = f, type = "tshirt", filename = f, article = "6" + (1 + 2 * i), price = (2000 * i).ToString(), forShowTexture = new Texture2D(1, 1) }).ToArray();
 		return shop;
 	}
@@ -99,7 +78,7 @@ public class GarageTests
 		Assert.Equal(1, Owned("52"));
 		Assert.False(bikes.items[2].@lock.activeSelf);
 		Assert.Equal(4, PlayerPrefs.GetInt("Bike"));
-		Assert.Equal("61|51|52", ServerValue("articles", "61|51|52"));
+		Game.ServerHas("articles", "61|51|52");
 		EngineHost.Run(() => Card(bikes, 1).click("SELECT"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Bike"));
 
@@ -114,8 +93,8 @@ public class GarageTests
 		clothes.helemet_mat = new Material();
 		clothes.fullface_mat = new Material();
 		clothes.tshirt_mat = new Material();
-		var helmet = Go("helmet");
-		var fullface = Go("fullface");
+		var helmet = Game.Object("helmet");
+		var fullface = Game.Object("fullface");
 		ChangeHelmet change = Game.Add<ChangeHelmet>();
 		change.helmet = helmet;
 		change.fullface = fullface;
@@ -191,7 +170,7 @@ public class GarageTests
 	static UICustomPaint PaintGarage(out Garage garage)
 	{
 		Camera cam = Game.Add<Camera>("Camera");
-		GameObject part = Go("1");
+		GameObject part = Game.Object("1");
 		part.tag = "partCollider";
 		part.transform.position = new Vector3(0, 0, 5);
 		part.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
@@ -200,7 +179,7 @@ public class GarageTests
 		garage.bikeEditor = Nav();
 		garage.personEditor = Game.Add<CharacterEditor>();
 		garage.personEditor.cam = cam.transform;
-		garage.personEditor.person = Go("Rider").transform;
+		garage.personEditor.person = Game.Object("Rider").transform;
 		garage.personEditor.person.position = new Vector3(0, 0, -10);
 		garage.Shop = Game.Add<Shop>();
 		garage.Shop.mat = new Material();
@@ -288,9 +267,9 @@ public class GarageTests
 		string data = Game.Registered();
 		PaintGarage(out Garage garage);
 		ControlPrefabItem prefab = Game.Add<ControlPrefabItem>("cardPrefab");
-		prefab.imageBox = Go("image", prefab.transform, true).AddComponent<Image>();
+		prefab.imageBox = Game.Object("image", prefab.transform, true, true).AddComponent<Image>();
 		prefab.text = Game.Add<Text>("text", prefab.transform);
-		AddItems items = Go("Content", null, true).AddComponent<AddItems>();
+		AddItems items = Game.Object("Content", null, true, true).AddComponent<AddItems>();
 		items.shop = garage.Shop;
 		items.prefabItem = prefab.gameObject;
 		EngineHost.Frames(3);
@@ -322,7 +301,7 @@ public class GarageTests
 		UIRepair repair = Game.Add<UIRepair>();
 		repair.costText = Game.Add<Text>("cost");
 		repair.goldCost = Game.Add<Text>("goldCost");
-		repair.timerPanel = Go("TimerPanel");
+		repair.timerPanel = Game.Object("TimerPanel");
 		repair.timer = Timer(repair.timerPanel);
 		return repair;
 	}
@@ -337,12 +316,12 @@ public class GarageTests
 		UIRepair repair = RepairPanel();
 		UIStrengthRect rect = Game.Add<UIStrengthRect>();
 		rect.namedBike = Game.Add<Text>("name");
-		rect.rect = (RectTransform)Go("bar", null, true).transform;
-		rect.buttonRepair = Go("repairButton");
-		rect.@lock = Go("lock");
+		rect.rect = (RectTransform)Game.Object("bar", null, true, true).transform;
+		rect.buttonRepair = Game.Object("repairButton");
+		rect.@lock = Game.Object("lock");
 		rect.@lock.SetActive(false);
 		rect.repair = repair;
-		GameObject panel = Go("panel", rect.transform);
+		GameObject panel = Game.Object("panel", rect.transform);
 		EngineHost.Frame();
 		Assert.Equal("Repair bike: 250?", repair.costText.text);
 		Assert.Equal("3", repair.goldCost.text);
@@ -378,9 +357,9 @@ public class GarageTests
 		EngineHost.Run(() => Player.changeBikeStatus(40));
 		UIRepair repair = RepairPanel();
 		UIStrength bar = Game.Add<UIStrength>();
-		bar.line_elements = Enumerable.Range(0, 8).Select(i => Go("line " + i)).ToArray();
-		bar.repair_btn = Go("repair");
-		bar.timer_panel = Go("barTimer");
+		bar.line_elements = Enumerable.Range(0, 8).Select(i => Game.Object("line " + i)).ToArray();
+		bar.repair_btn = Game.Object("repair");
+		bar.timer_panel = Game.Object("barTimer");
 		UITimer barTimer = Timer(bar.timer_panel);
 		bar.timer_panel.SetActive(false);
 		EngineHost.Frame();
@@ -415,10 +394,10 @@ public class GarageTests
 		ui.value = new Text[20];
 		for (int i = 0; i < 2; i++)
 		{
-			Transform row = Go("row " + i).transform;
+			Transform row = Game.Object("row " + i).transform;
 			ui.value[i] = Game.Add<Text>("value", row);
-			Go("name", row);
-			Go("plus", row);
+			Game.Object("name", row);
+			Game.Object("plus", row);
 			Game.Add<Image>("lock", row);
 		}
 		return ui;
@@ -440,18 +419,18 @@ public class GarageTests
 		Assert.Equal("1", ui.value[0].text);
 		string skills = "1|0|0|0|0|1|1|0|0|0|1|0|0|1|1|0|1|0|0|0";
 		Assert.Contains("<skills>" + skills + "</skills>", Crypt.Decrypt(File.ReadAllText(data + "/skills.kod").Trim()));
-		Assert.Equal(skills, ServerValue("skills", skills));
+		Game.ServerHas("skills", skills);
 
 		// The ride applies the levels: a flat spin at level 5 costs 40% less and scores 30% more, once.
-		GameObject gui = Go("GUI");
+		GameObject gui = Game.Object("GUI");
 		gui.tag = "GUI";
 		ControllerStates cont = gui.AddComponent<ControllerStates>();
 		cont.enabled = false;
-		cont.tr = Go("Trick").AddComponent<Trick>();
+		cont.tr = Game.Object("Trick").AddComponent<Trick>();
 		cont.tr.enabled = false;
 		cont.tr.flatSpinEnergy = 10;
 		SkillOnGame skill = Game.Add<SkillOnGame>();
-		skill.sc = Go("Score").AddComponent<Score>();
+		skill.sc = Game.Object("Score").AddComponent<Score>();
 		skill.sc.enabled = false;
 		skill.sc.countScore = Enumerable.Repeat(100f, 22).ToArray();
 		skill.flatspin = 5;
@@ -496,8 +475,8 @@ public class GarageTests
 		Assert.Equal(13, Player.gold);
 		Assert.Equal(16000, Player.cash);
 		Assert.False(PlayerPrefs.HasKey("GoldIAP") || PlayerPrefs.HasKey("CashIAP"));
-		Assert.Equal("13", ServerValue("gold", "13"));
-		Assert.Equal("16000", ServerValue("cash", "16000"));
+		Game.ServerHas("gold", "13");
+		Game.ServerHas("cash", "16000");
 		Assert.Equal(new[] { "$0.99", "$4.99", "$1.99", "$9.99", "$2.99", "$0.99", "$9.99", "$4.99", "$1.99", "$2.99", "$2.99", "$3.99", "$3.99" }, cost.price.Select(t => t.text));
 		Assert.Equal(Crypt.Encrypt("yes"), PlayerPrefs.GetString("BMX24"));
 
@@ -505,7 +484,7 @@ public class GarageTests
 		EngineHost.Run(() => Player.buyItemByCash(-500));
 		Assert.Equal(17000, Player.cash);
 		UIStrength bar = Game.Add<UIStrength>();
-		bar.line_elements = Enumerable.Repeat(Go("line"), 8).ToArray();
+		bar.line_elements = Enumerable.Repeat(Game.Object("line"), 8).ToArray();
 		ShowRegularAds ads = Game.Add<ShowRegularAds>();
 		UIDeletePrice price = Game.Add<UIDeletePrice>();
 		EngineHost.Frames(2);
@@ -515,7 +494,7 @@ public class GarageTests
 
 	static UnityAds Ads()
 	{
-		GameObject go = Go("Ads");
+		GameObject go = Game.Object("Ads");
 		UnityAds ads = go.AddComponent<UnityAds>();
 		ads.manager = go.AddComponent<AdsManager>();
 		return ads;
@@ -527,7 +506,7 @@ public class GarageTests
 		Game.Registered();
 		FreedGold free = Game.Add<FreedGold>();
 		free.ads = Ads();
-		free.goldTimer = Timer(Go("Timer", Go("GoldTimer").transform));
+		free.goldTimer = Timer(Game.Object("Timer", Game.Object("GoldTimer").transform));
 		free.goldTimer.type = 1;
 		free.goldTimer.transform.parent.gameObject.SetActive(false);
 		EngineHost.Frame();

@@ -18,15 +18,7 @@ public class GobTests
 		public GOBot bot { get { return ui.mask.transform.GetChild(0).GetComponent<GOBot>(); } }
 	}
 
-	static GameObject Obj(Transform parent, string name = "o", bool active = true)
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		go.transform.SetParent(parent);
-		go.SetActive(active);
-		return go;
-	}
-
-	static Text Txt(Transform parent, string name = "t") { return Obj(parent, name).AddComponent<Text>(); }
+	static Text Txt(Transform parent, string name = "t") { return Game.Object(name, parent, true, true).AddComponent<Text>(); }
 
 	static PlayersData[] Seats(int n)
 	{
@@ -38,7 +30,7 @@ public class GobTests
 	static Menu BuildMenu()
 	{
 		// The prefab is an asset, not a scene object: it waits under an inactive holder.
-		Transform room = Obj(Obj(null, "assets", false).transform, "Room").transform;
+		Transform room = Game.Object("Room", Game.Object("assets", null, false, true).transform, true, true).transform;
 		GOBot bot = room.gameObject.AddComponent<GOBot>();
 		GOB g = room.gameObject.AddComponent<GOB>();
 		g.bot = bot;
@@ -48,26 +40,26 @@ public class GobTests
 		g.scoreText = new Text[4];
 		for (int i = 0; i < 4; i++)
 		{
-			Transform seat = Obj(room, "seat" + i).transform;
-			g.checkBox[i] = Obj(seat, "check");
+			Transform seat = Game.Object("seat" + i, room, true, true).transform;
+			g.checkBox[i] = Game.Object("check", seat, true, true);
 			g.loginText[i] = Txt(seat);
 			g.scoreText[i] = Txt(seat);
-			if (i < 3) g.delButton[i] = Obj(seat, "del");
+			if (i < 3) g.delButton[i] = Game.Object("del", seat, true, true);
 		}
-		g.waitRect = Obj(room, "wait");
-		g.playButton = Obj(room, "play");
+		g.waitRect = Game.Object("wait", room, true, true);
+		g.playButton = Game.Object("play", room, true, true);
 		g.playButtonText = Txt(g.playButton.transform);
 		g.trickText = Txt(room);
-		g.rectResult = Obj(room, "result", false);
+		g.rectResult = Game.Object("result", room, false, true);
 		GOBManager rooms = room.gameObject.AddComponent<GOBManager>();
 		rooms.buttons = new GameObject[3];
 		rooms.roomsText = new Text[3];
-		for (int i = 0; i < 3; i++) rooms.roomsText[i] = Txt((rooms.buttons[i] = Obj(room, "room" + i)).transform);
+		for (int i = 0; i < 3; i++) rooms.roomsText[i] = Txt((rooms.buttons[i] = Game.Object("room" + i, room, true, true)).transform);
 		g.resultText = Txt(g.rectResult.transform);
 		g.dataRoom = Seats(4);
 		g.resultSearch = Seats(10);
 		g.trick = new int[10];
-		MissionOnLevel m = Obj(room, "missions").AddComponent<MissionOnLevel>();
+		MissionOnLevel m = Game.Object("missions", room, true, true).AddComponent<MissionOnLevel>();
 		m.text = new Text[4];
 		m.completedMission = new bool[4];
 		m.curMission = new trickOnMission[4];
@@ -84,29 +76,29 @@ public class GobTests
 		ui.slides.enabled = false; // the carousel itself is J09's; only its curObject is read here
 		ui.scrollbar = Game.Add<Scrollbar>();
 		ui.prefab = room.gameObject;
-		ui.mask = Obj(null, "mask");
+		ui.mask = Game.Object("mask", null, true, true);
 		ui.locationRect = Game.Add<Image>();
-		ui.disActive = Obj(null, "disActive", false);
-		ui.notificationRect = Obj(null, "invite", false);
+		ui.disActive = Game.Object("disActive", null, false, true);
+		ui.notificationRect = Game.Object("invite", null, false, true);
 		Txt(ui.notificationRect.transform).text = "* invites you to a game";
 		ui.data = new[] { new roomsData { ID = "", TrickForGOB = "", NameTrickForGOB = "", BotTrick = "" } };
 		Game.Add<checkSMSG>().GOB = ui;
 
-		var s = Obj(null, "Search", false).AddComponent<UISearch>();
+		var s = Game.Object("Search", null, false, true).AddComponent<UISearch>();
 		s.inputField = Game.Add<InputField>();
 		s.results = new searchResult[3];
 		s.logins = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
 			s.results[i] = new searchResult { login = "", deviceID = "", online = "" };
-			s.logins[i] = Obj(s.transform, "row");
+			s.logins[i] = Game.Object("row", s.transform, true, true);
 			Txt(s.logins[i].transform, "username");
-			Txt(Obj(s.logins[i].transform, "online").transform, "value");
+			Txt(Game.Object("online", s.logins[i].transform, true, true).transform, "value");
 		}
-		s.noresult = Obj(s.transform, "noresult");
+		s.noresult = Game.Object("noresult", s.transform, true, true);
 		s.GC = Game.Add<UICreateRoomGOB>();
 		s.GC.players = new player[6];
-		for (int i = 0; i < 6; i++) s.GC.players[i] = new player { login = Txt(s.GC.transform), deviceID = "", go = Obj(s.GC.transform) };
+		for (int i = 0; i < 6; i++) s.GC.players[i] = new player { login = Txt(s.GC.transform), deviceID = "", go = Game.Object("o", s.GC.transform, true, true) };
 		s.location = 1;
 		s.uiGOB = ui;
 		EngineHost.Frames(2);

@@ -12,15 +12,7 @@ public class MenuTests
 	// What the scene holds as assets (prefabs): active themselves, but not in the scene.
 	static Transform Assets()
 	{
-		return Panel("Assets", null, false).transform;
-	}
-
-	static GameObject Panel(string name, Transform parent = null, bool active = true)
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		if (parent != null) go.transform.SetParent(parent);
-		go.SetActive(active);
-		return go;
+		return Game.Object("Assets", null, false, true).transform;
 	}
 
 	static void Swipe(float dx)
@@ -30,12 +22,6 @@ public class MenuTests
 		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(640 + dx, 300) } };
 		EngineHost.Frame();
 		Input.touches = new Touch[0];
-		EngineHost.Frame();
-	}
-
-	static void Press(KeyCode key)
-	{
-		Input.keysDown.Add(key);
 		EngineHost.Frame();
 	}
 
@@ -57,9 +43,9 @@ public class MenuTests
 		training.progress = Game.Add<Image>();
 		UIBikeDontReady check = training.lowEnergy = Game.Add<UIBikeDontReady>();
 		check.localization = loc;
-		check.dialog = Panel("Dialog", null, false);
+		check.dialog = Game.Object("Dialog", null, false, true);
 		Game.Add<Text>("Text", check.dialog.transform);
-		check.timerRepair = Panel("Timer", null, false);
+		check.timerRepair = Game.Object("Timer", null, false, true);
 		EngineHost.Frame();
 		Text dialog = check.dialog.transform.GetChild(0).GetComponent<Text>();
 
@@ -96,7 +82,7 @@ public class MenuTests
 		Game.Registered();
 		UIChangeLevel change = Game.Add<UIChangeLevel>();
 		change.swype = Game.Add<Swype>();
-		change.sl = Panel("Strip").AddComponent<SliderMenu>();
+		change.sl = Game.Object("Strip", null, true, true).AddComponent<SliderMenu>();
 		change.sl.rect = (RectTransform)change.sl.transform;
 		change.sl.step = 500;
 		EngineHost.Frame();
@@ -128,16 +114,16 @@ public class MenuTests
 		AudioMenu click = Game.Add<AudioMenu>("AudioController");
 		click.source = click.gameObject.AddComponent<AudioSource>();
 		click.track = new AudioClip();
-		UISlides slides = Panel("Slides").AddComponent<UISlides>();
+		UISlides slides = Game.Object("Slides", null, true, true).AddComponent<UISlides>();
 		slides.swype = Game.Add<Swype>();
 		slides.contest = new[] { new Slides { type = 1 }, new Slides { type = 2 } };
-		slides.miniIcons = Panel("MiniIcons");
-		slides.prefabLocal = Panel("Local", assets);
-		slides.prefabGlobal = Panel("Global", assets);
+		slides.miniIcons = Game.Object("MiniIcons", null, true, true);
+		slides.prefabLocal = Game.Object("Local", assets, true, true);
+		slides.prefabGlobal = Game.Object("Global", assets, true, true);
 		foreach (GameObject p in new[] { slides.prefabLocal, slides.prefabGlobal })
 		{
 			p.AddComponent<Image>();
-			Panel("Button", p.transform).AddComponent<UIClickMiniSlider>();
+			Game.Object("Button", p.transform, true, true).AddComponent<UIClickMiniSlider>();
 		}
 		slides.miniIkon = new GameObject[8];
 		for (int i = 0; i < 4; i++) slides.miniIkon[i] = Game.Add<Image>("Icon" + i, slides.miniIcons.transform).gameObject;
@@ -148,7 +134,7 @@ public class MenuTests
 			slides.animCont.anim[i] = Game.Add<AnimManager>();
 			slides.animCont.anim[i].anim = new AnimUI[0];
 		}
-		slides.closeGOB = Panel("CloseGOB", null, false);
+		slides.closeGOB = Game.Object("CloseGOB", null, false, true);
 		slides.curObject = 1;
 		return slides;
 	}
@@ -181,7 +167,7 @@ public class MenuTests
 		Assert.Single(sound.played);
 		EngineHost.Frames(150);
 		Assert.Equal(-3200, ((RectTransform)slides.transform).anchoredPosition.x, 0);
-		Press(KeyCode.Escape);
+		Game.Press(KeyCode.Escape);
 		Assert.Equal(0, slides.curObject);
 
 		// Offline the game of B.I.K.E. panel is closed.
@@ -199,7 +185,7 @@ public class MenuTests
 
 	static Settings SettingsPanel(GameObject canvas, Localization loc)
 	{
-		Settings s = Panel("Settings", canvas.transform).AddComponent<Settings>();
+		Settings s = Game.Object("Settings", canvas.transform, true, true).AddComponent<Settings>();
 		s.localization = loc;
 		s.canvas = canvas;
 		s.items = new[]
@@ -216,7 +202,7 @@ public class MenuTests
 	{
 		Game.Registered();
 		Localization loc = Game.Add<Localization>("Localization");
-		GameObject canvas = Panel("Canvas");
+		GameObject canvas = Game.Object("Canvas", null, true, true);
 		TextLocalization label = Game.Add<TextLocalization>("Label", canvas.transform);
 		label.key = "Your_bike_notready";
 		label.textBox = label.gameObject.AddComponent<Text>();
@@ -238,7 +224,7 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("GameControllers"));
 		Assert.Equal(4, QualitySettings.GetQualityLevel());
 		Assert.Equal(NotReadyRu, label.textBox.text);
-		ProfileTests.ServerHas("language", "ru");
+		Game.ServerHas("language", "ru");
 
 		// Quality wraps round, and the names show in the language now chosen.
 		s.gameObject.SetActive(true);
@@ -252,7 +238,7 @@ public class MenuTests
 	public void SettingsSound_TurnsMusicOffAndOn()
 	{
 		Game.Registered();
-		GameObject music = Panel("Music", Assets());
+		GameObject music = Game.Object("Music", Assets(), true, true);
 		music.tag = "Music";
 		AudioControl audio = Game.Add<AudioControl>();
 		audio.MusicPrefab = music;
@@ -265,15 +251,15 @@ public class MenuTests
 		Assert.Null(GameObject.FindWithTag("Music"));
 		Assert.Equal(0, PlayerPrefs.GetInt("BGMusic") + PlayerPrefs.GetInt("Music"));
 		UICheckSound sound = Game.Add<UICheckSound>();
-		sound.on = Panel("On");
-		sound.off = Panel("Off", null, false);
+		sound.on = Game.Object("On", null, true, true);
+		sound.off = Game.Object("Off", null, false, true);
 		EngineHost.Frame();
 		Assert.True(sound.off.activeSelf && !sound.on.activeSelf);
 
 		EngineHost.Run(() => audio.CheckAllSound(true));
 		sound = Game.Add<UICheckSound>();
-		sound.on = Panel("On", null, false);
-		sound.off = Panel("Off");
+		sound.on = Game.Object("On", null, false, true);
+		sound.off = Game.Object("Off", null, true, true);
 		EngineHost.Frame();
 		Assert.True(sound.on.activeSelf && !sound.off.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("BGMusic"));
@@ -289,9 +275,9 @@ public class MenuTests
 		Player.buyItemByGold(2);
 		Player.bArticle.Add("70");
 		Player.changeCompletedMission(8);
-		ProfileTests.ServerHas("countMission", "8");
+		Game.ServerHas("countMission", "8");
 		for (int i = 1; i < 8; i++) PlayerPrefs.SetString("BIKE_" + i, Crypt.Encrypt("5"));
-		Settings s = SettingsPanel(Panel("Canvas"), Game.Add<Localization>("Localization"));
+		Settings s = SettingsPanel(Game.Object("Canvas", null, true, true), Game.Add<Localization>("Localization"));
 		EngineHost.Frame();
 
 		EngineHost.Run(s.DeleteData);
@@ -303,10 +289,10 @@ public class MenuTests
 		for (int i = 1; i < 8; i++) Assert.Equal("100", Crypt.Decrypt(PlayerPrefs.GetString("BIKE_" + i)));
 		EngineHost.Frame();
 		Assert.Equal(1, Application.loadedLevel);
-		ProfileTests.ServerHas("cash", "15000");
-		ProfileTests.ServerHas("gold", "3");
-		ProfileTests.ServerHas("articles", "61|51");
-		ProfileTests.ServerHas("countMission", "0");
+		Game.ServerHas("cash", "15000");
+		Game.ServerHas("gold", "3");
+		Game.ServerHas("articles", "61|51");
+		Game.ServerHas("countMission", "0");
 
 		Game.Launch(device, data);
 		Server.checkConnect();
@@ -330,13 +316,13 @@ public class MenuTests
 		d.textDays = new Text[5];
 		for (int i = 0; i < 5; i++)
 		{
-			d.completeDay[i] = Panel("Done" + i, null, false);
+			d.completeDay[i] = Game.Object("Done" + i, null, false, true);
 			d.textDays[i] = Game.Add<Text>();
 		}
 		d.daysObject = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
-			d.daysObject[i] = Panel("Prize" + i, null, false);
+			d.daysObject[i] = Game.Object("Prize" + i, null, false, true);
 			Game.Add<Text>("A", d.daysObject[i].transform);
 			Game.Add<Text>("B", d.daysObject[i].transform);
 		}
@@ -440,11 +426,11 @@ public class MenuTests
 		tutor.objectForSibiling = new Transform[4];
 		for (int i = 0; i < 4; i++)
 		{
-			tutor.rectTutor[i] = Panel("Step" + i, null, false);
+			tutor.rectTutor[i] = Game.Object("Step" + i, null, false, true);
 			tutor.objectForSibiling[i] = tutor.rectTutor[i].transform;
 		}
-		tutor.objectForCheckActive = new[] { Panel("Shop") };
-		GameObject bonus = Panel("DailyBonus");
+		tutor.objectForCheckActive = new[] { Game.Object("Shop", null, true, true) };
+		GameObject bonus = Game.Object("DailyBonus", null, true, true);
 		tutor.deleteObject = new[] { bonus };
 		EngineHost.Frame();
 		Assert.Equal(2, PlayerPrefs.GetInt("Tutor"));
@@ -452,15 +438,15 @@ public class MenuTests
 		Assert.True(tutor.rectTutor[0].activeSelf);
 		Assert.False(slides.enabled);
 
-		Press(KeyCode.Space);
+		Game.Press(KeyCode.Space);
 		Assert.True(tutor.rectTutor[1].activeSelf && !tutor.rectTutor[0].activeSelf);
 		EngineHost.Frame();
 		Assert.Equal(1, tutor.curRect);
 		tutor.objectForCheckActive[0].SetActive(false);
 		EngineHost.Frame();
-		Press(KeyCode.Space);
+		Game.Press(KeyCode.Space);
 		Assert.Equal(3, tutor.curRect);
-		Press(KeyCode.Space);
+		Game.Press(KeyCode.Space);
 		EngineHost.Frame();
 		Assert.True(slides.enabled);
 		Assert.False(tutor);

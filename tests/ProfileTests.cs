@@ -1,26 +1,10 @@
 // J04-J06: rank and progress, the wallet header, statistics.
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ProfileTests
 {
-	// The server stand-in's value of the player on this device, waited for: updateValue is sent
-	// without waiting for the answer.
-	public static void ServerHas(string name, string value)
-	{
-		string got = null;
-		for (int i = 0; i < 100 && got != value; i++)
-		{
-			if (i > 0) Thread.Sleep(20);
-			var x = new XMLParse();
-			x.setXml(Server.checkLoginByDeviceID());
-			got = x.getValue("/data/" + name);
-		}
-		Assert.Equal(value, got);
-	}
-
 	static T Child<T>(GameObject parent, string name = "Text") where T : Component
 	{
 		return Game.Add<T>(name, parent.transform);
@@ -57,7 +41,7 @@ public class ProfileTests
 		Assert.True(Player.UpdatePlayerRaiting());
 		Assert.Equal(2, Player.raiting);
 		Player.changeCompletedMission(1);
-		ServerHas("countMission", "4");
+		Game.ServerHas("countMission", "4");
 
 		Game.Launch(device, data);
 		Server.checkConnect();
@@ -139,15 +123,15 @@ public class ProfileTests
 		Assert.False(Player.buyItemByGold(4));
 		Assert.True(Player.buyItemByCash(1000));
 		Assert.True(Player.buyItemByGold(1));
-		ServerHas("cash", "14000");
+		Game.ServerHas("cash", "14000");
 		// DoubleCash bought: a reward counts twice.
 		PlayerPrefs.SetString("DoubleCash", Crypt.Encrypt("yes"));
 		Assert.True(Player.buyItemByCash(-50));
 		EngineHost.Frame();
 		Assert.Equal("14100", header.UICash.text);
 		Assert.Equal("2", header.UIGold.text);
-		ServerHas("cash", "14100");
-		ServerHas("gold", "2");
+		Game.ServerHas("cash", "14100");
+		Game.ServerHas("gold", "2");
 
 		Game.Launch(device, data);
 		Server.checkConnect();

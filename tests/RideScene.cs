@@ -33,23 +33,15 @@ public class RideScene
 	public Collider bikeBody;
 	public GameObject prefabs;
 
-	static GameObject Go(string name, Transform parent, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent);
-		go.SetActive(active);
-		return go;
-	}
-
 	static T Add<T>(string name, Transform parent, bool active = true) where T : Component
 	{
-		return Go(name, parent, active).AddComponent<T>();
+		return Game.Object(name, parent, active).AddComponent<T>();
 	}
 
 	static Transform[] Points(string name, Transform parent, int n)
 	{
 		var t = new Transform[n];
-		for (int i = 0; i < n; i++) t[i] = Go(name + i, parent).transform;
+		for (int i = 0; i < n; i++) t[i] = Game.Object(name + i, parent).transform;
 		return t;
 	}
 
@@ -65,14 +57,14 @@ public class RideScene
 		root.AddComponent<Rigidbody>();
 		s.bikeBody = root.AddComponent<BoxCollider>();
 		Add<TriggerDamage>("FrameCollider", t);
-		var b = new Bike { rbody = t, steer = 0, WheelF = Add<WheelCollider>("WheelF", t), WheelR = Add<WheelCollider>("WheelR", t), camObj = Go("FirstViewCamera", t, false) };
-		Transform rider = Go("Rider", t).transform;
+		var b = new Bike { rbody = t, steer = 0, WheelF = Add<WheelCollider>("WheelF", t), WheelR = Add<WheelCollider>("WheelR", t), camObj = Game.Object("FirstViewCamera", t, false) };
+		Transform rider = Game.Object("Rider", t).transform;
 		Trick tr = b.tr = s.trick = rider.gameObject.AddComponent<Trick>();
 		tr.IK2 = rider.gameObject.AddComponent<BipedIK>();
-		tr.trick_model = Go("TrickModel", t).transform;
-		tr.motowhip = Go("Motowhip", tr.trick_model).transform;
-		tr.twaxis = Go("TwAxis", tr.trick_model).transform;
-		tr.fork = Go("Fork", tr.twaxis).transform;
+		tr.trick_model = Game.Object("TrickModel", t).transform;
+		tr.motowhip = Game.Object("Motowhip", tr.trick_model).transform;
+		tr.twaxis = Game.Object("TwAxis", tr.trick_model).transform;
+		tr.fork = Game.Object("Fork", tr.twaxis).transform;
 		tr.crank = Points("Crank", tr.trick_model, 3);
 		tr.axisRR = Points("AxisRR", tr.trick_model, 3);
 		foreach (var f in typeof(Trick).GetFields())
@@ -81,13 +73,13 @@ public class RideScene
 		tr.tailwhip.speed = tr.tailwhipSpeed / 3;	// the values NullB sets back after each trick
 		tr.opotailwhip.speed = tr.opotailwhipSpeed / 3;
 		var rb = root.AddComponent<RigidbodyBike>();
-		rb.WFmesh = Go("WheelFMesh", t).transform;
-		rb.WRmesh = Go("WheelRMesh", t).transform;
+		rb.WFmesh = Game.Object("WheelFMesh", t).transform;
+		rb.WRmesh = Game.Object("WheelRMesh", t).transform;
 		rb.fork = tr.fork;
 		Dead d = b.dead = s.dead = root.AddComponent<Dead>();
 		d.bike = Points("BikePart", t, 5);
 		d.man = Points("ManPart", rider, 23);
-		Transform ragdoll = Go("Ragdoll", null).transform;
+		Transform ragdoll = Game.Object("Ragdoll").transform;
 		d.ReplacementMan = Points("RagdollMan", ragdoll, 24);
 		d.ReplacementBike = Points("RagdollBike", ragdoll, 6);
 		foreach (Transform r in ragdoll) { r.gameObject.AddComponent<Rigidbody>(); r.gameObject.SetActive(false); }
@@ -99,14 +91,14 @@ public class RideScene
 		Application.LoadLevel(level);
 		PlayerPrefs.SetInt("CurrentLevel", level - 2);	// as the menu left it when it loaded the level
 		var s = new RideScene();
-		Transform prefabs = (s.prefabs = Go("Prefabs", null, false)).transform;
-		Transform triggers = Go("Triggers", prefabs).transform;
+		Transform prefabs = (s.prefabs = Game.Object("Prefabs", null, false)).transform;
+		Transform triggers = Game.Object("Triggers", prefabs).transform;
 		Add<TriggerJump>("Jump", triggers).lookAt = new Transform[0];
 		Add<TriggerEnd>("End", triggers);
 		Add<TriggerDeath>("Death", triggers);
 
-		Transform lvl = Go("Level", null).transform;
-		GameObject gui = Go("GUI", lvl);
+		Transform lvl = Game.Object("Level").transform;
+		GameObject gui = Game.Object("GUI", lvl);
 		gui.tag = "GUI";
 		Transform g = gui.transform;
 		var cont = s.cont = gui.AddComponent<ControllerStates>();
@@ -120,9 +112,9 @@ public class RideScene
 		cont.R.transform.position = new Vector3(800, 100, 0);
 		cont.L = Add<JoystickJAVA>("L", g);
 		cont.L.transform.position = new Vector3(150, 100, 0);
-		cont.loadRect = Go("Loading", g);
-		cont.camView = Go("Camera", null, false).transform;
-		var audio = Go("Audio", null);
+		cont.loadRect = Game.Object("Loading", g);
+		cont.camView = Game.Object("Camera", null, false).transform;
+		var audio = Game.Object("Audio");
 		cont.audiocont = audio.AddComponent<AudioControl>();
 		cont.audiocont.backgroundSource = Add<AudioSource>("Background", audio.transform);
 		cont.audiocont.bikeSource = Add<AudioSource>("BikeSound", audio.transform);
@@ -136,7 +128,7 @@ public class RideScene
 		int chosen = PlayerPrefs.GetInt("Bike");
 		for (int i = 0; i < 7; i++)
 		{
-			GameObject root = Go("Bike" + (i + 1), null, false);
+			GameObject root = Game.Object("Bike" + (i + 1), null, false);
 			cont.bike[i] = i + 1 == chosen ? WholeBike(root, s) : new Bike { rbody = root.transform };
 		}
 
@@ -159,8 +151,8 @@ public class RideScene
 		score.trick = new int[20];
 		score.countScore = new float[23];
 		for (int i = 0; i < 23; i++) score.countScore[i] = 1;
-		score.newRecord = Go("NewRecord", g, false);
-		score.GOBChance = Go("GOBChance", g, false);
+		score.newRecord = Game.Object("NewRecord", g, false);
+		score.GOBChance = Game.Object("GOBChance", g, false);
 		var gobChance = score.GOBChance.AddComponent<UISeconChanseGOB>();
 		gobChance.img = Add<Image>("Timer", score.GOBChance.transform);
 		gobChance.cont = cont;
@@ -201,58 +193,58 @@ public class RideScene
 		buy.close.speed = 100;
 		buy.energytics = new[] { new obj { value = 100, typeBuy = 0, cost = 1000 }, new obj { value = 200, typeBuy = 1, cost = 5 } };
 
-		cont.endLevelRect = Go("EndLevel", g, false);
+		cont.endLevelRect = Game.Object("EndLevel", g, false);
 		var res = s.results = cont.endLevelRect.AddComponent<aa>();
 		Transform end = res.transform;
-		res.crashRect = Go("Crash", end, false);
-		res.crashRectNoRepair = Go("CrashNoRepair", end, false);
+		res.crashRect = Game.Object("Crash", end, false);
+		res.crashRectNoRepair = Game.Object("CrashNoRepair", end, false);
 		res.scrDeath = Add<Text>("CrashScore", end);
 		res.scrDeathNoRepair = Add<Text>("CrashScoreNoRepair", end);
-		res.parent = Go("Results", end, false);
-		res.newLevel = new[] { Go("NewRank", end, false), Go("Rank", end) };
+		res.parent = Game.Object("Results", end, false);
+		res.newLevel = new[] { Game.Object("NewRank", end, false), Game.Object("Rank", end) };
 		res.scoreText = Add<Text>("ScoreText", end);
 		res.bestScore = Add<Text>("BestScore", end);
 		res.addMoney = Add<Text>("AddMoney", end);
-		res.reklamaDouble = Go("AdDouble", end, false);
+		res.reklamaDouble = Game.Object("AdDouble", end, false);
 		res.reklamaDoubleAddCash = Add<Text>("AdDoubleCash", end);
-		res.reklamaAddCash = Go("AdAddCash", end, false);
-		cont.endContestRect = Go("EndContest", g, false);
-		cont.deathRect = Go("SecondChance", g, false);
+		res.reklamaAddCash = Game.Object("AdAddCash", end, false);
+		cont.endContestRect = Game.Object("EndContest", g, false);
+		cont.deathRect = Game.Object("SecondChance", g, false);
 		var chance = cont.deathRect.AddComponent<UISecondChanseTrain>();
 		chance.img = Add<Image>("Timer", cont.deathRect.transform);
 		chance.cont = cont;
 
-		var ads = Go("Ads", null);
+		var ads = Game.Object("Ads");
 		s.ads = ads.AddComponent<UnityAds>();
 		s.ads.manager = ads.AddComponent<AdsManager>();
 		var restart = s.restart = lvl.gameObject.AddComponent<Restart>();
 		restart.cont = cont;
 		restart.dmg = s.damage;
 		restart.ad = s.ads;
-		restart.prefabLoad = Go("Load", prefabs);
+		restart.prefabLoad = Game.Object("Load", prefabs);
 		GameObject trig = triggers.gameObject;
 		restart.prefabTrigger = new[] { trig, trig, trig, trig, trig, trig };
 
-		var pauseRect = Go("Pause", g, false);
+		var pauseRect = Game.Object("Pause", g, false);
 		s.pause = Add<PauseGame>("PauseButton", g);
 		s.pause.cont = cont;
-		s.pause.pauseObjects = new[] { pauseRect, Go("Dark", g, false), Go("PauseButtonImage", g) };
+		s.pause.pauseObjects = new[] { pauseRect, Game.Object("Dark", g, false), Game.Object("PauseButtonImage", g) };
 		var ui = s.uiPause = pauseRect.AddComponent<UIPause>();
-		ui.contests = Go("ContestPause", pauseRect.transform, false);
-		ui.training = Go("TrainingPause", pauseRect.transform, false);
+		ui.contests = Game.Object("ContestPause", pauseRect.transform, false);
+		ui.training = Game.Object("TrainingPause", pauseRect.transform, false);
 		ui.script = mission;
 		ui.procent = Add<Text>("Procent", pauseRect.transform);
 		ui.progress = Add<Image>("Progress", pauseRect.transform);
 		ui.countCompletedMission = Add<Text>("CountMission", pauseRect.transform);
 
 		var tutor = s.tutor = Add<Tutor>("Tutor", g);
-		tutor.deleteObject = new[] { Go("HUD", g) };
+		tutor.deleteObject = new[] { Game.Object("HUD", g) };
 		tutor.rectTutor = new GameObject[16];
-		for (int i = 0; i < 16; i++) tutor.rectTutor[i] = Go("TutorRect" + i, tutor.transform, false);
+		for (int i = 0; i < 16; i++) tutor.rectTutor[i] = Game.Object("TutorRect" + i, tutor.transform, false);
 		tutor.energy = e.image.gameObject;
 		tutor.buyEnergy = buy.gameObject;
 		tutor.restart = restart;
-		tutor.typeJoy = Go("TypeJoy", g);
+		tutor.typeJoy = Game.Object("TypeJoy", g);
 		return s;
 	}
 

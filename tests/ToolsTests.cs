@@ -351,12 +351,6 @@ public class ToolsTests
 		foreach (string f in Directory.GetFiles(LevelsData, "ToolsTest*")) File.Delete(f);
 	}
 
-	static void Press(KeyCode key)
-	{
-		Input.keysDown.Add(key);
-		EngineHost.Frame();
-	}
-
 	[Fact]
 	public void J36_RecordingWriteAndRead()
 	{
@@ -374,8 +368,8 @@ public class ToolsTests
 			Assert.Equal(310.5f, s.parse.content[0].WheelRrpm);
 
 			// T writes the camera's recording, then Y the bike's.
-			Press(KeyCode.T);
-			Press(KeyCode.Y);
+			Game.Press(KeyCode.T);
+			Game.Press(KeyCode.Y);
 			float[][] written = s.parse.content.Select(Row).ToArray();
 			string[] bike = File.ReadAllLines(LevelsData + "ToolsTest_MTB.data"), cam = File.ReadAllLines(LevelsData + "ToolsTestCam.data");
 			Assert.Equal(3000, bike.Length);
@@ -423,8 +417,8 @@ public class ToolsTests
 			Assert.Same(s.parse.result[5], s.parse.content[5]);
 			marker.position = moved;
 			marker.GetComponent<HandSetWaypoints>().trigger = 2;
-			Press(KeyCode.U);
-			Press(KeyCode.Y);
+			Game.Press(KeyCode.U);
+			Game.Press(KeyCode.Y);
 			s.parse.result[5] = new Data();
 			EngineHost.Run(() => s.parse.StartCoroutine(s.parse.read()));
 			EngineHost.Frames(2);
@@ -440,8 +434,8 @@ public class ToolsTests
 			Assert.NotNull(marker.GetComponent<HandSetCamWay>());
 			Assert.Equal(s.parse.resultCam[5].pos, marker.position);
 			marker.position = new Vector3(7, 8, 9);
-			Press(KeyCode.U);
-			Press(KeyCode.T);
+			Game.Press(KeyCode.U);
+			Game.Press(KeyCode.T);
 			s.parse.resultCam[5] = new DataCam();
 			EngineHost.Run(() => s.parse.StartCoroutine(s.parse.readCamData()));
 			EngineHost.Frames(2);
