@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObjectValue.transform; } }
 		public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
 		public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
-		public bool CompareTag(string t) { return gameObjectValue.tag == t; }
 
 		public Component GetComponent(Type t) { return gameObjectValue.GetComponent(t); }
 		public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
@@ -28,10 +27,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObjectValue.GetComponentInParent<T>(); }
 		public Component GetComponentInParent(Type t) { return gameObjectValue.GetComponentInParent(t); }
-		public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectValue.BroadcastMessage(methodName, value, options); }
 
 		internal virtual bool isEnabled { get { return true; } }
 
@@ -57,7 +53,7 @@ namespace UnityEngine
 		internal void Deactivate()
 		{
 			if (enableCalled) { enableCalled = false; Call("OnDisable"); }
-			EngineHost.StopCoroutines(this, null);
+			EngineHost.StopCoroutines(this);
 		}
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -103,28 +99,13 @@ namespace UnityEngine
 				else if (enableCalled) { enableCalled = false; Call("OnDisable"); }
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObjectValue.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)FindMethod(GetType(), methodName).Invoke(this, null));
-		}
-		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, c => c == routine); }
-		public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.method == methodName); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
-
-		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
+		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
+		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 	}
 }

@@ -9,14 +9,10 @@ namespace UnityEngine
 {
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string method;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float resumeAt;
@@ -29,11 +25,11 @@ namespace UnityEngine
 		// Length of one frame in seconds; Time.deltaTime is this times Time.timeScale.
 		public static float frameTime = 0.02f;
 		public static bool inFrame { get; private set; }
-		public static int frameCount { get; private set; }
+		static int frameCount;
 
 		static readonly List<Component> pendingAwake = new List<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour owner, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 
 		// Starts the engine afresh, as a new launch of the program: no objects, scene 0, time 0,
@@ -92,9 +88,8 @@ namespace UnityEngine
 				RunStarts();
 				foreach (Component c in Live()) if (!c.destroyed && c.enableCalled) c.Call("Update");
 				RunInvokes();
-				StepCoroutines(false);
+				StepCoroutines();
 				foreach (Component c in Live()) if (!c.destroyed && c.enableCalled) c.Call("LateUpdate");
-				StepCoroutines(true);
 				foreach (var d in destroys.ToArray())
 					if (d.at <= Time.time) { destroys.Remove(d); if (d.obj) Object.DestroyNow(d.obj); }
 				Application.EndOfFrame();
@@ -123,7 +118,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, method = routine?.GetType().Name };
+			var co = new Coroutine { owner = owner };
 			if (routine == null) { co.done = true; return co; }
 			co.stack.Push(routine);
 			coroutines.Add(co);
@@ -131,29 +126,26 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(Component owner, Func<Coroutine, bool> which)
+		internal static void StopCoroutines(Component owner)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (c.owner == (object)owner && (which == null || which(c))) { c.done = true; coroutines.Remove(c); }
+				if (c.owner == (object)owner) { c.done = true; coroutines.Remove(c); }
 		}
 
-		static bool Ready(Coroutine co, bool endOfFrame)
+		static bool Ready(Coroutine co)
 		{
 			object w = co.waitingFor;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (w is Coroutine inner) return inner.done;
 			if (w is WWW www) return www.isDone;
-			if (w is AsyncOperation op) return op.isDone;
 			return true;
 		}
 
-		static void StepCoroutines(bool endOfFrame)
+		static void StepCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 			{
-				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy || co.steppedFrame == frameCount && !endOfFrame || !Ready(co, endOfFrame)) continue;
+				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy || co.steppedFrame == frameCount || !Ready(co)) continue;
 				Guard(() => { Step(co); return null; });
 			}
 		}
@@ -185,19 +177,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) { invokes.Add((owner, method, Time.time + time, repeat)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == (object)owner && i.method == method); }
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
 
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.ToArray())
 			{
-				if (i.at > Time.time || !invokes.Contains(i)) continue;
+				if (i.at > Time.time) continue;
 				invokes.Remove(i);
-				if (i.owner.destroyed) continue;
-				if (i.repeat >= 0) invokes.Add((i.owner, i.method, i.at + Math.Max(i.repeat, frameTime), i.repeat));
-				i.owner.Call(i.method);
+				if (!i.owner.destroyed) i.owner.Call(i.method);
 			}
 		}
 

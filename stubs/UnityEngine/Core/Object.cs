@@ -27,7 +27,6 @@ namespace UnityEngine
 			if (t > 0 || EngineHost.inFrame) EngineHost.QueueDestroy(obj, Time.time + t);
 			else DestroyNow(obj);
 		}
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) DestroyNow(obj); }
 
 		internal static void DestroyNow(Object obj)
 		{

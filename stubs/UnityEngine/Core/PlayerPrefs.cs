@@ -31,7 +31,7 @@ namespace UnityEngine
 		static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (s, e) => Flush(); }
 		internal static void Flush() { if (dirty) Save(); }
 
-		public static void Save()
+		static void Save()
 		{
 			dirty = false;
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -51,6 +51,5 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (values.Remove(key)) dirty = true; }
-		public static void DeleteAll() { values.Clear(); dirty = true; }
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static bool quiet = Environment.GetEnvironmentVariable("UNITY_LOG") != "1";
 		static void Write(string s) { lock (lines) lines.Add(s); if (!quiet) Console.Error.WriteLine(s); }
 		public static void Log(object message) { Write(Convert.ToString(message)); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void LogException(Exception e) { Write("Exception: " + e); }
 	}

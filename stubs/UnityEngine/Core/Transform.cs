@@ -56,20 +56,12 @@ namespace UnityEngine
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Scaled(p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Unscaled(Quaternion.Inverse(rotation) * (p - position)); }
 
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 euler, Space relativeTo)
+		public void Rotate(float x, float y, float z) { Rotate(x, y, z, Space.Self); }
+		public void Rotate(float x, float y, float z, Space relativeTo)
 		{
-			Quaternion q = Quaternion.Euler(euler);
+			Quaternion q = Quaternion.Euler(new Vector3(x, y, z));
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{

@@ -13,11 +13,8 @@ namespace UnityEngine
 		readonly Task task;
 		byte[] data = new byte[0];
 		string err;
-		public string url { get; private set; }
-
 		public WWW(string url)
 		{
-			this.url = url;
 			if (url.StartsWith("http://") || url.StartsWith("https://")) task = Task.Run(() => Fetch(url));
 			else ReadFile(url.StartsWith("file://") ? url.Substring(7) : url);
 		}

@@ -43,16 +43,6 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-		// Turns +Z onto forward with no roll, then rolls about it so that +Y leans towards upwards.
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
-		{
-			if (forward.magnitude < 1e-6f) return identity;
-			double h = Math.Sqrt(forward.x * forward.x + forward.z * forward.z);
-			Quaternion q = Euler((float)(-Math.Atan2(forward.y, h) * Mathf.Rad2Deg), (float)(Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg), 0f);
-			Vector3 u = Inverse(q) * upwards;
-			return q * AngleAxis((float)(Math.Atan2(-u.x, u.y) * Mathf.Rad2Deg), Vector3.forward);
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
