@@ -58,10 +58,16 @@ public static class Game
 		Server.checkConnect();
 		Player.regPlayer(login ?? "p" + device.Substring(0, 12), "gcm");
 		new FirstSplash().FirstSetPrefs();
+		Relaunch(device, data);
+		return data;
+	}
+
+	// A new launch on the same device and data that syncs the profile, as FirstSplash.Start does.
+	public static void Relaunch(string device, string data)
+	{
 		Launch(device, data);
 		Server.checkConnect();
 		Player.check();
-		return data;
 	}
 
 	// The server stand-in's value of the player on this device, waited for: updateValue is sent

@@ -122,12 +122,14 @@ public class GobTests
 		SystemInfo.deviceUniqueIdentifier = me;
 	}
 
-	// The device's app back in the menu (as after a ride: its prefs, data folder and profile).
-	static void Back(string device, string data)
+	// The device's app back in the menu with the push message the plugin wrote into "Smsg".
+	static Menu Pushed(string device, string data, string msg)
 	{
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(device, data);
+		Menu m = BuildMenu();
+		PlayerPrefs.SetString("Smsg", msg);
+		EngineHost.Frame();
+		return m;
 	}
 
 	static string Row(GameObject row, string path) { return row.transform.Find(path).GetComponent<Text>().text; }
@@ -157,10 +159,7 @@ public class GobTests
 		Assert.Equal("IG_" + room + "_" + loginA, msg);
 
 		// B's phone gets the push, sees the invite and agrees.
-		Back(devB, dataB);
-		Menu b = BuildMenu();
-		PlayerPrefs.SetString("Smsg", msg);
-		EngineHost.Frame();
+		Menu b = Pushed(devB, dataB, msg);
 		Assert.True(b.ui.notificationRect.activeSelf);
 		Assert.Equal(loginA + " invites you to a game", b.ui.notificationRect.GetComponentInChildren<Text>().text);
 		EngineHost.Run(b.ui.InviteAgree);
@@ -191,7 +190,7 @@ public class GobTests
 		}
 
 		// B's menu again: the room kept in gob.kod, four letters, the loss.
-		Back(devB, dataB);
+		Game.Relaunch(devB, dataB);
 		b = BuildMenu();
 		Assert.Equal(room, b.ui.data[0].ID);
 		Assert.Equal("B.I.K.E.", b.gob.scoreText[1].text);
@@ -200,7 +199,7 @@ public class GobTests
 		// A wins and is paid 70 once, however often the room is opened again.
 		for (int i = 0; i < 2; i++)
 		{
-			Back(devA, dataA);
+			Game.Relaunch(devA, dataA);
 			b = BuildMenu();
 			Assert.True(b.gob.rectResult.activeSelf);
 			Assert.Equal("You win! \n + 70 coins", b.gob.resultText.text);
@@ -225,16 +224,13 @@ public class GobTests
 		string msg = Wait(() => Game.server.TakeMessage(devB), m => m != null);
 
 		// B declines: B's seat leaves the room, and B's own room state comes back.
-		Back(devB, dataB);
-		Menu b = BuildMenu();
-		PlayerPrefs.SetString("Smsg", msg);
-		EngineHost.Frame();
+		Menu b = Pushed(devB, dataB, msg);
 		EngineHost.Run(b.ui.IviteDontAgree);
 		Assert.Equal("", PlayerPrefs.GetString("RoomID"));
 		Assert.Equal("", b.ui.data[0].ID);
 
 		// A sees the room alone and deletes it.
-		Back(devA, dataA);
+		Game.Relaunch(devA, dataA);
 		Wait(() => Info(first), x => x.Contains("<count>1</count>"));
 		a = BuildMenu();
 		Assert.Equal(new[] { "1. " + loginA, "" }, new[] { a.gob.loginText[0].text, a.gob.loginText[1].text });
@@ -256,13 +252,10 @@ public class GobTests
 		Assert.False(a.gob.checkBox[1].activeSelf); // B has not agreed yet
 
 		// B agrees; A, the owner, deletes B's seat, then leaves and so deletes the room.
-		Back(devB, dataB);
-		b = BuildMenu();
-		PlayerPrefs.SetString("Smsg", "IG_" + second + "_" + loginA);
-		EngineHost.Frame();
+		b = Pushed(devB, dataB, "IG_" + second + "_" + loginA);
 		EngineHost.Run(b.ui.InviteAgree);
 		Wait(() => Server.GOBApi.checkAgree(devB), v => v == "1");
-		Back(devA, dataA);
+		Game.Relaunch(devA, dataA);
 		a = BuildMenu();
 		Assert.True(a.gob.checkBox[1].activeSelf && a.gob.delButton[0].activeSelf);
 		EngineHost.Run(() => a.gob.DeletePlayer(1));
@@ -391,10 +384,7 @@ public class GobTests
 		Assert.Equal(0, PlayerPrefs.GetInt("CreateTrickGOB"));
 
 		// B repeats it: the same line is sent as the result 0, and the turn passes to B.
-		Back(devB, dataB);
-		Menu b = BuildMenu();
-		PlayerPrefs.SetString("Smsg", msg);
-		EngineHost.Frame();
+		Menu b = Pushed(devB, dataB, msg);
 		EngineHost.Run(b.ui.InviteAgree);
 		r = PlayRide(b);
 		Assert.Equal("Trick: Barspin", r.cont.GOBText.text);
@@ -414,10 +404,7 @@ public class GobTests
 		EngineHost.Run(() => a.gob.AddEnemy(devB, "0"));
 		string msg = Wait(() => Game.server.TakeMessage(devB), v => v != null);
 		Server.GOBApi.setTrick("0|2");
-		Back(devB, dataB);
-		Menu b = BuildMenu();
-		PlayerPrefs.SetString("Smsg", msg);
-		EngineHost.Frame();
+		Menu b = Pushed(devB, dataB, msg);
 		EngineHost.Run(b.ui.InviteAgree);
 
 		// B lands a tailwhip, not A's barspin: the second chance is offered and counts down, and

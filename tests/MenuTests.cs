@@ -294,9 +294,7 @@ public class MenuTests
 		Game.ServerHas("articles", "61|51");
 		Game.ServerHas("countMission", "0");
 
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(device, data);
 		Assert.Equal(15000, Player.cash);
 		Assert.Equal(3, Player.gold);
 		Assert.Equal(0, Player.completedMission);

@@ -110,9 +110,7 @@ public class MissionContestTests
 		Assert.All(first, t => Assert.Matches("^(Do a .+|Score [0-9]+ points|Make a .+ times in one race)$", t));
 
 		// A later launch reads the same missions back.
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(device, data);
 		menu = Missions();
 		EngineHost.Frame();
 		Assert.Equal(first, Texts(menu));

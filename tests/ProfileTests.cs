@@ -43,9 +43,7 @@ public class ProfileTests
 		Player.changeCompletedMission(1);
 		Game.ServerHas("countMission", "4");
 
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(device, data);
 		Assert.Equal(2, Player.raiting);
 		UILevel level = Game.Add<UILevel>();
 		level.line = Game.Add<Image>();
@@ -133,9 +131,7 @@ public class ProfileTests
 		Game.ServerHas("cash", "14100");
 		Game.ServerHas("gold", "2");
 
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(device, data);
 		Assert.Equal(14100, Player.cash);
 		Assert.Equal(2, Player.gold);
 	}
@@ -158,18 +154,15 @@ public class ProfileTests
 		Stats.updateConfig();
 		Player.buyItemByCash(500);
 		Stats.updateConfig();
-		UIStats stats = Game.Add<UIStats>();
-		stats.txt = new Text[8];
-		for (int i = 0; i < 8; i++) stats.txt[i] = Game.Add<Text>();
-		EngineHost.Run(stats.UpdateValue);
-		Assert.Equal("2", stats.txt[1].text);
-		Assert.Equal("1", stats.txt[2].text);
-		Assert.Equal("500", stats.txt[3].text);
+		ShowsStats();
+		Game.Relaunch(device, data);
+		ShowsStats();
+	}
 
-		Game.Launch(device, data);
-		Server.checkConnect();
-		Player.check();
-		stats = Game.Add<UIStats>();
+	// UIStats shows the 2 games, 1 crash and 500 spent.
+	static void ShowsStats()
+	{
+		UIStats stats = Game.Add<UIStats>();
 		stats.txt = new Text[8];
 		for (int i = 0; i < 8; i++) stats.txt[i] = Game.Add<Text>();
 		EngineHost.Run(stats.UpdateValue);

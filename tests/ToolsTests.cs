@@ -271,9 +271,7 @@ public class ToolsTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Quallity", 1));
 
 		// The next start of the menu shows the level, bike and leg chosen before.
-		Game.Launch(SystemInfo.deviceUniqueIdentifier, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(SystemInfo.deviceUniqueIdentifier, data);
 		ui = Menu();
 		Assert.Equal(2, PlayerPrefs.GetInt("Leg"));
 		Assert.Equal(new[] { Color.red, Color.green }, ui.legText.Select(t => t.color));
@@ -292,9 +290,7 @@ public class ToolsTests
 		Assert.Equal(cash + 5000, Player.cash);
 		Assert.Equal(gold + 20, Player.gold);
 		// Kept by the next launch: cash in player.kod, gold on the server.
-		Game.Launch(SystemInfo.deviceUniqueIdentifier, data);
-		Server.checkConnect();
-		Player.check();
+		Game.Relaunch(SystemInfo.deviceUniqueIdentifier, data);
 		Assert.Equal(cash + 5000, Player.cash);
 		Assert.Equal(gold + 20, Player.gold);
 	}
