@@ -77,10 +77,9 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = maxDistance;
-			foreach (GameObject g in GameObject.all.ToArray())
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is BoxCollider box && box.Hit(ray, ref best)) hit.transform = box.transform;
+			foreach (GameObject g in GameObject.Active)
+				foreach (Component c in g.components)
+					if (c is BoxCollider box && box.Hit(ray, ref best)) hit.transform = box.transform;
 			return hit.transform != null;
 		}
 	}

@@ -127,7 +127,7 @@ namespace UnityEngine
 			if (!found) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		static IEnumerable<GameObject> Active { get { return all.ToArray().Where(g => g.activeInHierarchy); } }
+		internal static IEnumerable<GameObject> Active { get { return all.ToArray().Where(g => g.activeInHierarchy); } }
 
 		public static GameObject Find(string name)
 		{
