@@ -77,13 +77,12 @@ public class FirstSplash : MonoBehaviour {
 					splash.SetActive(false);
 					companyLogoRoot.active = false;
 				}else{
-					// The nested if binds only to the isSet check; when isSet differs from cn
-					// nothing happens and the scene stays held back.
-					if (Player.isSet == cn)
+					// When isSet differs from cn and the disconnect panel is not due, nothing
+					// happens and the scene stays held back.
 					if (!File.Exists(Application.persistentDataPath + "/game.kod") && Server.isConnect == false || 
 						!File.Exists(Application.persistentDataPath + "/game.kod") && !Server.isConnect){
 						DisconnectRect.SetActive(true);
-					}else{
+					}else if (Player.isSet == cn){
 						// Lets the scene chosen below finish loading; async must already be set,
 						// which the first pass with check false does.
 						async.allowSceneActivation = true;

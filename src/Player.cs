@@ -139,6 +139,7 @@ public class Player : MonoBehaviour
 				
 				// A new local profile is only built online; offline play needs an existing
 				// player.kod.
+				if ((!checkPlayerConfig()) && (!Server.isConnect)) return null;
 				if ((!checkPlayerConfig()) && (Server.isConnect)) {
 						Stats.createPlayerConfig();
 						// xml stays null offline, and this reply comes back for an unregistered

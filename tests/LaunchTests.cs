@@ -43,6 +43,14 @@ public class LaunchTests
 		Assert.True(splash.DisconnectRect.activeSelf);
 		Assert.False(Server.isConnect);
 		Assert.Equal(0, Application.loadedLevel);
+
+		// A new device offline has no player.kod either.
+		Game.Launch();
+		Debug.lines.Clear();
+		splash = LaunchScene.Build("127.0.0.1:1");
+		EngineHost.RunUntil(() => splash.DisconnectRect.activeSelf, 200);
+		Assert.True(splash.DisconnectRect.activeSelf);
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
 	}
 
 	[Fact]
