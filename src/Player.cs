@@ -300,6 +300,7 @@ public class Player : MonoBehaviour
 		writeStr[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + login + "</LOGIN><RAITING>" + raiting + "</RAITING><completedMission>" + completedMission + "</completedMission><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><BikeStatus>" + tmpStr + "</BikeStatus><scoreUpdate>" + scoreUpdate + "</scoreUpdate><powerEnergy>" + powerEnergy + "</powerEnergy><playersBike>" + playersBike + "</playersBike><barticle>" + getStringBArticle() + "</barticle></data>");
 
 		File.WriteAllLines(Application.persistentDataPath + "/player.kod" , writeStr);
+		Stats.updateConfig();
 	}
 
 	public static bool buyItemByCash(int price)

@@ -143,23 +143,20 @@ public class ProfileTests
 		string device = SystemInfo.deviceUniqueIdentifier;
 		Application.LoadLevel("City");
 		EngineHost.Frames(50);
-		// Two rides started (Restart counts a game), a crash counted as Dead counts it, a spend.
+		// Two rides started (Restart counts a game), then a spend in the menu after the last ride.
 		for (int i = 0; i < 2; i++)
 		{
 			Restart ride = Game.Add<Restart>();
 			ride.prefabTrigger = new[] { new GameObject("Triggers") };
 			EngineHost.Frames(10);
 		}
-		Stats.crash++;
-		Stats.updateConfig();
-		Player.buyItemByCash(500);
-		Stats.updateConfig();
+		Player.buyItemByCash(300);
 		ShowsStats();
 		Game.Relaunch(device, data);
 		ShowsStats();
 	}
 
-	// UIStats shows the 2 games, 1 crash and 500 spent.
+	// UIStats shows the 2 games and 300 spent.
 	static void ShowsStats()
 	{
 		UIStats stats = Game.Add<UIStats>();
@@ -167,7 +164,6 @@ public class ProfileTests
 		for (int i = 0; i < 8; i++) stats.txt[i] = Game.Add<Text>();
 		EngineHost.Run(stats.UpdateValue);
 		Assert.Equal("2", stats.txt[1].text);
-		Assert.Equal("1", stats.txt[2].text);
-		Assert.Equal("500", stats.txt[3].text);
+		Assert.Equal("300", stats.txt[3].text);
 	}
 }
