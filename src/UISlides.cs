@@ -99,7 +99,7 @@ public class UISlides : MonoBehaviour
 		rect.anchoredPosition = pos;
 		
 		// Swipe 4 moves forward and 3 moves back. A value of -1 locks navigation.
-		if (swype.swype == 4 && curObject < contest.Length+2 && curObject != -1)
+		if (swype.swype == 4 && curObject < contest.Length+3 && curObject != -1)
 		{
 			curObject ++;
 			ChangeObject(curObject);

@@ -159,6 +159,10 @@ public class MenuTests
 		Assert.True(Lit(slides, 2) && !Lit(slides, 1));
 		Swipe(400);
 		Assert.Equal(1, slides.curObject);
+		// Swiping forward stops at the last contest slide.
+		for (int i = 0; i < 5; i++) Swipe(-400);
+		Assert.Equal(5, slides.curObject);
+		Swipe(400);
 
 		AudioSource sound = GameObject.Find("AudioController").GetComponent<AudioSource>();
 		EngineHost.Run(slides.miniIkon[5].transform.GetChild(0).GetComponent<UIClickMiniSlider>().Click);
