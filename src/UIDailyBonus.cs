@@ -22,9 +22,10 @@ public virtual void Start () {
 Debug.Log("Delta Time for start Pc "+((int)Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime")));
 
 // Skips the bonus when it was already given on this day of the month, or when less than 12 hours
-// (43200 s) have passed on the uptime clock since the last one. The clock checks need the uptime
-// to have grown since that save and to be over one hour.
+// (43200 s) have passed on the uptime clock since the last one. The clock checks need a saved
+// uptime, the uptime to have grown since that save and to be over one hour.
 if(PlayerPrefs.GetInt("DayilyLastDay") == _NowD.Day || 
+   PlayerPrefs.HasKey("DayilyLastUpTime") && 
    Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime") <= 43200 && 
    Environment.TickCount/1000 > PlayerPrefs.GetInt("DayilyLastUpTime") && 
    Environment.TickCount/1000 > 3600)

@@ -341,8 +341,8 @@ public class MenuTests
 	[Fact]
 	public void J12_DailyBonus()
 	{
+		// A new player, on a device up for any time.
 		Game.Registered();
-		LastBonus(-2);
 		UIDailyBonus d = DailyBonus();
 		EngineHost.Frame();
 		Assert.Equal(15100, Player.cash);
