@@ -20,9 +20,8 @@ public virtual void Start () {
    price[9].text = "$"+Player.iap_doublecash;
    price[10].text = "$"+Player.iap_norepair;
 
-   // Slots 11 and 12 both show the open-all-maps price.
    price[11].text = "$"+Player.iap_openallmaps;
-   price[12].text = "$"+Player.iap_openallmaps;
+   price[12].text = "$"+Player.iap_bmxtwentyfour;
 }//end
 
 }//end UICostIAP

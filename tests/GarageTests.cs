@@ -477,7 +477,7 @@ public class GarageTests
 		Assert.False(PlayerPrefs.HasKey("GoldIAP") || PlayerPrefs.HasKey("CashIAP"));
 		Game.ServerHas("gold", "13");
 		Game.ServerHas("cash", "16000");
-		Assert.Equal(new[] { "$0.99", "$4.99", "$1.99", "$9.99", "$2.99", "$0.99", "$9.99", "$4.99", "$1.99", "$2.99", "$2.99", "$3.99", "$3.99" }, cost.price.Select(t => t.text));
+		Assert.Equal(new[] { "$0.99", "$4.99", "$1.99", "$9.99", "$2.99", "$0.99", "$9.99", "$4.99", "$1.99", "$2.99", "$2.99", "$3.99", "$1.99" }, cost.price.Select(t => t.text));
 		Assert.Equal(Crypt.Encrypt("yes"), PlayerPrefs.GetString("BMX24"));
 
 		// The flags where the code reads them.
