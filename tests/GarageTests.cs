@@ -524,8 +524,9 @@ public class GarageTests
 		add.ad = free.ads;
 		EngineHost.Frame();
 		EngineHost.Run(add.Show);
-		EngineHost.Frame();
-		Assert.True(free.ads.stateAd);
+		EngineHost.Frames(2);
+		Assert.Equal(5, Player.gold);
+		Game.ServerHas("gold", "5");
 		Assert.True(add == null);
 		add = Game.Add<UIAddGold>();
 		EngineHost.Frame();
