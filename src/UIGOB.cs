@@ -119,9 +119,9 @@ public class UIGOB : MonoBehaviour {
 	}
 
 	public void invite(string dat){
-		// The invite string is split on "_": part 1 is kept as the room data and part 2 is the
-		// inviter's login, which replaces "*" in the text.
-		string[] words = dat.Split(new string[]{"_"}, StringSplitOptions.None);
+		// The invite string is split on its first two "_": part 1 is kept as the room data and
+		// part 2, the rest, is the inviter's login, which replaces "*" in the text.
+		string[] words = dat.Split(new string[]{"_"}, 3, StringSplitOptions.None);
 
 		dataGCM = words[1];
 		string yourLogin = words[2];

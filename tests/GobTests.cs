@@ -139,7 +139,7 @@ public class GobTests
 	{
 		string loginB = "gob" + Guid.NewGuid().ToString("N").Substring(0, 10);
 		string dataB = Game.Registered(loginB), devB = SystemInfo.deviceUniqueIdentifier;
-		string dataA = Game.Registered(), devA = SystemInfo.deviceUniqueIdentifier, loginA = Player.login;
+		string dataA = Game.Registered("amy_" + Guid.NewGuid().ToString("N").Substring(0, 8)), devA = SystemInfo.deviceUniqueIdentifier, loginA = Player.login;
 
 		// A finds B by part of the login and invites B into a new room.
 		Menu a = BuildMenu();
