@@ -84,13 +84,14 @@ public class GOB : MonoBehaviour
 		namedTricks = string.Empty;
 	}
 	
+	// UI is found here, as UIGOB.ChangeObject may call getInfo before Start.
 	public virtual void Awake()
 	{
+		UI = (UIGOB)GameObject.Find("GOB").GetComponent("UIGOB");
 	}
 	
 	public virtual void Start()
 	{
-		UI = (UIGOB)GameObject.Find("GOB").GetComponent("UIGOB");
 		// Only a live server game with no bot keeps lastRun; every other start resets it to -1 so
 		// the turn check treats this player as not having played yet.
 		if (PlayerPrefs.GetInt("GOBPlay") == 1 && PlayerPrefs.GetInt("EnableBot") == 0)

@@ -285,9 +285,10 @@ public class UIGOB : MonoBehaviour {
 			if(i == num) {
 				gob.enabled = true;
 				
-				// With GOBPlay 0 the room is started fresh. Otherwise its current state is
-				// fetched.
-				if(PlayerPrefs.GetInt("GOBPlay") == 0)gob.StartRoom();
+				// A room with a server id is fetched with that id. Otherwise, with GOBPlay 0 the
+				// room is started fresh, and with GOBPlay 1 its current state is fetched.
+				if(data[i].ID != string.Empty && data[i].ID != "-1") { PlayerPrefs.SetString("RoomID", data[i].ID); gob.getInfo(); }
+				else if(PlayerPrefs.GetInt("GOBPlay") == 0)gob.StartRoom();
 				else gob.getInfo();
 
 				if(data[i].EnableBot == 1) gobot.enabled = true; else gobot.enabled = false;

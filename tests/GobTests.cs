@@ -132,6 +132,14 @@ public class GobTests
 		return m;
 	}
 
+	// The app started again on the device: the launch scene runs on to the menu.
+	static void Launch(string device, string data)
+	{
+		Game.Launch(device, data);
+		LaunchScene.Build(Game.host);
+		EngineHost.RunUntil(() => Application.loadedLevel == 1, 200);
+	}
+
 	static string Row(GameObject row, string path) { return row.transform.Find(path).GetComponent<Text>().text; }
 
 	[Fact]
@@ -171,9 +179,12 @@ public class GobTests
 		Assert.True(g.checkBox[0].activeSelf && g.checkBox[1].activeSelf);
 		Assert.True(g.waitRect.activeSelf); // A sets the first trick
 
-		// A's trick comes in; B plays it in the room's location and fails: the letter B.
+		// A's trick comes in while B's app is closed; B starts it again, the room is fetched, and B
+		// plays the trick in the room's location and fails: the letter B.
 		As(devA, () => Server.GOBApi.setTrick("1|4"));
-		EngineHost.Run(g.getInfo);
+		Launch(devB, dataB);
+		g = BuildMenu().gob;
+		Assert.Equal("2. " + loginB, g.loginText[1].text);
 		Assert.Equal("Backflip + Tailwhip", g.trickText.text);
 		Assert.Equal("PLAY", g.playButtonText.text);
 		EngineHost.Run(() => g.Play(0));
@@ -181,6 +192,11 @@ public class GobTests
 		Assert.Equal("splash", Application.loadedLevelName);
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelForLoad"));
 		Server.GOBApi.sendResult(1);
+		// The menu after the ride fetches the room (now B's turn to set a trick) and saves it.
+		Debug.lines.Clear();
+		Reopen();
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+		Assert.Contains("<tfg>NULL</tfg>", Crypt.Decrypt(System.IO.File.ReadAllLines(dataB + "/gob.kod")[0]));
 		// Three more rounds go the same way; B gives up setting a trick in between.
 		for (int i = 0; i < 3; i++)
 		{
