@@ -132,14 +132,6 @@ public class GobTests
 		return m;
 	}
 
-	// The app started again on the device: the launch scene runs on to the menu.
-	static void Launch(string device, string data)
-	{
-		Game.Launch(device, data);
-		LaunchScene.Build(Game.host);
-		EngineHost.RunUntil(() => Application.loadedLevel == 1, 200);
-	}
-
 	static string Row(GameObject row, string path) { return row.transform.Find(path).GetComponent<Text>().text; }
 
 	[Fact]
@@ -182,7 +174,8 @@ public class GobTests
 		// A's trick comes in while B's app is closed; B starts it again, the room is fetched, and B
 		// plays the trick in the room's location and fails: the letter B.
 		As(devA, () => Server.GOBApi.setTrick("1|4"));
-		Launch(devB, dataB);
+		Game.Launch(devB, dataB);
+		LaunchTests.RunLaunch();
 		g = BuildMenu().gob;
 		Assert.Equal("2. " + loginB, g.loginText[1].text);
 		Assert.Equal("Backflip + Tailwhip", g.trickText.text);

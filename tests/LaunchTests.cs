@@ -6,7 +6,7 @@ using Xunit;
 
 public class LaunchTests
 {
-	static FirstSplash RunLaunch(int frames = 200)
+	internal static FirstSplash RunLaunch(int frames = 200)
 	{
 		FirstSplash splash = LaunchScene.Build(Game.host);
 		EngineHost.RunUntil(() => Application.loadedLevel != 0 || splash.reg.activeSelf || splash.DisconnectRect.activeSelf, frames);
