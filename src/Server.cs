@@ -263,7 +263,8 @@ public class Server : MonoBehaviour
         {
             String path = "/GOB/sendResult.php?deviceID=" + SystemInfo.deviceUniqueIdentifier + "&result=" + result + "&id=" + Escape(PlayerPrefs.GetString("RoomID"));
             String rez = "null";
-            while (rez != "true")
+			int timer = System.Environment.TickCount;
+            while (rez != "true" && (System.Environment.TickCount-timer) <= 10000)//Timeout
                 rez = Send(path);
         }
 

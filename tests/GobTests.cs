@@ -402,6 +402,10 @@ public class GobTests
 		string info = Server.GOBApi.getInfo();
 		Assert.Contains("<run>1</run><location>0</location><currentTrick>NULL</currentTrick>", info);
 		Assert.Contains("score=\"0\"", info);
+
+		// With the server gone, sending the result gives up after its timeout.
+		Server.host = "127.0.0.1:1";
+		Assert.True(System.Threading.Tasks.Task.Run(() => Server.GOBApi.sendResult(0)).Wait(30000));
 	}
 
 	[Fact]
