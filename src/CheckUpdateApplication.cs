@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityScript.Lang;
 
 [System.Serializable]
 public class CheckUpdateApplication : MonoBehaviour
@@ -7,8 +8,8 @@ public class CheckUpdateApplication : MonoBehaviour
  	public Text textUpdate;
 
 	public virtual void Start () {
-	Debug.Log("Versiobn "+Player.actutalVersion+"   "+float.Parse(Application.version));
-	if((Player.actutalVersion>float.Parse(Application.version)&&(Server.isConnect)))
+	Debug.Log("Versiobn "+Player.actutalVersion+"   "+UnityBuiltins.parseFloat(Application.version));
+	if((Player.actutalVersion>UnityBuiltins.parseFloat(Application.version)&&(Server.isConnect)))
 	    {
 		XMLParse XMLP=new XMLParse();
 		string xmlString=Server.DescribeUpdateNotification();

@@ -95,13 +95,13 @@ public class Server : MonoBehaviour
 		else l="en";
 		String path =  "/player/getVersion.php?language="+ l;
 		WWW w = new WWW(protocol+host+path);
-		float tim = Time.time;
+		int tim = System.Environment.TickCount;
 		Debug.Log ("Send");
 		
 		while (!w.isDone)
 		{
 			wait(w.progress);
-			if (Time.time-tim > 3)//Timeout
+			if ((System.Environment.TickCount-tim) > 3000)//Timeout
 			{
 					return "default";
 			}

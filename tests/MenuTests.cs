@@ -388,7 +388,7 @@ public class MenuTests
 	[Fact]
 	public void J13_UpdateNotice()
 	{
-		string version = Game.server.CurrentVersion;
+		string version = Game.server.CurrentVersion, app = Application.version;
 		try
 		{
 			Game.server.CurrentVersion = "1.1";
@@ -400,13 +400,29 @@ public class MenuTests
 			Assert.True(notice.gameObject.activeSelf);
 			Assert.Equal("Вышла новая версия игры! Обновите её в магазине, чтобы получить новые уровни и байки.", notice.textUpdate.text);
 
+			// A version of three parts is read by its leading number.
+			Application.version = "1.0.2";
+			notice = Game.Add<CheckUpdateApplication>();
+			notice.textUpdate = Game.Add<Text>();
+			EngineHost.Frame();
+			Assert.StartsWith("Вышла", notice.textUpdate.text);
+
+			// A server that does not answer within 3 seconds shows no notice.
+			var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			silent.Start();
+			Server.host = silent.LocalEndpoint.ToString();
+			notice = Game.Add<CheckUpdateApplication>();
+			EngineHost.Frame();
+			silent.Stop();
+			Assert.False(notice.gameObject.activeSelf);
+
 			// Offline no notice shows.
 			Server.isConnect = false;
 			notice = Game.Add<CheckUpdateApplication>();
 			EngineHost.Frame();
 			Assert.False(notice.gameObject.activeSelf);
 		}
-		finally { Game.server.CurrentVersion = version; }
+		finally { Game.server.CurrentVersion = version; Application.version = app; }
 
 		Game.Registered();
 		CheckUpdateApplication current = Game.Add<CheckUpdateApplication>();
