@@ -51,7 +51,7 @@ public class Skills : UnityEngine.MonoBehaviour
         string[] lines = new string[1];
         for (int i = 0; i < skills.length; ++i)
             skills[i] = 0;
-        string fileValue = "1";
+        string fileValue = (string)Boo.Lang.Runtime.RuntimeServices.op_Addition(skills[0], string.Empty);
         skills[5] = 1;
         skills[6] = 1;
         skills[10] = 1;

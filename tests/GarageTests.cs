@@ -420,6 +420,10 @@ public class GarageTests
 		string skills = "1|0|0|0|0|1|1|0|0|0|1|0|0|1|1|0|1|0|0|0";
 		Assert.Contains("<skills>" + skills + "</skills>", Crypt.Decrypt(File.ReadAllText(data + "/skills.kod").Trim()));
 		Game.ServerHas("skills", skills);
+		// A new skills file reads back the levels it sends.
+		Skills.createConfig();
+		Skills.LoadConfig();
+		Assert.Equal(0, Skills.skills[0]);
 
 		// The ride applies the levels: a flat spin at level 5 costs 40% less and scores 30% more, once.
 		GameObject gui = Game.Object("GUI");
