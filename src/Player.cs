@@ -144,6 +144,7 @@ public class Player : MonoBehaviour
 						Stats.createPlayerConfig();
 						// xml stays null offline, and this reply comes back for an unregistered
 						// device; registration follows through regPlayer, which calls check again.
+						// A reply that does not parse builds no profile either.
 						if (xml == "ERR_NO_FOUND_USER") {
 								isReg = true;
 								UnityEngine.Debug.Log ("REG");
@@ -189,7 +190,7 @@ public class Player : MonoBehaviour
 								isSet = true;
 				
 			
-						}
+						} else return null;
 			
 						PlayerPrefs.SetInt ("Bike", 2);
 						PlayerPrefs.SetInt ("Leg", 1);

@@ -51,6 +51,13 @@ public class LaunchTests
 		EngineHost.RunUntil(() => splash.DisconnectRect.activeSelf, 200);
 		Assert.True(splash.DisconnectRect.activeSelf);
 		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+
+		// A new device whose profile request fails after the connection check builds no profile.
+		Game.Launch();
+		Server.checkConnect();
+		Server.host = "127.0.0.1:1";
+		Player.check();
+		Assert.False(Player.isSet);
 	}
 
 	[Fact]
