@@ -29,7 +29,7 @@ public class Stats : MonoBehaviour
 	if(countLevelScore==0)
 	return 0;
 	else
-	return Mathf.RoundToInt(sumLevelScore/countLevelScore);
+	return Mathf.RoundToInt((float)sumLevelScore/countLevelScore);
 	}
 
 	public static void AddBestScore(int score){
@@ -44,7 +44,7 @@ public class Stats : MonoBehaviour
 	if(countBestScore==0)
 	return 0;
 	else
-	return Mathf.RoundToInt(sumBestScore/countBestScore);
+	return Mathf.RoundToInt((float)sumBestScore/countBestScore);
 	}
 
 	public static void LoadConfig()
