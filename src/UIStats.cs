@@ -12,8 +12,8 @@ public class UIStats : MonoBehaviour
 
 	public virtual void UpdateValue()
 	{
-		// timePlayed is in seconds, so 5400 shows "2 h 30 m" because hours are rounded.
-		txt[0].text = "" + Mathf.RoundToInt(Stats.timePlayed/60/60) + " h " + Mathf.RoundToInt(Stats.timePlayed/60%60) + " m";
+		// timePlayed is in seconds, shown in whole hours and minutes: 5400 shows "1 h 30 m".
+		txt[0].text = "" + (int)(Stats.timePlayed/60/60) + " h " + (int)(Stats.timePlayed/60%60) + " m";
 		txt[1].text = "" + Stats.gamePlayed;
 		txt[2].text = "" + Stats.crash;
 		txt[3].text = "" + Stats.spendCash;
