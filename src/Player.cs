@@ -255,6 +255,7 @@ public class Player : MonoBehaviour
 				Server.updateValue ("skills", skill);
 						PlayerPrefs.SetInt ("Tutor", 2);
 				Server.updateValue ("update", "1");
+				update = 1;
 		}
 		// Older profiles may lack a seventh bike, so it is added at full condition.
 		if (!PlayerPrefs.HasKey("BIKE_7")) PlayerPrefs.SetString("BIKE_7", Crypt.Encrypt("100"));
