@@ -420,9 +420,9 @@ public class Player : MonoBehaviour
 		for (int i = 0; i < 51; i++) if (0 <= completedMission - (3 + (i - 1)) * i) newRaiting = i + 1;
 		if (newRaiting > raiting) 
 		{
-			raiting = newRaiting;
 			// Each rank gained past the first grants one upgrade point through a negative change.
-			if (raiting > 1) changeScoreUpdate(-1);
+			if (newRaiting > 1) changeScoreUpdate((int)Mathf.Max(raiting, 1) - newRaiting);
+			raiting = newRaiting;
 			updateConfig();
 			return true;
 		}
