@@ -503,12 +503,12 @@ public class ControllerStates    : MonoBehaviour
 				else
 					angle_spin_h = 720 + transfer_angle - 100;
 				speed_spin_h = angle_spin_h / 360 * (10 - distance_jump);
-				if (speed_spin_v > 6.5 && skill.threesixty == 4)
+				if (speed_spin_h > 6.5 && skill.threesixty == 4)
 				{
 					speed_spin_h = 6.5f;
 					spinDeath = true;
 				}
-				else if (speed_spin_v > 7.5 && skill.threesixty > 4)
+				else if (speed_spin_h > 7.5 && skill.threesixty > 4)
 				{
 					speed_spin_h = 7.5f;
 					spinDeath = true;
@@ -522,19 +522,19 @@ public class ControllerStates    : MonoBehaviour
 					num_spin = 130;
 				else
 					E.Low();
-				if (speed_spin_v > 6.5 && skill.threesixty < 4)
+				if (speed_spin_h < -6.5 && skill.threesixty < 4)
 				{
-					speed_spin_h = 5.5f;
+					speed_spin_h = -5.5f;
 					spinDeath = true;
 				}
-				else if (speed_spin_v > 6.5 && skill.threesixty == 4)
+				else if (speed_spin_h < -6.5 && skill.threesixty == 4)
 				{
-					speed_spin_h = 6.5f;
+					speed_spin_h = -6.5f;
 					spinDeath = true;
 				}
-				else if (speed_spin_v > 7.5 && skill.threesixty > 4)
+				else if (speed_spin_h < -7.5 && skill.threesixty > 4)
 				{
-					speed_spin_h = 7.5f;
+					speed_spin_h = -7.5f;
 					spinDeath = true;
 				}
 			}

@@ -1264,7 +1264,7 @@ public class Trick : MonoBehaviour
             {
                 fork.transform.localRotation = Quaternion.Euler(fork.localRotation.eulerAngles.x, fork.localRotation.eulerAngles.y, Mathf.MoveTowardsAngle(fork.localRotation.eulerAngles.z, 160, 11 * xup.speed * Time.deltaTime));
             }
-            if (Mathf.Abs(Mathf.RoundToInt(fork.transform.localRotation.eulerAngles.z)) > 155 && cont.jPositionTrick != trick) trick = 0;
+            if (Mathf.Abs(Mathf.RoundToInt(Mathf.DeltaAngle(0, fork.transform.localRotation.eulerAngles.z))) > 155 && cont.jPositionTrick != trick) trick = 0;
             def.R_F(def.R_leg, (1 / Time.deltaTime));
             def.L_F(def.L_leg, (1 / Time.deltaTime));
             def.R_H(def.R_hand, 1 / Time.deltaTime, 3);
@@ -1274,7 +1274,7 @@ public class Trick : MonoBehaviour
             xup.HEAD(xup.head, 0.018f * xup.speed);
             // The bars count as fully turned past 150°, and the return starts only once the X-up
             // request (1) is released.
-            if (Mathf.Abs(fork.transform.localRotation.eulerAngles.z) > 150 && cont.jPositionTrick != 1) barDef = true;
+            if (Mathf.Abs(Mathf.DeltaAngle(0, fork.transform.localRotation.eulerAngles.z)) > 150 && cont.jPositionTrick != 1) barDef = true;
         }
         else
         {
@@ -1307,7 +1307,7 @@ public class Trick : MonoBehaviour
             {
                 fork.transform.localRotation = Quaternion.Euler(fork.localRotation.eulerAngles.x, fork.localRotation.eulerAngles.y, Mathf.MoveTowardsAngle(fork.localRotation.eulerAngles.z, -160, 11 * xup.speed * Time.deltaTime));
             }
-            if (Mathf.Abs(Mathf.RoundToInt(fork.transform.localRotation.eulerAngles.z)) > 155 && cont.jPositionTrick != trick) trick = 0;
+            if (Mathf.Abs(Mathf.RoundToInt(Mathf.DeltaAngle(0, fork.transform.localRotation.eulerAngles.z))) > 155 && cont.jPositionTrick != trick) trick = 0;
             def.R_F(def.R_leg, (1 / Time.deltaTime));
             def.L_F(def.L_leg, (1 / Time.deltaTime));
             def.R_H(def.R_hand, 1 / Time.deltaTime, 3);
@@ -1316,7 +1316,7 @@ public class Trick : MonoBehaviour
             xup.SPINE(xup.spine, 0.018f * xup.speed);
             xup.HEAD(xup.head, 0.018f * xup.speed);
             // XDown is released on request code 101, not 1.
-            if (Mathf.Abs(fork.transform.localRotation.eulerAngles.z) > 150 && cont.jPositionTrick != 101) barDef = true;
+            if (Mathf.Abs(Mathf.DeltaAngle(0, fork.transform.localRotation.eulerAngles.z)) > 150 && cont.jPositionTrick != 101) barDef = true;
         }
         else
         {

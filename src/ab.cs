@@ -80,7 +80,7 @@ cont.noseManualState = 1;
 else
 {
 // Checking speed != 11 keeps the lift phase from restarting once the balance branch has set speed
-// to 11.
+// to 11; the balance branch clears it when the nose manual ends.
 if(cont.rbody.rotation.eulerAngles.x > 340 && speed != 11 || cont.rbody.rotation.eulerAngles.x < 40 && speed != 11)
 {
 cont.noseManualState = 2;
@@ -106,7 +106,10 @@ else
 	}
 	cont.rbody.transform.RotateAround(cont.WheelF.transform.position, Vector3.right,(difAngle/5)*Time.deltaTime);
 	if(Input.GetKey("z")==false && cont.L.JoystickPosition.y < 0.9)
+	{
 	cont.noseManualState = 0;	
+	speed = 0;
+	}
 }
 }
 }

@@ -117,6 +117,47 @@ public class RideTests
 		Assert.Equal(0, cont.manualState);
 	}
 
+	[Fact]
+	public void Tricks_SpinCappedBySkill_BarsTurnFully_NoseManualLiftsAgain()
+	{
+		FromMenu();
+		RideScene s = RideScene.Build(2).StartRide();
+		ControllerStates cont = s.cont;
+		Trick tr = s.trick;
+		ab nose = cont.GetComponent<ab>();
+		// A nose manual lifts the front to its balance; let go and pressed again, it lifts again.
+		Input.keys.Add(KeyCode.Z);
+		Assert.True(s.Ride(() => nose.speed == 11, 60));
+		Input.keys.Remove(KeyCode.Z);
+		s.Ride(() => false, 20);
+		Assert.Equal(0, cont.noseManualState);
+		s.Hold(KeyCode.Z, 5);
+		Assert.InRange(nose.speed, 0.1f, 10);
+
+		// A 720 spin faster than a skill of 4 allows is capped, and landing it is a crash.
+		s.Ride(() => cont.currentFrame >= 101, 200);
+		cont.skill.threesixty = 4;
+		cont.R.JoystickPosition = new Vector2(0.7f, -0.7f);
+		EngineHost.Frame();
+		cont.R.JoystickPosition = Vector2.zero;
+		Assert.Equal(120, cont.num_spin);
+		Assert.True(cont.spinDeath);
+
+		// The X-up, let go at once, turns the bars the whole way (toward -160) and back before it
+		// ends; so does the X-down with the other stance.
+		float Turned()
+		{
+			float most = 0;
+			s.Ride(() => { most = System.Math.Min(most, Mathf.DeltaAngle(0, tr.fork.localEulerAngles.z)); return tr.trick == 0; }, 30);
+			return most;
+		}
+		s.Hold(KeyCode.Alpha1, 2);
+		Assert.InRange(Turned(), -160, -150);
+		cont.standLeg = 2;
+		tr.trick = 101;
+		Assert.InRange(Turned(), -160, -150);
+	}
+
 	// A ride with a landed barspin and tailwhip line that meets a mission (100 points in the ride);
 	// inAir runs as the tailwhip starts, air is the score just before the landing.
 	static RideScene LandedLine(out float air, System.Action<RideScene> inAir = null)

@@ -26,6 +26,15 @@ namespace UnityEngine
 			return current + Math.Sign(target - current) * maxDelta;
 		}
 
+		// The shorter way round from current to target, in -180..180.
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta < 0f) delta += 360f;
+			if (delta > 180f) delta -= 360f;
+			return delta;
+		}
+
 		// Moves along the shorter way round the circle; returns target once within reach.
 		public static float MoveTowardsAngle(float current, float target, float maxDelta)
 		{
