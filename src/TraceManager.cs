@@ -78,7 +78,7 @@ public class TraceManager : MonoBehaviour
 				{
 					// Past 270 the heading has wrapped below zero, so the error is measured across
 					// the 360 seam.
-					angleS = (360 - cont.rbody.transform.rotation.eulerAngles.y - traceAngle) / 1;
+					angleS = (360 - cont.rbody.transform.rotation.eulerAngles.y + traceAngle) / 1;
 				}
 				else if (traceAngle - cont.rbody.transform.rotation.eulerAngles.y > 2)
 				{
@@ -103,34 +103,33 @@ public class TraceManager : MonoBehaviour
 					if (cont.rbody.transform.rotation.eulerAngles.y > traceAngle)
 					{
 						// Steer eases toward ±15 at a rate that shrinks with speed; at velocity 20
-						// or above the step is zero or negative, so angleS stops moving or moves
-						// away from the target.
-						angleS = Mathf.MoveTowards(angleS, -15, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+						// or above the step is zero, so angleS stops moving.
+						angleS = Mathf.MoveTowards(angleS, -15, Mathf.Max(0, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 					}
 					else
 					{
-						angleS = Mathf.MoveTowards(angleS, 15, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+						angleS = Mathf.MoveTowards(angleS, 15, Mathf.Max(0, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 					}
 				}
 				else
 				{
 					if (cont.rbody.transform.rotation.eulerAngles.y > traceAngle || 360 - cont.rbody.transform.rotation.eulerAngles.y > traceAngle && cont.rbody.transform.rotation.eulerAngles.y < 90)
 					{
-						angleS = Mathf.MoveTowards(angleS, -15, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+						angleS = Mathf.MoveTowards(angleS, -15, Mathf.Max(0, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 					}
 					else
 					{
-						angleS = Mathf.MoveTowards(angleS, 15, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+						angleS = Mathf.MoveTowards(angleS, 15, Mathf.Max(0, 0.02f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 					}
 				}
 			}
 			else if (traceState == 2 && lasttraceState != 1)
 			{
-				angleS = Mathf.MoveTowards(angleS, 15, 0.01f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+				angleS = Mathf.MoveTowards(angleS, 15, Mathf.Max(0, 0.01f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 			}
 			else if (traceState == 3 && lasttraceState != 1)
 			{
-				angleS = Mathf.MoveTowards(angleS, -15, 0.01f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude));
+				angleS = Mathf.MoveTowards(angleS, -15, Mathf.Max(0, 0.01f * (20 - cont.rbody.GetComponent<Rigidbody>().velocity.magnitude)));
 			}
 		}
 		// Steer is only applied with both wheels grounded; player horizontal input adds up to ±15

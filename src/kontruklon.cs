@@ -58,11 +58,11 @@ public class kontruklon : MonoBehaviour
 		cont.steer = Mathf.MoveTowards(cont.steer, 0, speedTilt);
 		cont.rbody.transform.localEulerAngles = new Vector3(cont.rbody.transform.localRotation.eulerAngles.x, cont.rbody.transform.localRotation.eulerAngles.y, Mathf.MoveTowardsAngle(cont.rbody.transform.localRotation.eulerAngles.z, 0, 1));
 		// On level 2 after the first jump the heading is also turned toward a fixed yaw; end
-		// latches once it rounds to 238, which stops further Back calls.
+		// latches once it rounds to 239, as the target does, which stops further Back calls.
 		if (cont.currentLevel == 2 && cont.tr.firstJump)
 		{
 			cont.rbody.transform.localEulerAngles = new Vector3(cont.rbody.transform.localRotation.eulerAngles.x, Mathf.MoveTowardsAngle(cont.rbody.transform.localRotation.eulerAngles.y, 238.9933f, 1), cont.rbody.transform.localRotation.eulerAngles.z);
-			if (Mathf.RoundToInt(cont.rbody.transform.localRotation.eulerAngles.y) == 238)
+			if (Mathf.RoundToInt(cont.rbody.transform.localRotation.eulerAngles.y) == 239)
 			{
 				end = true;
 			}

@@ -118,6 +118,42 @@ public class RideTests
 	}
 
 	[Fact]
+	public void Steering_TraceAcrossNorth_HoldsAtSpeed_TiltBackLatches()
+	{
+		FromMenu();
+		// The physical ride on the wheel colliders, with the trace steering and the lean control.
+		RideScene s = RideScene.Build(2);
+		ControllerStates cont = s.cont;
+		cont.Wrap = false;
+		cont.bike[1].WheelF.isGrounded = cont.bike[1].WheelR.isGrounded = true;
+		TraceManager trace = cont.gameObject.AddComponent<TraceManager>();
+		kontruklon tilt = cont.bike[1].rbody.gameObject.AddComponent<kontruklon>();
+		EngineHost.Frame();
+		// At speed 25 the drift mode holds the steer where it is.
+		cont.rbody.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 25);
+		trace.traceState = 2;
+		for (int i = 0; i < 50; i++) EngineHost.Run(trace.Traektory);
+		Assert.Equal(0, cont.WheelF.steerAngle);
+		// Heading 350 (-10) toward 20: the steer turns right, toward the trace.
+		trace.traceState = 1;
+		trace.traceAngle = 20;
+		cont.rbody.rotation = Quaternion.Euler(0, 350, 0);
+		EngineHost.Run(trace.Traektory);
+		Assert.Equal(2, cont.WheelF.steerAngle);
+
+		// In the air on level 2 after the first jump, the heading turns back to the line's and the
+		// lean control lets go once it is there, coming from above.
+		trace.traceState = 0;
+		cont.WheelF.isGrounded = cont.WheelR.isGrounded = false;
+		cont.currentLevel = cont.currentLine = 2;
+		s.trick.firstJump = true;
+		cont.rbody.rotation = Quaternion.Euler(0, 250, 0);
+		s.Ride(() => tilt.end, 30);
+		Assert.True(tilt.end);
+		Assert.Equal(239, cont.rbody.eulerAngles.y, 0);
+	}
+
+	[Fact]
 	public void Tricks_SpinCappedBySkill_BarsTurnFully_NoseManualLiftsAgain()
 	{
 		FromMenu();
