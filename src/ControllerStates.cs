@@ -146,7 +146,7 @@ public class ControllerStates    : MonoBehaviour
 			_firstView = true;
 			camView.gameObject.active = false;
 			camObj.active = true;
-			audiocont.bikeSource.volume = 0.3f;
+			audiocont.bikeSource.volume = 0.4f;
 		}
 		// Bike 6 has no slot of its own here: ChangeBike has already used slot 6, and later code
 		// sees bike 1.
@@ -385,7 +385,8 @@ public class ControllerStates    : MonoBehaviour
 			rbody.GetComponent<Rigidbody>().velocity =Vector3.Lerp(rbody.GetComponent<Rigidbody>().velocity ,rbody.GetComponent<Rigidbody>().velocity *(speed / rbody.GetComponent<Rigidbody>().velocity.magnitude), 0.1f); 
 		if (trigger>9 || !Wrap)
 			WheelF.steerAngle = Mathf.MoveTowards(WheelF.steerAngle ,steer + 2*Input.GetAxis("Horizontal"), 2) ;
-		WheelF.steerAngle = Mathf.MoveTowards(WheelF.steerAngle ,15*Input.GetAxis("Horizontal"), 2) ;
+		else
+			WheelF.steerAngle = Mathf.MoveTowards(WheelF.steerAngle ,15*Input.GetAxis("Horizontal"), 2) ;
 	}
  
 	public void spin()
@@ -601,7 +602,7 @@ public class ControllerStates    : MonoBehaviour
 		}   
 		else if ((typeControl == 2 && PlayerPrefs.GetInt("GameControllers") == 1 && L.JoystickPosition.x < -0.92f && Mathf.Abs(L.JoystickPosition.y) < 0.5f) || (R.JoystickPosition.x < -0.4f && R.JoystickPosition.y < -0.4f && L.JoystickPosition.x > 0.92f && Mathf.Abs(L.JoystickPosition.y) < 0.5f && PlayerPrefs.GetInt("GameControllers") == 0) || Input.GetKey(KeyCode.P))
 		{
-			if (skill.tailwhip > 0 && tr.tailwhip.energy <= E.difEnergy && Time.time - _difTime > _delay)
+			if (tr.trick == 0 && skill.tailwhip > 0 && tr.tailwhip.energy <= E.difEnergy && Time.time - _difTime > _delay)
 				num_trick = 41;
 			else if (tr.tailwhip.energy > E.difEnergy)
 				E.Low();

@@ -38,7 +38,7 @@ public class Crank : MonoBehaviour {
 			// rate depends on frame rate.
 			crank.transform.Rotate(10,0,0, Space.Self);
 			r_pedal.transform.Rotate(0,0,-10,Space.Self);
-			l_pedal.transform.Rotate(0,0,-10,Space.Self);
+			l_pedal.transform.Rotate(0,0,10,Space.Self);
 		}
 	}
 }

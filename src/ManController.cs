@@ -30,7 +30,7 @@ public class ManController : MonoBehaviour {
 	}
 	
 	public void Update () {
-		if(!(cont.FGround || cont.FGround) && cont.tr.firstJump){
+		if(!(cont.FGround || cont.RGround) && cont.tr.firstJump){
 			// Euler x wraps at 360, so near the wrap 360 is added before taking the difference;
 			// MoveTowards limits the change to one degree per second.
 			if(!(angleDif<=355) && !(cont.rbody.transform.localRotation.eulerAngles.x>=3))angle=Mathf.MoveTowards(angle,cont.rbody.transform.localRotation.eulerAngles.x+360-angleDif,Time.deltaTime);

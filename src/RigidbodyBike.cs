@@ -24,7 +24,7 @@ public class RigidbodyBike : MonoBehaviour
 	
 	public virtual void  Update (){
 		// Tab switches between scene indices 0 and 1.
-		if(Input.GetKey(KeyCode.Tab)){
+		if(Input.GetKeyDown(KeyCode.Tab)){
 			if(Application.loadedLevel == 1)
 			Application.LoadLevel(0);
 			else
