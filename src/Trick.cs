@@ -179,11 +179,11 @@ public class Trick : MonoBehaviour
                 }
                 // After a can-can (16), slot 2 is cleared only when cont.standLeg is 2 and slot 3
                 // only when it is 1: the slot of the leg that stayed on the bike is kept.
-                if (last_trick != -1 && last_trick != 5 && last_trick != 7 && last_trick != 6  && last_trick != 1  && last_trick != 3 && last_trick != 10 && last_trick != 11 && last_trick != 14 && last_trick != 15 || cont.standLeg == 2 && last_trick == 16)
+                if (last_trick != -1 && last_trick != 5 && last_trick != 7 && last_trick != 6  && last_trick != 1  && last_trick != 3 && last_trick != 10 && last_trick != 11 && last_trick != 14 && last_trick != 15 && last_trick != 16 || cont.standLeg == 2 && last_trick == 16)
                 {
                     def.b[2] = string.Empty;
                 }
-                if (last_trick != -1 && last_trick != 9 && last_trick != 5  && last_trick != 7 &&  last_trick != 6 && last_trick != 1  && last_trick != 3 && last_trick != 10 &&  last_trick != 14  && last_trick != 15 || cont.standLeg == 1 && last_trick == 16)
+                if (last_trick != -1 && last_trick != 9 && last_trick != 5  && last_trick != 7 &&  last_trick != 6 && last_trick != 1  && last_trick != 3 && last_trick != 10 &&  last_trick != 14  && last_trick != 15 && last_trick != 16 || cont.standLeg == 1 && last_trick == 16)
                 {
                     def.b[3] = string.Empty;
                 }
@@ -202,7 +202,7 @@ public class Trick : MonoBehaviour
                 // During a barspin combo (jPositionTrick 2 or 21) with more than 5 energy left,
                 // the head is left to the barspin. Otherwise def drives everything. 10 /
                 // Time.deltaTime grows as frames get shorter: at 60 fps it is about 600.
-                if (cont.jPositionTrick != 2 && cont.jPositionTrick != 21 && !(cont.E.difEnergy <= 5))
+                if (cont.jPositionTrick != 2 && cont.jPositionTrick != 21 || cont.E.difEnergy <= 5)
                 {
                     def.play(true, (10 / Time.deltaTime), 2);
                 }
@@ -531,7 +531,7 @@ public class Trick : MonoBehaviour
         irnd++;
         // The random drift is re-rolled every round(30 - t/2) frames: every 30 frames at the start
         // and every 25 after 10 s.
-        if(irnd == Mathf.RoundToInt(30-timeRR/2)) 
+        if(irnd >= Mathf.RoundToInt(30-timeRR/2)) 
             {
                 rndAngle = UnityEngine.Random.Range(-0.3f,0.3f);
                 irnd = 0;
@@ -869,13 +869,13 @@ public class Trick : MonoBehaviour
             if (cont.standLeg == 1)
             {
                 def.R_F(def.R_leg, (1 / Time.deltaTime));
-                cancan.L_F(cancan.ad[0], 0.045f*cancan.speed);
+                cancan.L_F(def.L_leg, 0.045f*cancan.speed);
                 if (!(IK2.solvers.leftFoot.IKPositionWeight <= 0.3f)) trick = 0;
             }
             else
             {
                 def.L_F(def.L_leg, (1 / Time.deltaTime));
-                cancan.R_F(cancan.ad[0], 0.045f*cancan.speed);
+                cancan.R_F(def.R_leg, 0.045f*cancan.speed);
                 if (!(IK2.solvers.rightFoot.IKPositionWeight <= 0.3f)) trick = 0;
             }
         }
@@ -1017,7 +1017,7 @@ public class Trick : MonoBehaviour
             else if (cont.currentBike == 3)
             {
                 crank[0].localRotation = Quaternion.Euler(crank[0].localRotation.eulerAngles.x, Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.y, -10, 0.036f * unturn.speed * 100 * Time.deltaTime), crank[0].localRotation.eulerAngles.z);
-                crank[1].localRotation = Quaternion.Euler(crank[1].localRotation.eulerAngles.x, crank[1].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.x + 180);
+                crank[1].localRotation = Quaternion.Euler(crank[1].localRotation.eulerAngles.x, crank[1].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.y + 180);
                 crank[2].localRotation = Quaternion.Euler(crank[2].localRotation.eulerAngles.x, crank[2].localRotation.eulerAngles.y, 324);
             }
         }
@@ -1343,7 +1343,7 @@ public class Trick : MonoBehaviour
         tobogann.SPINE(tobogann.spine, 0.008f * tobogann.speed);
         tobogann.HEAD(tobogann.head, 0.008f * tobogann.speed);
         tobogann.PELVIS(tobogann.pelvis, 0.008f * tobogann.speed);
-        trick_model.transform.localRotation = Quaternion.Slerp(trick_model.transform.localRotation, Quaternion.Euler(290, defTrick_model.y, defTrick_model.z), 0.0005f * tobogann.speed);
+        trick_model.transform.localRotation = Quaternion.Slerp(trick_model.transform.localRotation, Quaternion.Euler(290, defTrick_model.eulerAngles.y, defTrick_model.eulerAngles.z), 0.0005f * tobogann.speed);
         if (CompleteTrick(0.3f) && cont.jPositionTrick != 6) trick = 0;
         if (cont.standLeg == 1)
         {
@@ -1352,9 +1352,9 @@ public class Trick : MonoBehaviour
             if (IK2.solvers.rightHand.IKPositionWeight > 0.3f) IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards(IK2.solvers.rightHand.IKPositionWeight, 1, 20 * Time.deltaTime);
             fork.transform.localRotation = Quaternion.Euler(fork.localRotation.eulerAngles.x, fork.localRotation.eulerAngles.y, Mathf.MoveTowardsAngle(fork.localRotation.eulerAngles.z, -55, 3.5f * tobogann.speed * Time.deltaTime));
             // Bike 3 turns its crank about y, with a target 90° further on than the other bikes.
-            if (cont.currentBike == 1 || cont.currentBike == 4 || cont.currentBike == 7) crank[0].localRotation = Quaternion.Euler(Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.x, defCrank.x + 45, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.z);
-            else if (cont.currentBike == 2) crank[0].localRotation = Quaternion.Euler(Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.x, defCrank.x + 45, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.z);
-            else if (cont.currentBike == 3) crank[0].localRotation = Quaternion.Euler(crank[0].localRotation.eulerAngles.x, Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.y, defCrank.x + 135, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.z);
+            if (cont.currentBike == 1 || cont.currentBike == 4 || cont.currentBike == 7) crank[0].localRotation = Quaternion.Euler(Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.x, defCrank.eulerAngles.x + 45, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.z);
+            else if (cont.currentBike == 2) crank[0].localRotation = Quaternion.Euler(Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.x, defCrank.eulerAngles.x + 45, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.y, crank[0].localRotation.eulerAngles.z);
+            else if (cont.currentBike == 3) crank[0].localRotation = Quaternion.Euler(crank[0].localRotation.eulerAngles.x, Mathf.MoveTowardsAngle(crank[0].localRotation.eulerAngles.y, defCrank.eulerAngles.x + 135, 0.016f * tobogann.speed), crank[0].localRotation.eulerAngles.z);
         }
         else
         {
