@@ -82,7 +82,7 @@ public class Contest : MonoBehaviour
                 {
                     cLogin.transform.Find("bg").gameObject.active = false;
                 }
-                if (i == loginsBot.Length)
+                if (i == loginsBot.Length - 1)
                 {
                     ((Text)cLogin.transform.Find("username").GetComponent(typeof(Text))).text = Player.login;
                     ((Text)cLogin.transform.Find("scores").GetComponent(typeof(Text))).text = "-";

@@ -260,6 +260,9 @@ public class MissionContestTests
 		Assert.Equal(first.SelectSingleNode("BotList/login[@num=\"0\"]").Attributes["prize"].Value, Shown(card, "podium/1/cash/value"));
 		Assert.Equal(qTarget + " SCORES", Shown(card, "point/name"));
 		Assert.Equal(11, card.transform.Find("members/logins").childCount);
+		// The last row is the player's, with no score yet.
+		Transform own = card.transform.Find("members/logins").GetChild(10);
+		Assert.Equal(Player.login + " -", Shown(own, "username") + " " + Shown(own, "scores"));
 		NoErrors();
 
 		// Having won the qualification and the semifinal, the player plays the final: Play with a
