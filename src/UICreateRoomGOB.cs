@@ -38,6 +38,7 @@ for(int i = 1; i < players.Length; i++){
   players[i].go.active = false;
 
 }//end for
+lastNum = 0;
 }//end clear player list
 
 //add player

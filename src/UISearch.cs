@@ -90,7 +90,7 @@ public class UISearch : MonoBehaviour
 
             int l   = UnityBuiltins.parseInt(parse.getValue("/data/count"));
 
-            for (int i = 0; i < l; i++)
+            for (int i = 0; i < l && countResults < logins.Length; i++)
             {
                 string login    = parse.getValue("/data/login[@num=\"" + i + "\"]");
 
@@ -101,8 +101,8 @@ public class UISearch : MonoBehaviour
                     string device   = parse.getAttributes("/data/login[@num=\"" + i + "\"]", "deviceID");
                     string online   = parse.getAttributes("/data/login[@num=\"" + i + "\"]", "online");
 
-                    // countResults is not capped by logins or results length, so more hits than
-                    // slots throws.
+                    // The loop stops once every row is filled, so more hits than rows show the
+                    // first ones.
                     results[countResults].login     = login;
                     results[countResults].deviceID  = device;
                     results[countResults].online    = online;

@@ -155,6 +155,15 @@ public class GobTests
 		EngineHost.Run(() => a.search.loginClick(0));
 		string room = PlayerPrefs.GetString("RoomID");
 		Assert.Equal(loginB, a.search.GC.players[1].login.text);
+		// The room panel opened again fills from slot 1; more players found than rows fill the rows.
+		EngineHost.Run(a.search.GC.open);
+		EngineHost.Run(() => a.search.GC.add(loginB, devB));
+		Assert.Equal(loginB + "|", a.search.GC.players[1].login.text + "|" + a.search.GC.players[2].login.text);
+		string many = "m" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		for (int i = 0; i < 4; i++) As("d" + many + i, () => Server.regPlayer(many + i, "gcm"));
+		a.search.inputField.text = many;
+		EngineHost.Run(a.search.search);
+		Assert.Equal(new[] { many + 0, many + 1, many + 2 }, Array.ConvertAll(a.search.logins, l => Row(l, "username")));
 		string msg = Wait(() => Game.server.TakeMessage(devB), m => m != null);
 		Assert.Equal("IG_" + room + "_" + loginA, msg);
 
