@@ -310,13 +310,15 @@ public class UIGOB : MonoBehaviour {
 
 	//-----
 	public void Scroll() {
-		// This turns the scrollbar value back into an index. For example, value 0.5 with 4 rooms
-		// gives 0.5 / 0.25 = 2, which becomes curObject 1.
-		if(Mathf.RoundToInt((1 - scrollbar.value) / (1/(float)countRoom)) > 1/(float)countRoom) {
-			curObject = Mathf.RoundToInt((1 - scrollbar.value) / (1/(float)countRoom)) - 1;
-		} else curObject = 0;
+		// This turns the scrollbar value back into the index ChangeObject set it from. For example,
+		// value 0.5 with 4 rooms gives 0.5 / 0.25 = 2, room 2; value 0 stays at the last room. The
+		// room goes to ChangeObject, which writes back curObject, the room being left.
+		int num;
+		if(Mathf.RoundToInt((1 - scrollbar.value) / (1/(float)countRoom)) < countRoom) {
+			num = Mathf.RoundToInt((1 - scrollbar.value) / (1/(float)countRoom));
+		} else num = countRoom - 1;
 
-		ChangeObject(curObject); 
+		ChangeObject(num); 
 	}
 
 	//----

@@ -286,6 +286,26 @@ public class GobTests
 		Assert.Equal("NULL", Info(second));
 	}
 
+	[Fact]
+	public void GobRooms_ScrollbarPicksTheRoomItShows_AndKeepsEachRoomsState()
+	{
+		Game.Registered();
+		UIGOB ui = BuildMenu().ui;
+		ui.limitRoom = 4;
+		ui.data = new roomsData[4];
+		for (int i = 0; i < 4; i++) ui.data[i] = new roomsData { ID = "", TrickForGOB = "", NameTrickForGOB = "", BotTrick = "t" + i };
+		EngineHost.Run(ui.InstanceRooms);
+		ui.countRoom = 4;
+		// Room 1 sets the scrollbar to 0.75, which reads back as room 1.
+		EngineHost.Run(() => ui.ChangeObject(1));
+		EngineHost.Run(ui.Scroll);
+		Assert.Equal(1, ui.curObject);
+		// Dragged to room 2, which opens with its own state; room 1 keeps its own.
+		ui.scrollbar.value = 0.5f;
+		EngineHost.Run(ui.Scroll);
+		Assert.Equal((2, "t1", "t2", "t2"), (ui.curObject, ui.data[1].BotTrick, ui.data[2].BotTrick, PlayerPrefs.GetString("BotTrick")));
+	}
+
 	// The player's turn in the bot's room: the ride leaves its result in the prefs (as Score does,
 	// J27), and the menu opens again.
 	static Menu Turn(Menu m, string trick = "", int result = 0)
