@@ -48,7 +48,7 @@ GetPrize();
 //count prize
 public virtual void Update () {
 if(slides.curObject == 1)
- textPrize.text = Mathf.RoundToInt(Mathf.MoveTowards(int.Parse(textPrize.text),prize,Time.deltaTime*playerScore))+"";
+ textPrize.text = Mathf.RoundToInt(Mathf.MoveTowards(int.Parse(textPrize.text),prize,Mathf.Max(1,Time.deltaTime*playerScore)))+"";
 }//end update
 
 public virtual void GetPrize () {

@@ -393,7 +393,7 @@ public class MissionContestTests
 		string[] bots = kod.SelectNodes("/data/contest[@id=\"1\"]/BotList/login").Cast<XmlNode>().Select(n => n.InnerText).ToArray();
 
 		// (score, place, the prize of that place)
-		foreach (var (score, place, prize) in new[] { (750, 5, 350), (1200, 1, 550), (1100, 1, 550), (50, 12, 50) })
+		foreach (var (score, place, prize) in new[] { (750, 5, 350), (1200, 1, 550), (1100, 1, 550), (50, 12, 50), (0, 12, 50) })
 		{
 			Application.LoadLevel("City");
 			PlayerPrefs.SetInt("ContestID", 1);
@@ -415,6 +415,10 @@ public class MissionContestTests
 			Assert.Equal(missions + 5, Player.completedMission);
 			Assert.True(end.imagePlace[System.Math.Min(place, 4) - 1].activeSelf);
 			if (place > 3) Assert.Equal("You are in " + place + " place", Shown(end.imagePlace[3].transform, "info"));
+			// The prize slide counts up to the prize, whatever the score.
+			end.slides.curObject = 1;
+			EngineHost.Frames(160);
+			Assert.Equal(end.prize.ToString(), end.textPrize.text);
 		}
 	}
 
