@@ -161,7 +161,7 @@ public class UIItemManager: MonoBehaviour {
 		items[i].select = item.transform.Find("active").gameObject;
 		items[i].@lock = item.transform.Find("lock").gameObject;
 
-		if (Player.checkBArticle(items[i].article) || object.Equals(items[i].article, 10)) {
+		if (Player.checkBArticle(items[i].article) || items[i].article == "10") {
 			items[i].@lock.SetActive(false);
 
 			}

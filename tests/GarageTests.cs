@@ -68,9 +68,13 @@ public class GarageTests
 		UIItemManager bikes = BikeShop();
 		var shirt = new Material();
 		UIItemManager shirts = ShirtShop(shirt);
+		UIItemManager free = ShirtShop(new Material());
+		free.items[1].article = "10";
 		EngineHost.Frame();
 		Assert.False(bikes.items[1].@lock.activeSelf);
 		Assert.True(bikes.items[2].@lock.activeSelf);
+		// Article 10 is free: open though not bought.
+		Assert.False(free.items[1].@lock.activeSelf);
 		Assert.Equal("10000$", bikes.items[2].@lock.transform.Find("buy/price").GetComponent<Text>().text);
 
 		EngineHost.Run(() => Card(bikes, 2).click("BUY"));
