@@ -28,13 +28,15 @@ public class UIPaintRoom: MonoBehaviour {
 
 	public virtual void activeClothes() {
 		this.clothesArea.SetActive(true);
-		this.LMButtons[2].SetActive(true);
-		this.LMSelect = 3;
+		this.colorArea.SetActive(false);
+		this.LMButtons[1].SetActive(true);
+		this.LMSelect = 2;
 	}
 
 	public virtual void activeColors() {
 		this.LMButtons[1].SetActive(false);
 		this.colorArea.SetActive(true);
+		this.clothesArea.SetActive(false);
 	}
 
 	public virtual void activeGarage() {

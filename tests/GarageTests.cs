@@ -245,6 +245,21 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void PaintRoom_EachTabLightsItsButtonAndShowsItsPanelAlone()
+	{
+		Game.Launch();
+		UIPaintRoom room = Game.Add<UIPaintRoom>();
+		room.LMButtons = new[] { Game.Object("colors"), Game.Object("clothes", null, false) };
+		room.colorArea = Game.Object("colorArea");
+		room.clothesArea = Game.Object("clothesArea", null, false);
+		room.LMSelect = 1;
+		EngineHost.Run(() => room.LMClick(2));
+		Assert.Equal((2, false, true, false, true), (room.LMSelect, room.LMButtons[0].activeSelf, room.LMButtons[1].activeSelf, room.colorArea.activeSelf, room.clothesArea.activeSelf));
+		EngineHost.Run(() => room.LMClick(1));
+		Assert.Equal((1, true, false, true, false), (room.LMSelect, room.LMButtons[0].activeSelf, room.LMButtons[1].activeSelf, room.colorArea.activeSelf, room.clothesArea.activeSelf));
+	}
+
+	[Fact]
 	public void Paint_PartPickedOnlyInBikeEditByATouchInTheFrame_TooLittleGoldBuysNothing()
 	{
 		Game.Registered();
