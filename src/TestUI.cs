@@ -48,7 +48,7 @@ public class TestUI : MonoBehaviour
 		}
 		// Leg and Bike are stored 1-based, so they are shifted back to 0-based indices here.
 		ChoseLevel(PlayerPrefs.GetInt("CurrentLevel"));
-		VisibleLeg(PlayerPrefs.GetInt("Leg") - 1);
+		ChoseLeg(PlayerPrefs.GetInt("Leg") - 1);
 		ChangeCash();
 		ChoseBike(PlayerPrefs.GetInt("Bike") - 1);
 	}

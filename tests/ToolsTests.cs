@@ -277,6 +277,8 @@ public class ToolsTests
 		Assert.Equal(new[] { Color.red, Color.green }, ui.legText.Select(t => t.color));
 		Assert.Equal(Color.green, ui.levelText[2].color);
 		Assert.True(ui.bikes[3].activeSelf);
+		EngineHost.Run(ui.Play);
+		Assert.Equal((2, 4), (PlayerPrefs.GetInt("Leg"), PlayerPrefs.GetInt("Bike")));
 	}
 
 	[Fact]
