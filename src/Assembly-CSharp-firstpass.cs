@@ -112,8 +112,8 @@ public class UISearchPlayers : MonoBehaviour
 		int num = UnityBuiltins.parseInt(xmlDocument.SelectSingleNode("/data/count").InnerText);
 		int i = 0;
 		// The count comes from the server, and each index i is used directly in UITextResult and
-		// resultSearch. A count larger than those arrays would index past their end.
-		while (i < num)
+		// resultSearch, so the loop stops at the end of either.
+		while (i < num && i < this.UITextResult.Length && i < this.gob.resultSearch.Length)
 		{
 			this.UITextResult[i].text = string.Empty;
 			this.gob.resultSearch[i].login = string.Empty;

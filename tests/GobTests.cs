@@ -164,6 +164,9 @@ public class GobTests
 		a.search.inputField.text = many;
 		EngineHost.Run(a.search.search);
 		Assert.Equal(new[] { many + 0, many + 1, many + 2 }, Array.ConvertAll(a.search.logins, l => Row(l, "username")));
+		Debug.lines.Clear();
+		EngineHost.Run(() => found.search(many));
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
 		string msg = Wait(() => Game.server.TakeMessage(devB), m => m != null);
 		Assert.Equal("IG_" + room + "_" + loginA, msg);
 
