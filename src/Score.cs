@@ -671,8 +671,15 @@ public partial class Score : MonoBehaviour {
         PlayerPrefs.SetString("TryTrickForGOB", PlayerPrefs.GetString("TrickForGOB"));
     }
 
+    private bool chanceOffered;
+
     public virtual IEnumerator GOBSecondChance()
     {
+        // One offer a ride: the death flag (and trigger 2) stay set, and the callers run every
+        // frame.
+        if (chanceOffered)
+            yield break;
+        chanceOffered = true;
         Server.checkConnect();
         // The ad offer is shown only if it has not been used yet and a connection exists. Play
         // still pauses either way.

@@ -477,9 +477,11 @@ public class GobTests
 		// Crashed again there is no second chance: B sets no trick and the turn passes to A.
 		r = RideScene.Build(2).StartRide();
 		r.Ride(() => r.cont.currentFrame >= 101, 200);
+		Debug.lines.Clear();
 		r.Enter("Death");
 		Assert.True(ToMenu(r));
 		Assert.False(r.score.GOBChance.activeSelf);
+		Assert.Single(Debug.lines, l => l.StartsWith("Start check"));	// one offer, not one a frame
 		Assert.Contains("<run>0</run><location>0</location><currentTrick>NULL</currentTrick>", Server.GOBApi.getInfo());
 	}
 
