@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// One recorded frame of bike state. The order of the fields here is not the order of the columns
@@ -213,22 +214,21 @@ public class parse : MonoBehaviour
             result[i].trigger = int.Parse(numbers[0]);
             result[i].WheelFGround = int.Parse(numbers[1]);
             result[i].WheelRGround = int.Parse(numbers[2]);
-            // float.Parse follows the current culture, and so does the number text that write
-            // produces. Machines with a comma decimal separator would write and read different
-            // text.
-            result[i].WheelFrpm = float.Parse(numbers[3]);
-            result[i].WheelRrpm = float.Parse(numbers[4]);
-            result[i].forkRotZ = float.Parse(numbers[5]);
+            // Numbers are read, and written, in the invariant culture, so a recording made on one
+            // machine reads the same on a device whose culture uses a decimal comma.
+            result[i].WheelFrpm = float.Parse(numbers[3], CultureInfo.InvariantCulture);
+            result[i].WheelRrpm = float.Parse(numbers[4], CultureInfo.InvariantCulture);
+            result[i].forkRotZ = float.Parse(numbers[5], CultureInfo.InvariantCulture);
             result[i].ride = int.Parse(numbers[6]);
-            result[i].velocity.x = float.Parse(numbers[7]);
-            result[i].velocity.y = float.Parse(numbers[8]);
-            result[i].velocity.z = float.Parse(numbers[9]); 
-            result[i].bikePos.x = float.Parse(numbers[10]);
-            result[i].bikePos.y = float.Parse(numbers[11]);
-            result[i].bikePos.z = float.Parse(numbers[12]);
-            result[i].bikeRot.x = float.Parse(numbers[13]);
-            result[i].bikeRot.y = float.Parse(numbers[14]);
-            result[i].bikeRot.z = float.Parse(numbers[15]);
+            result[i].velocity.x = float.Parse(numbers[7], CultureInfo.InvariantCulture);
+            result[i].velocity.y = float.Parse(numbers[8], CultureInfo.InvariantCulture);
+            result[i].velocity.z = float.Parse(numbers[9], CultureInfo.InvariantCulture); 
+            result[i].bikePos.x = float.Parse(numbers[10], CultureInfo.InvariantCulture);
+            result[i].bikePos.y = float.Parse(numbers[11], CultureInfo.InvariantCulture);
+            result[i].bikePos.z = float.Parse(numbers[12], CultureInfo.InvariantCulture);
+            result[i].bikeRot.x = float.Parse(numbers[13], CultureInfo.InvariantCulture);
+            result[i].bikeRot.y = float.Parse(numbers[14], CultureInfo.InvariantCulture);
+            result[i].bikeRot.z = float.Parse(numbers[15], CultureInfo.InvariantCulture);
         }
     }
 	public virtual IEnumerator readCamData()
@@ -246,12 +246,12 @@ public class parse : MonoBehaviour
 		for (var i = 0; i < textResult.Length; i++)
 		{
 			var numbers = textResult[i].Split(new string[] { " " }, StringSplitOptions.None); 
-			resultCam[i].pos.x = float.Parse(numbers[0]);
-			resultCam[i].pos.y = float.Parse(numbers[1]);
-			resultCam[i].pos.z = float.Parse(numbers[2]);
-			resultCam[i].rot.x = float.Parse(numbers[3]);
-			resultCam[i].rot.y = float.Parse(numbers[4]);
-			resultCam[i].rot.z = float.Parse(numbers[5]);
+			resultCam[i].pos.x = float.Parse(numbers[0], CultureInfo.InvariantCulture);
+			resultCam[i].pos.y = float.Parse(numbers[1], CultureInfo.InvariantCulture);
+			resultCam[i].pos.z = float.Parse(numbers[2], CultureInfo.InvariantCulture);
+			resultCam[i].rot.x = float.Parse(numbers[3], CultureInfo.InvariantCulture);
+			resultCam[i].rot.y = float.Parse(numbers[4], CultureInfo.InvariantCulture);
+			resultCam[i].rot.z = float.Parse(numbers[5], CultureInfo.InvariantCulture);
 		}
 	} 
 	public virtual void write()
@@ -272,36 +272,36 @@ public class parse : MonoBehaviour
 				contentResult [i] = string.Empty + content [i].trigger;
 				contentResult [i] = contentResult [i] + " " + content [i].WheelFGround;
 				contentResult [i] = contentResult [i] + " " + content [i].WheelRGround;
-				contentResult [i] = contentResult [i] + " " + content [i].WheelFrpm;
-				contentResult [i] = contentResult [i] + " " + content [i].WheelRrpm;
-				contentResult [i] = contentResult [i] + " " + content [i].forkRotZ;
+				contentResult [i] = contentResult [i] + " " + content [i].WheelFrpm.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].WheelRrpm.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].forkRotZ.ToString(CultureInfo.InvariantCulture);
 				contentResult [i] = contentResult [i] + " " + content [i].ride;
-				contentResult [i] = contentResult [i] + " " + content [i].velocity.x;
-				contentResult [i] = contentResult [i] + " " + content [i].velocity.y;
-				contentResult [i] = contentResult [i] + " " + content [i].velocity.z;
-				contentResult [i] = contentResult [i] + " " + content [i].bikePos.x;
-				contentResult [i] = contentResult [i] + " " + content [i].bikePos.y;
-				contentResult [i] = contentResult [i] + " " + content [i].bikePos.z;
-				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.x;
-				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.y;
-				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.z;
+				contentResult [i] = contentResult [i] + " " + content [i].velocity.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].velocity.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].velocity.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikePos.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikePos.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikePos.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + content [i].bikeRot.z.ToString(CultureInfo.InvariantCulture);
 			} else {
 				contentResult [i] = string.Empty + result [i].trigger;
 				contentResult [i] = contentResult [i] + " " + result [i].WheelFGround;
 				contentResult [i] = contentResult [i] + " " + result [i].WheelRGround;
-				contentResult [i] = contentResult [i] + " " + result [i].WheelFrpm;
-				contentResult [i] = contentResult [i] + " " + result [i].WheelRrpm;
-				contentResult [i] = contentResult [i] + " " + result [i].forkRotZ;
+				contentResult [i] = contentResult [i] + " " + result [i].WheelFrpm.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].WheelRrpm.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].forkRotZ.ToString(CultureInfo.InvariantCulture);
 				contentResult [i] = contentResult [i] + " " + result [i].ride;
-				contentResult [i] = contentResult [i] + " " + result [i].velocity.x;
-				contentResult [i] = contentResult [i] + " " + result [i].velocity.y;
-				contentResult [i] = contentResult [i] + " " + result [i].velocity.z;
-				contentResult [i] = contentResult [i] + " " + result [i].bikePos.x;
-				contentResult [i] = contentResult [i] + " " + result [i].bikePos.y;
-				contentResult [i] = contentResult [i] + " " + result [i].bikePos.z;
-				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.x;
-				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.y;
-				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.z;
+				contentResult [i] = contentResult [i] + " " + result [i].velocity.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].velocity.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].velocity.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikePos.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikePos.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikePos.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + result [i].bikeRot.z.ToString(CultureInfo.InvariantCulture);
 			}
         }
         System.IO.File.WriteAllLines(filePath, contentResult);
@@ -321,19 +321,19 @@ public class parse : MonoBehaviour
 		for (var i = 0; i < contentCam.Length; i++)
 		{  
 			if (handSet == false) { 
-				contentResult [i] = string.Empty + contentCam [i].pos.x;
-				contentResult [i] = contentResult [i] + " " + contentCam [i].pos.y;
-				contentResult [i] = contentResult [i] + " " + contentCam [i].pos.z;
-				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.x;
-				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.y;
-				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.z;
+				contentResult [i] = string.Empty + contentCam [i].pos.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + contentCam [i].pos.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + contentCam [i].pos.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + contentCam [i].rot.z.ToString(CultureInfo.InvariantCulture);
 			} else {
-				contentResult [i] = string.Empty + resultCam [i].pos.x;
-				contentResult [i] = contentResult [i] + " " + resultCam [i].pos.y;
-				contentResult [i] = contentResult [i] + " " + resultCam [i].pos.z;
-				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.x;
-				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.y;
-				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.z;
+				contentResult [i] = string.Empty + resultCam [i].pos.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + resultCam [i].pos.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + resultCam [i].pos.z.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.x.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.y.ToString(CultureInfo.InvariantCulture);
+				contentResult [i] = contentResult [i] + " " + resultCam [i].rot.z.ToString(CultureInfo.InvariantCulture);
 			}
 		}
 		System.IO.File.WriteAllLines(filePath, contentResult);

@@ -1,4 +1,5 @@
 // J34-J36: photo and screenshot, sound, the developer tools.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -353,6 +354,9 @@ public class ToolsTests
 	public void J36_RecordingWriteAndRead()
 	{
 		RideScene s = Recorder(false);
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
 		try
 		{
 			ControllerStates cont = s.cont;
@@ -365,7 +369,8 @@ public class ToolsTests
 			Assert.Equal(new Vector3(1.5f, 2, 3.25f), s.parse.content[0].bikePos);
 			Assert.Equal(310.5f, s.parse.content[0].WheelRrpm);
 
-			// T writes the camera's recording, then Y the bike's.
+			// T writes the camera's recording, then Y the bike's, on a machine that writes a decimal comma.
+			CultureInfo.CurrentCulture = comma;
 			Game.Press(KeyCode.T);
 			Game.Press(KeyCode.Y);
 			float[][] written = s.parse.content.Select(Row).ToArray();
@@ -375,13 +380,17 @@ public class ToolsTests
 			Assert.Equal(17, bike[0].Split(' ').Length);
 			Assert.Equal(7, cam[0].Split(' ').Length);
 
-			// read and readCamData bring back what was written.
-			EngineHost.Run(() => { s.parse.StartCoroutine(s.parse.read()); s.parse.StartCoroutine(s.parse.readCamData()); });
-			EngineHost.Frames(2);
-			Assert.Equal(written, s.parse.result.Select(Row));
-			Assert.Equal(new Vector3(4, 5, 6), s.parse.resultCam[0].pos);
+			// read and readCamData bring back what was written, on a device of either culture.
+			foreach (CultureInfo c in new[] { CultureInfo.InvariantCulture, comma })
+			{
+				CultureInfo.CurrentCulture = c;
+				EngineHost.Run(() => { s.parse.StartCoroutine(s.parse.read()); s.parse.StartCoroutine(s.parse.readCamData()); });
+				EngineHost.Frames(2);
+				Assert.Equal(written, s.parse.result.Select(Row));
+				Assert.Equal(new Vector3(4, 5, 6), s.parse.resultCam[0].pos);
+			}
 		}
-		finally { Clean(); }
+		finally { CultureInfo.CurrentCulture = culture; Clean(); }
 	}
 
 	// The hand-set tool switched on once the level's recording has loaded, with its marker prefabs.
