@@ -213,7 +213,7 @@ public partial class Score : MonoBehaviour {
             fU = true;
         }
         else if ((cont.num_spin == 13 && cont.standLeg == 1 && !fU) || (cont.num_spin == 12 && cont.standLeg == 2 && !fU)) {
-            curScore += countScore[2] * 90;
+            curScore += countScore[3] * 90;
             fU = true;
         }
         else if (cont.num_spin == 14 && !fU) {
@@ -239,7 +239,7 @@ public partial class Score : MonoBehaviour {
             fU = true;
         }
         else if ((cont.num_spin == 130 && cont.standLeg == 1 && !fU) || (cont.num_spin == 120 && cont.standLeg == 2 && !fU)) {
-            curScore += countScore[2] * 1.7f * 90;
+            curScore += countScore[3] * 1.7f * 90;
             fU = true;
         }
         #endregion

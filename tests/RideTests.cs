@@ -252,6 +252,29 @@ public class RideTests
 	}
 
 	[Fact]
+	public void Spins_OtherWayRound_ScoreTheirOwnEntry()
+	{
+		FromMenu();
+		// On leg 1 the right stick pushed left turns the 360 the other way (13), B its double (130):
+		// both score countScore[3], where the 360 (12) and its double (120) score countScore[2].
+		foreach (int spin in new[] { 13, 130 })
+		{
+			RideScene s = RideScene.Build(2).StartRide();
+			s.score.countScore[3] = 2;
+			s.Ride(() => s.cont.currentFrame >= 101, 200);
+			if (spin == 13)
+				Input.touches = new[] { new Touch { position = new Vector2(700, 100), phase = TouchPhase.Began } };
+			else
+				Input.keys.Add(KeyCode.B);
+			s.Ride(() => false, 2);
+			Input.touches = new Touch[0];
+			Input.keys.Clear();
+			Assert.Equal(spin, s.cont.num_spin);
+			Assert.Equal(spin == 13 ? 180 : 306, s.score.curScore, 1);
+		}
+	}
+
+	[Fact]
 	public void J31_CrashRestartSecondChance()
 	{
 		FromMenu();
