@@ -1,6 +1,7 @@
 // J28-J33: a level ridden from its recording, air tricks and spins, scoring and results, crash,
 // restart and second chance, pause and back to the menu, the level tutorial.
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RideTests
@@ -543,5 +544,12 @@ public class RideTests
 		Assert.True(s.cont.deathRect.activeSelf);
 		Assert.True(s.Ride(() => s.results.crashRect.activeSelf, 520));
 		Assert.False(s.cont.deathRect.GetComponent<UISecondChanseTrain>());
+
+		// The crash panel's label counts up to its total in about a second, a small total too.
+		Text count = Game.Add<Text>("CrashCount", s.results.crashRect.transform);
+		count.text = "20";
+		count.gameObject.AddComponent<UICrash>().scr = count;
+		EngineHost.Frames(60);
+		Assert.Equal("20", count.text);
 	}
 }
