@@ -13,9 +13,8 @@ public class HUDSpeed : MonoBehaviour
 
     public virtual void Update()
     {
-        // This shows the velocity magnitude rounded, with no unit conversion applied before the
-        // "km/h" label.
-        speed.text = Mathf.Round(rigibody.velocity.magnitude * 1f) + " km/h";
+        // The velocity magnitude is in metres per second; times 3.6 it is the km/h of the label.
+        speed.text = Mathf.Round(rigibody.velocity.magnitude * 3.6f) + " km/h";
     }
 
     public virtual void Main()
