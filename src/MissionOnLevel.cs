@@ -740,9 +740,11 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             }
 
             // "0|0" means slot 0 was zero, so there is no extra trick to name and the mission is
-            // drawn again.
+            // drawn again. The redraw raises the shared bestScore itself, so this draw's raise is
+            // taken back first.
             if (curMission[place].additionalTrick == "0|0")
             {
+                curMission[place].bestScore = curMission[place].bestScore - 25;
                 this.GenerateMission(place, level);
             }
         }
