@@ -54,7 +54,7 @@ public class ProfileTests
 		training.progress = Game.Add<Image>();
 		Text rank = Game.Add<Text>("Rank");
 		rank.text = "Rank ";
-		rank.gameObject.AddComponent<aj>();
+		rank.gameObject.AddComponent<UIRaiting>();
 		UIClosedLevel locked = Lock(2, 3), unlockable = Lock(1, 2);
 		EngineHost.Frame();
 		Assert.Equal("2", level.value.text);

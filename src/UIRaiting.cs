@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class aj : MonoBehaviour
+public class UIRaiting : MonoBehaviour
  {
 	private Text raitingText;
 
