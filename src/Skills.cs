@@ -39,7 +39,7 @@ public class Skills : UnityEngine.MonoBehaviour
         // and 1.
         string[] values = doc.SelectSingleNode("/settings/skills").InnerText.Split(new string[] { "|" }, System.StringSplitOptions.None);
         for (int i = 0; i < values.Length; i++)
-            skills[i] = UnityScript.Lang.UnityBuiltins.parseInt((string)values[i]);
+            skills[i] = UnityScript.Lang.UnityBuiltins.parseInt(values[i]);
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public class Skills : UnityEngine.MonoBehaviour
         for (int k = 1; k < skills.length; ++k)
             serverValue = (string)Boo.Lang.Runtime.RuntimeServices.op_Addition(serverValue, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("|", skills[k]), string.Empty));
         Server.updateValue("skills", serverValue);
-        UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("Skiils update value ", serverValue));
+        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Skiils update value ", serverValue));
     }
 
     private static bool checkConfig()
@@ -92,6 +92,6 @@ public class Skills : UnityEngine.MonoBehaviour
         for (int j = 1; j < skills.length; ++j)
             serverValue = (string)Boo.Lang.Runtime.RuntimeServices.op_Addition(serverValue, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("|", skills[j]), string.Empty));
         Server.updateValue("skills", serverValue);
-        UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("Skiils update value ", serverValue));
+        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Skiils update value ", serverValue));
     }
 }
