@@ -44,22 +44,21 @@ public class FirstSplash : MonoBehaviour {
 	}
 	
 	public void  Update (){
-		var cn = true;
 		if (isCompanyLogo){
 			float alpha = companyLogo.color.a + 0.5f  * Time.deltaTime;
-			Color power = companyLogo.color;
-			power.a = alpha;
-			companyLogo.color = power;
-			float myFloat = companyLogo.color.a;
-			power = busy.color;
-			power.a = myFloat;
-			busy.color = power;
-			var zed = busy.transform.localRotation.eulerAngles.z - 100 * Time.deltaTime;
-			var euler = busy.transform.localRotation;
-			Vector3 i = euler.eulerAngles;
-			i.z = zed;
-			euler.eulerAngles = i;
-			busy.transform.localRotation = euler;
+			Color color = companyLogo.color;
+			color.a = alpha;
+			companyLogo.color = color;
+			float logoAlpha = companyLogo.color.a;
+			color = busy.color;
+			color.a = logoAlpha;
+			busy.color = color;
+			var angleZ = busy.transform.localRotation.eulerAngles.z - 100 * Time.deltaTime;
+			var rotation = busy.transform.localRotation;
+			Vector3 angles = rotation.eulerAngles;
+			angles.z = angleZ;
+			rotation.eulerAngles = angles;
+			busy.transform.localRotation = rotation;
 			loadText.text = ((Server.loading * 100) + "%");
 			// Reached once alpha passes 1, which at 0.5 per second takes about two seconds from
 			// zero.
@@ -77,12 +76,12 @@ public class FirstSplash : MonoBehaviour {
 					splash.SetActive(false);
 					companyLogoRoot.active = false;
 				}else{
-					// When isSet differs from cn and the disconnect panel is not due, nothing
+					// When isSet is false and the disconnect panel is not due, nothing
 					// happens and the scene stays held back.
 					if (!File.Exists(Application.persistentDataPath + "/game.kod") && Server.isConnect == false || 
 						!File.Exists(Application.persistentDataPath + "/game.kod") && !Server.isConnect){
 						DisconnectRect.SetActive(true);
-					}else if (Player.isSet == cn){
+					}else if (Player.isSet){
 						// Lets the scene chosen below finish loading; async must already be set,
 						// which the first pass with check false does.
 						async.allowSceneActivation = true;
@@ -92,7 +91,7 @@ public class FirstSplash : MonoBehaviour {
 			// Runs once: LoadMenu and LoadTutor both set check, so a later pass skips starting a
 			// second load.
 			if (!check){
-				if (Player.isSet == cn)
+				if (Player.isSet)
 					Server.setOnline();
 				if(PlayerPrefs.HasKey("Tutor"))
 					LoadMenu();
