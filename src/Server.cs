@@ -90,18 +90,18 @@ public class Server : MonoBehaviour
 	}
 	
 	 public static  string DescribeUpdateNotification(){
-		string l;
-		if(PlayerPrefs.GetInt("Launguage")==0)l="ru";
-		else l="en";
-		String path =  "/player/getVersion.php?language="+ l;
+		string language;
+		if(PlayerPrefs.GetInt("Launguage")==0)language="ru";
+		else language="en";
+		String path =  "/player/getVersion.php?language="+ language;
 		WWW w = new WWW(protocol+host+path);
-		int tim = System.Environment.TickCount;
+		int timer = System.Environment.TickCount;
 		Debug.Log ("Send");
 		
 		while (!w.isDone)
 		{
 			wait(w.progress);
-			if ((System.Environment.TickCount-tim) > 3000)//Timeout
+			if ((System.Environment.TickCount-timer) > 3000)//Timeout
 			{
 					return "default";
 			}
@@ -222,9 +222,9 @@ public class Server : MonoBehaviour
             return Send(path);
         }
 
-        public static string createRoom(string enumPlayer, string location)
+        public static string createRoom(string enemy, string location)
         {
-            String path = "/GOB/createRoom.php?deviceID=" + SystemInfo.deviceUniqueIdentifier + "&enemy=" + Escape(enumPlayer) + "&location=" + Escape(location);
+            String path = "/GOB/createRoom.php?deviceID=" + SystemInfo.deviceUniqueIdentifier + "&enemy=" + Escape(enemy) + "&location=" + Escape(location);
             Debug.Log(path);
             return Send(path);
         }
@@ -262,10 +262,10 @@ public class Server : MonoBehaviour
         public static void sendResult(int result)
         {
             String path = "/GOB/sendResult.php?deviceID=" + SystemInfo.deviceUniqueIdentifier + "&result=" + result + "&id=" + Escape(PlayerPrefs.GetString("RoomID"));
-            String rez = "null";
+            String reply = "null";
 			int timer = System.Environment.TickCount;
-            while (rez != "true" && (System.Environment.TickCount-timer) <= 10000)//Timeout
-                rez = Send(path);
+            while (reply != "true" && (System.Environment.TickCount-timer) <= 10000)//Timeout
+                reply = Send(path);
         }
 
         public static string setTrick(string trick)
