@@ -233,10 +233,10 @@ public class Player : MonoBehaviour
 		cash = UnityBuiltins.parseInt(xmlParse.getValue("/data/countMoney"));
 		completedMission = (int)UnityBuiltins.parseFloat(xmlParse.getValue("/data/completedMission"));
 		BikeStatus = xmlParse.getValue("/data/BikeStatus");
-		string[] tmpArray = BikeStatus.Split(new string[] {"|"}, StringSplitOptions.None);
+		string[] strengths = BikeStatus.Split(new string[] {"|"}, StringSplitOptions.None);
 		// Bike conditions in the file are "|" joined, first entry for BIKE_1, e.g. "100|80|..."
 		// sets BIKE_2 to 80.
-		for (int i=0; i<tmpArray.Length; i++) PlayerPrefs.SetString("BIKE_" + (i+1), Crypt.Encrypt(tmpArray[i]));
+		for (int i=0; i<strengths.Length; i++) PlayerPrefs.SetString("BIKE_" + (i+1), Crypt.Encrypt(strengths[i]));
 
 		scoreUpdate = UnityBuiltins.parseInt(xmlParse.getValue("/data/scoreUpdate"));
 		powerEnergy = UnityBuiltins.parseInt(xmlParse.getValue("/data/powerEnergy"));
@@ -267,9 +267,9 @@ public class Player : MonoBehaviour
 		return File.Exists(Application.persistentDataPath +"/player.kod");
 	}
 
-	public static string  regPlayer(string login, string qcm)
+	public static string  regPlayer(string login, string gcm)
 	{
-		var result = Server.regPlayer(login, qcm);
+		var result = Server.regPlayer(login, gcm);
 		if (result == "ERR_LOGIN_NO_CORR") return "Please use A-z,0-9,_";
 		if (result == "ERR_USER_IS_BE") return "Login used";
 		
@@ -292,14 +292,14 @@ public class Player : MonoBehaviour
 			for (int i = 1; i < 8; i++) PlayerPrefs.SetString("BIKE_" + i, Crypt.Encrypt("100"));
 		}
 		if (!PlayerPrefs.HasKey("BIKE_7")) PlayerPrefs.SetString("BIKE_7", Crypt.Encrypt("100"));
-		string tmpStr = Crypt.Decrypt(PlayerPrefs.GetString("BIKE_1")) + string.Empty;
+		string strengths = Crypt.Decrypt(PlayerPrefs.GetString("BIKE_1")) + string.Empty;
 				for (int i=2; i<8; i++) {
-						tmpStr = tmpStr + "|" + Crypt.Decrypt (PlayerPrefs.GetString ("BIKE_" + i));
+						strengths = strengths + "|" + Crypt.Decrypt (PlayerPrefs.GetString ("BIKE_" + i));
 				}
-		BikeStatus = tmpStr;
+		BikeStatus = strengths;
 
 		// Field names here must match the paths LoadConfig reads back.
-		writeStr[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + login + "</LOGIN><RAITING>" + raiting + "</RAITING><completedMission>" + completedMission + "</completedMission><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><BikeStatus>" + tmpStr + "</BikeStatus><scoreUpdate>" + scoreUpdate + "</scoreUpdate><powerEnergy>" + powerEnergy + "</powerEnergy><playersBike>" + playersBike + "</playersBike><barticle>" + getStringBArticle() + "</barticle></data>");
+		writeStr[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + login + "</LOGIN><RAITING>" + raiting + "</RAITING><completedMission>" + completedMission + "</completedMission><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><BikeStatus>" + strengths + "</BikeStatus><scoreUpdate>" + scoreUpdate + "</scoreUpdate><powerEnergy>" + powerEnergy + "</powerEnergy><playersBike>" + playersBike + "</playersBike><barticle>" + getStringBArticle() + "</barticle></data>");
 
 		File.WriteAllLines(Application.persistentDataPath + "/player.kod" , writeStr);
 		Stats.updateConfig();
@@ -370,9 +370,9 @@ public class Player : MonoBehaviour
 		else PlayerPrefs.SetString("BIKE_" + number, Crypt.Encrypt(UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString("BIKE_" + number))) - value + string.Empty));
 		// Unlike updateConfig, this joins the encrypted strings of bikes 1 to 6; updateConfig
 		// rebuilds BikeStatus anyway.
-		string tmpStr = PlayerPrefs.GetString("BIKE_1") + string.Empty;
-		for (int i=2; i<7; i ++) tmpStr = tmpStr + "|" + PlayerPrefs.GetString("BIKE_" + i);
-		BikeStatus = tmpStr;
+		string strengths = PlayerPrefs.GetString("BIKE_1") + string.Empty;
+		for (int i=2; i<7; i ++) strengths = strengths + "|" + PlayerPrefs.GetString("BIKE_" + i);
+		BikeStatus = strengths;
 		if (value > 0) Stats.damageBike += value;
 		updateConfig();
 	}
