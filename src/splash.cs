@@ -43,11 +43,11 @@ public class splash : MonoBehaviour {
 	}
 	
 	public void Load (){
-		int element = PlayerPrefs.GetInt("LevelForLoad");
-		Debug.Log("Load Level: " + element);
+		int level = PlayerPrefs.GetInt("LevelForLoad");
+		Debug.Log("Load Level: " + level);
 		
-		if (element > 1){
-			async = Application.LoadLevelAsync(element);
+		if (level > 1){
+			async = Application.LoadLevelAsync(level);
 			// Cleared so the next pass through this screen goes to scene 1 unless a new level is
 			// set.
 			PlayerPrefs.SetInt("LevelForLoad", 0);
