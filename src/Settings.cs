@@ -25,8 +25,8 @@ public class itemSet
 	Name(curValue);
 	}
 
-    public virtual void ChangeObject(int obj){
-	curValue=obj;
+    public virtual void ChangeObject(int value){
+	curValue=value;
 	Name(curValue);
 	}
 
