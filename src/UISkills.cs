@@ -51,19 +51,19 @@ public class UISkills : MonoBehaviour
                         value[i].color  = new Color32(175,182,177,255);
 
 
-                    float color     = 0.5f;
+                    float alpha     = 0.5f;
 
                     Color colorAlpha        = lock_skill.color;
-                    colorAlpha.a            = color;
+                    colorAlpha.a            = alpha;
 
                     lock_skill.color        = colorAlpha;
                 }
                 else
                 {
-                    float color     = 1.0f;
+                    float alpha     = 1.0f;
 
                     Color colorAlpha        = lock_skill.color;
-                    colorAlpha.a            = color;
+                    colorAlpha.a            = alpha;
 
                     lock_skill.color        = colorAlpha; 
                 }
@@ -71,19 +71,19 @@ public class UISkills : MonoBehaviour
                 // This second alpha pass overrides the one above. With no points left, every lock
                 // is half transparent; otherwise every lock is opaque.
                 if (Player.scoreUpdate < 1){
-                    float color     = 0.5f;
+                    float alpha     = 0.5f;
 
                     Color colorAlpha        = lock_skill.color;
-                    colorAlpha.a            = color;
+                    colorAlpha.a            = alpha;
 
                     lock_skill.color        = colorAlpha;
                 }
                 else
                 {
-                    float color     = 1.0f;
+                    float alpha     = 1.0f;
 
                     Color colorAlpha        = lock_skill.color;
-                    colorAlpha.a            = color;
+                    colorAlpha.a            = alpha;
 
                     lock_skill.color        = colorAlpha; 
                 }
