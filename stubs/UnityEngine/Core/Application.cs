@@ -15,7 +15,6 @@ namespace UnityEngine
 		public bool allowSceneActivation = true;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
-		public int priority;
 	}
 
 	public sealed class Application
@@ -109,8 +108,5 @@ namespace UnityEngine
 namespace UnityEngine.SceneManagement
 {
 	// The scripts import this namespace; scenes load through Application.
-	public static class SceneManager
-	{
-		public static void LoadScene(int index) { Application.LoadLevel(index); }
-	}
+	public static class SceneManager { }
 }
