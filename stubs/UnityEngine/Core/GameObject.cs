@@ -19,8 +19,8 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
-			Type tt = types.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
-			AddComponentQuiet(tt);
+			Type transformType = types.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
+			AddComponentQuiet(transformType);
 			all.Add(this);
 			foreach (Type t in types) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
 		}
