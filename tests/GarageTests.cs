@@ -7,7 +7,6 @@ using Xunit;
 
 public class GarageTests
 {
-
 	// The card prefab of the bike, clothes and paint shops, and the scrolled list holding the cards.
 	static T ShopList<T>() where T : Component
 	{

@@ -408,7 +408,7 @@ public class GobTests
 	public void J27_GobTrickLine()
 	{
 		string dataB = Game.Registered(), devB = SystemInfo.deviceUniqueIdentifier;
-		string dataA = Game.Registered(), devA = SystemInfo.deviceUniqueIdentifier;
+		Game.Registered();
 		Menu a = BuildMenu();
 		EngineHost.Run(() => a.gob.AddEnemy(devB, "0"));
 		string msg = Wait(() => Game.server.TakeMessage(devB), v => v != null);
@@ -444,7 +444,7 @@ public class GobTests
 	public void J27_MissedCrashedSecondChance()
 	{
 		string dataB = Game.Registered(), devB = SystemInfo.deviceUniqueIdentifier;
-		string dataA = Game.Registered(), devA = SystemInfo.deviceUniqueIdentifier;
+		Game.Registered();
 		Menu a = BuildMenu();
 		EngineHost.Run(() => a.gob.AddEnemy(devB, "0"));
 		string msg = Wait(() => Game.server.TakeMessage(devB), v => v != null);

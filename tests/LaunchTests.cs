@@ -19,7 +19,7 @@ public class LaunchTests
 		string data = Game.Registered();
 		string device = SystemInfo.deviceUniqueIdentifier;
 		Game.Launch(device, data);
-		FirstSplash splash = RunLaunch();
+		RunLaunch();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(15000, Player.cash);
 		Assert.True(File.Exists(data + "/player.kod") && File.Exists(data + "/stats.kod"));
