@@ -2,7 +2,7 @@
 // `RideScene.Build(level)` loads the scene by its index, then creates what the scene holds with its
 // Inspector fields: "Level" with Restart, its child "GUI" (tag GUI) with ControllerStates, Score,
 // Damage, SkillOnGame, MissionOnLevel, Energy, parse (3000-entry arrays), ab and the panels
-// (DoubleEnergy, pause, results `aa`, death, Tutor); the seven bikes (the one PlayerPrefs "Bike"
+// (DoubleEnergy, pause, results `UIResults`, death, Tutor); the seven bikes (the one PlayerPrefs "Bike"
 // chooses is whole: wheels, Dead, RigidbodyBike, Trick with its BipedIK and Target_trick blocks and
 // targets; the others are bare, as ChangeBike destroys them before they are switched on); the
 // camera, the audio, "Ads"; and the prefabs under an inactive "Prefabs": the level's triggers
@@ -28,7 +28,7 @@ public class RideScene
 	public PauseGame pause;
 	public UIPause uiPause;
 	public Tutor tutor;
-	public aa results;
+	public UIResults results;
 	public UnityAds ads;
 	public Collider bikeBody;
 	public GameObject prefabs;
@@ -194,7 +194,7 @@ public class RideScene
 		buy.energytics = new[] { new obj { value = 100, typeBuy = 0, cost = 1000 }, new obj { value = 200, typeBuy = 1, cost = 5 } };
 
 		cont.endLevelRect = Game.Object("EndLevel", g, false);
-		var res = s.results = cont.endLevelRect.AddComponent<aa>();
+		var res = s.results = cont.endLevelRect.AddComponent<UIResults>();
 		Transform end = res.transform;
 		res.crashRect = Game.Object("Crash", end, false);
 		res.crashRectNoRepair = Game.Object("CrashNoRepair", end, false);

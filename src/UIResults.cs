@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 [System.Serializable]
-public class aa : MonoBehaviour {
+public class UIResults : MonoBehaviour {
 	private ControllerStates cont;
 	private Score score;
 	private Damage damage;
