@@ -18,7 +18,7 @@ public class UIResults : MonoBehaviour {
 	public GameObject reklamaDouble;
 	public Text reklamaDoubleAddCash;
 	public GameObject reklamaAddCash;
-	private bool fu;
+	private bool resultsBuilt;
 	private int money;
 		
 	public void Start () {
@@ -30,7 +30,7 @@ public class UIResults : MonoBehaviour {
 		
 	public virtual void Visible(){
 		// Any trigger except 3 is treated as a crash result; otherwise results are built once,
-		// guarded by fu.
+		// guarded by resultsBuilt.
 		if(cont.trigger!=3&&!cont.GOB){
 			if(PlayerPrefs.GetString("NoRepair")==Crypt.Encrypt("yes")){
 					scrDeathNoRepair.text=""+Mathf.RoundToInt(score.curScore);
@@ -42,7 +42,7 @@ public class UIResults : MonoBehaviour {
 				crashRect.SetActive(true);
 			}
 		}
-		else if(!fu && !cont.GOB){
+		else if(!resultsBuilt && !cont.GOB){
 				addMoney.text="0";
 				if(Player.UpdatePlayerRaiting()){
 					newLevel[0].SetActive (true);
@@ -50,7 +50,7 @@ public class UIResults : MonoBehaviour {
 					// cash.
 					Player.buyItemByGold (-3);
 					Player.buyItemByCash (-500);
-					for(var a=1;a<newLevel.Length;a++)newLevel[a].SetActive (false);
+					for(var i=1;i<newLevel.Length;i++)newLevel[i].SetActive (false);
 					addMoney.text="500";
 				}
 				parent.SetActive(true);
@@ -78,7 +78,7 @@ public class UIResults : MonoBehaviour {
 				money=int.Parse(addMoney.text);
 				addMoney.text=addMoney.text+"$";
 				damage.UpdateDamage();
-				fu=true;
+				resultsBuilt=true;
 			}
 	}
 	
