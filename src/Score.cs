@@ -22,8 +22,8 @@ public partial class Score : MonoBehaviour {
     private int lastBar;
     private int sum = 0;
     private string namedTricks;
-    private float deltaTime;
-    private int deltaTrick;
+    private float pendingSince;
+    private int pendingTrick;
 
     public float curScore = 0;
     public float bestScore;
@@ -84,9 +84,9 @@ public partial class Score : MonoBehaviour {
                     // the last entry is what stops the loops in CheckCombo and CreateTrickGOB.
                     for (r = 0; r < 20; r++ )
                         trick[r] = 0;
-                    // Clearing fU lets the next jump's one-off points be added again in
+                    // Clearing jumpScored lets the next jump's one-off points be added again in
                     // CurrentScore.
-                    fU = false;
+                    jumpScored = false;
                     sum = 0;
                     last = 0;
                     lastWhip = 0;
@@ -173,14 +173,14 @@ public partial class Score : MonoBehaviour {
     public virtual void CheckCombo() {
         int i = 1;
         int count = 0;
-        int delta = -1;
+        int previous = -1;
 
         if (trick[0] != 0)
             count++;
         while (trick[i] != 0) {
-            if (trick[i] != 0 && trick[i] != delta) {
+            if (trick[i] != 0 && trick[i] != previous) {
                 count++;
-                delta = trick[i];
+                previous = trick[i];
             }
             i++;
         }
@@ -198,49 +198,49 @@ public partial class Score : MonoBehaviour {
 
     public virtual void CurrentScore() {
     #region jamp
-        // Jump points are added once per airtime, guarded by fU. For example, countScore[0] = 2
+        // Jump points are added once per airtime, guarded by jumpScored. For example, countScore[0] = 2
         // gives 180 points.
-        if (cont.num_spin == 10 && !fU) {
+        if (cont.num_spin == 10 && !jumpScored) {
             curScore += countScore[0] * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if (cont.num_spin == 11 && !fU) {
+        else if (cont.num_spin == 11 && !jumpScored) {
             curScore += countScore[1] * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if ((cont.num_spin == 12 && cont.standLeg == 1 && !fU) || (cont.num_spin == 13 && cont.standLeg == 2 && !fU)) {
+        else if ((cont.num_spin == 12 && cont.standLeg == 1 && !jumpScored) || (cont.num_spin == 13 && cont.standLeg == 2 && !jumpScored)) {
             curScore += countScore[2] * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if ((cont.num_spin == 13 && cont.standLeg == 1 && !fU) || (cont.num_spin == 12 && cont.standLeg == 2 && !fU)) {
+        else if ((cont.num_spin == 13 && cont.standLeg == 1 && !jumpScored) || (cont.num_spin == 12 && cont.standLeg == 2 && !jumpScored)) {
             curScore += countScore[3] * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if (cont.num_spin == 14 && !fU) {
+        else if (cont.num_spin == 14 && !jumpScored) {
             curScore += countScore[4] * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if (cont.num_spin == 15 && !fU) {
+        else if (cont.num_spin == 15 && !jumpScored) {
             curScore += countScore[22] * 90;
-            fU = true;
+            jumpScored = true;
         }
 
         //back
-        if (cont.num_spin == 100 && !fU) {
+        if (cont.num_spin == 100 && !jumpScored) {
             curScore += countScore[0] * 1.7f * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if (cont.num_spin == 110 && !fU) {
+        else if (cont.num_spin == 110 && !jumpScored) {
             curScore += countScore[1] * 1.7f * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if ((cont.num_spin == 120 && cont.standLeg == 1 && !fU) || (cont.num_spin == 130 && cont.standLeg == 2 && !fU)) {
+        else if ((cont.num_spin == 120 && cont.standLeg == 1 && !jumpScored) || (cont.num_spin == 130 && cont.standLeg == 2 && !jumpScored)) {
             curScore += countScore[2] * 1.7f * 90;
-            fU = true;
+            jumpScored = true;
         }
-        else if ((cont.num_spin == 130 && cont.standLeg == 1 && !fU) || (cont.num_spin == 120 && cont.standLeg == 2 && !fU)) {
+        else if ((cont.num_spin == 130 && cont.standLeg == 1 && !jumpScored) || (cont.num_spin == 120 && cont.standLeg == 2 && !jumpScored)) {
             curScore += countScore[3] * 1.7f * 90;
-            fU = true;
+            jumpScored = true;
         }
         #endregion
 
@@ -595,11 +595,11 @@ public partial class Score : MonoBehaviour {
             last = 16;
         }
 
-        else if (cont.num_trick != 0 && cont.num_trick != deltaTrick) {
-            deltaTrick = cont.num_trick;
-            deltaTime = Time.time;
+        else if (cont.num_trick != 0 && cont.num_trick != pendingTrick) {
+            pendingTrick = cont.num_trick;
+            pendingSince = Time.time;
         }
-        else if (last != cont.num_trick && cont.num_trick != 0 && deltaTrick == cont.num_trick && !((Time.time - deltaTime <= .1f))) {
+        else if (last != cont.num_trick && cont.num_trick != 0 && pendingTrick == cont.num_trick && !((Time.time - pendingSince <= .1f))) {
             last = cont.num_trick;
             sum++;
             trick[sum] = cont.num_trick;
@@ -609,7 +609,7 @@ public partial class Score : MonoBehaviour {
             last = 0;
             lastBar = 0;
             lastWhip = 0;
-            deltaTrick = 0;
+            pendingTrick = 0;
         }
         #endregion
         // The combo is recalculated every airborne frame, after the list has been updated.
@@ -648,16 +648,16 @@ public partial class Score : MonoBehaviour {
     {
         string[] str = PlayerPrefs.GetString("TrickForGOB").Split(new[] { "|" }, StringSplitOptions.None);
         UnityScript.Lang.Array cur = new UnityScript.Lang.Array(10);
-        int stop = 1;
-        // Each stored code is compared with the same slot of trick. Any mismatch clears stop.
+        int matched = 1;
+        // Each stored code is compared with the same slot of trick. Any mismatch clears matched.
         // Stored codes are parsed with int.Parse, so a non-numeric part throws.
         for (int i = 0; i < str.Length; i++) {
             cur[i] = int.Parse(str[i]);
             if (!cur[i].Equals(trick[i]))
-                stop = 0;
+                matched = 0;
         }
         // Result 0 is sent for a matched trick. Both failure paths send 1.
-        if (stop == 1)
+        if (matched == 1)
         {
             if (PlayerPrefs.GetInt("EnableBot") == 0)
                 Server.GOBApi.sendResult(0);
@@ -692,7 +692,7 @@ public partial class Score : MonoBehaviour {
         GOBSecondChance_DontAgree();
     }
 
-    private bool fU;
+    private bool jumpScored;
 
     public virtual void GOBSecondChance_DontAgree()
     {
@@ -711,8 +711,8 @@ public partial class Score : MonoBehaviour {
         // When the run ended in death, damage is applied before returning to the menu.
         if (cont.dead.death)
         {
-            Damage gui = (Damage)GameObject.Find("GUI").GetComponent("Damage");
-            gui.UpdateDamage();
+            Damage damage = (Damage)GameObject.Find("GUI").GetComponent("Damage");
+            damage.UpdateDamage();
         }
         cont.BackInMenu();
     }
@@ -725,10 +725,10 @@ public partial class Score : MonoBehaviour {
         // With no connection, accepting falls back to declining.
         if (Server.isConnect)
         {
-            UnityAds script = (UnityAds)GameObject.Find("Ads").GetComponent("UnityAds");
-            script.ShowAd();
-            Restart res = (Restart)this.transform.parent.GetComponent("Restart");
-            res.RestartLevel();
+            UnityAds ads = (UnityAds)GameObject.Find("Ads").GetComponent("UnityAds");
+            ads.ShowAd();
+            Restart restart = (Restart)this.transform.parent.GetComponent("Restart");
+            restart.RestartLevel();
         
         }
         else
