@@ -109,36 +109,36 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         this.saveMission();
     }
 
-    public virtual void GenerateTypeMission(int t)
+    public virtual void GenerateTypeMission(int place)
     {
         // The units digit of typeMission picks the goal kind: 0 is a named trick, 1 is a single
         // trick worth bestScore points, 2 is scoreOnLevel points in one level, and 3 is a trick
         // done targetCombo times in one race. Adding 10 attaches an extra trick that must be done
         // "with" it, so 11 is kind 1 plus an extra trick.
-        curMission[t].typeMission = UnityEngine.Random.Range(0, 2);
-        var step = 0;
-        var goalTerrain = 0;
-        var comboType = 0;
+        curMission[place].typeMission = UnityEngine.Random.Range(0, 2);
+        var bestScoreCount = 0;
+        var levelScoreCount = 0;
+        var comboCount = 0;
         var i = 0;
-        // This count includes slot t itself, so the new value just drawn is compared against the
-        // kinds already held by the other missions.
+        // This count includes slot `place` itself, so the new value just drawn is compared against
+        // the kinds already held by the other missions.
         while (i < UnityScript.Lang.Extensions.get_length(curMission))
         {
             if (curMission[i].typeMission % 10 == 1)
             {
-                step++;
+                bestScoreCount++;
             }
             else
             {
                 if (curMission[i].typeMission % 10 == 2)
                 {
-                    goalTerrain++;
+                    levelScoreCount++;
                 }
                 else
                 {
                     if (curMission[i].typeMission % 10 == 3)
                     {
-                        comboType++;
+                        comboCount++;
                     }
                 }
             }
@@ -146,25 +146,25 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             i++;
         }
 
-        // When any kind is held by more than one mission, slot t's kind is shifted by one step.
-        // The count is taken across all missions, so slot t can be changed even when it is not the
-        // duplicated one.
-        if (step > 1 || goalTerrain > 1 || comboType > 1)
+        // When any kind is held by more than one mission, slot `place`'s kind is shifted by one
+        // step. The count is taken across all missions, so slot `place` can be changed even when it
+        // is not the duplicated one.
+        if (bestScoreCount > 1 || levelScoreCount > 1 || comboCount > 1)
         {
-            var _switch1 = curMission[t].typeMission;
-            if (_switch1 == 1)
+            var kind = curMission[place].typeMission;
+            if (kind == 1)
             {
-                curMission[t].typeMission = curMission[t].typeMission - 1;
+                curMission[place].typeMission = curMission[place].typeMission - 1;
             }
             else {
-                if (_switch1 == 2)
+                if (kind == 2)
                 {
-                    curMission[t].typeMission = curMission[t].typeMission + 1;
+                    curMission[place].typeMission = curMission[place].typeMission + 1;
                 }
                 else {
-                    if (_switch1 == 3)
+                    if (kind == 3)
                     {
-                        curMission[t].typeMission = 0;
+                        curMission[place].typeMission = 0;
                     }
                 }
             }
@@ -172,9 +172,9 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
 
         // Only a plain kind 1 can gain the +10 extra-trick flag. Compound values are never
         // produced for kinds 0, 2 or 3 here.
-        if (curMission[t].typeMission == 1 && UnityEngine.Random.Range(0, 2) >= 0)
+        if (curMission[place].typeMission == 1 && UnityEngine.Random.Range(0, 2) >= 0)
         {
-            curMission[t].typeMission = curMission[t].typeMission + 10;
+            curMission[place].typeMission = curMission[place].typeMission + 10;
         }
     }
 
@@ -190,13 +190,13 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         i = 0;
         while (i < UnityScript.Lang.Extensions.get_length(curMission))
         {
-            var StStr = curMission[i].trick[0] + string.Empty;
+            var tricks = curMission[i].trick[0] + string.Empty;
             int j;
             // Tricks are joined with '|' up to the first zero after index 0. Slot 0 may itself be
             // 0 and is always written, so "0|5" is a one-trick sequence with an empty slot 0.
             for (j = 1; curMission[i].trick[j] != 0; j++)
             {
-                StStr = StStr + '|' + curMission[i].trick[j];
+                tricks = tricks + '|' + curMission[i].trick[j];
             }
 
             str[0] = str[0] + "<mission num=\"" + i + "\">";
@@ -210,7 +210,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             }
 
             str[0] = str[0] + "<typeMission>" + curMission[i].typeMission + "</typeMission>";
-            str[0] = str[0] + "<tricks>" + StStr + "</tricks>";
+            str[0] = str[0] + "<tricks>" + tricks + "</tricks>";
             // These values are joined into the XML without escaping, so text such as nameTrick
             // must not contain markup characters.
             str[0] = str[0] + "<nameTrick>" + curMission[i].nameTrick + "</nameTrick>";
@@ -267,11 +267,11 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             curMission[i].additionalTrick = doc.SelectSingleNode("/settings/mission[@num=\"" + i + "\"]/additionalTrick").InnerText;
             // Each split piece fills a trick slot from index 0 up. Slots past the saved list keep
             // their old values, and a list longer than the trick array would overrun it.
-            string[] StHUM = tricks.Split(new string[]{ "|" }, System.StringSplitOptions.None);
+            string[] codes = tricks.Split(new string[]{ "|" }, System.StringSplitOptions.None);
             var j = 0;
-            while (j < UnityScript.Lang.Extensions.get_length(StHUM))
+            while (j < UnityScript.Lang.Extensions.get_length(codes))
             {
-                curMission[i].trick[j] = UnityScript.Lang.UnityBuiltins.parseInt(StHUM[j]);
+                curMission[i].trick[j] = UnityScript.Lang.UnityBuiltins.parseInt(codes[j]);
                 j++;
             }
 
@@ -290,14 +290,14 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
     public virtual string getGenTrick(int level)
     {
         this.GenerateMission(0, level);
-        var StStr = curMission[0].trick[0] + string.Empty;
+        var tricks = curMission[0].trick[0] + string.Empty;
         int i;
         for (i = 1; curMission[0].trick[i] != 0; i++)
         {
-            StStr = StStr + '|' + curMission[0].trick[i];
+            tricks = tricks + '|' + curMission[0].trick[i];
         }
 
-        return StStr;
+        return tricks;
     }
 
     /// <summary>
@@ -758,18 +758,18 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
     /// name there. The result is stored in the mission as lowercase text, which the next call for
     /// another mission replaces in the shared buffer.
     /// </summary>
-    public virtual string Named(int d)
+    public virtual string Named(int place)
     {
         var i = 0;
         while (i < 10)
         {
-            NameTrick.trick[i] = curMission[d].trick[i];
+            NameTrick.trick[i] = curMission[place].trick[i];
             i++;
         }
 
         NameTrick.NamedTrick();
-        curMission[d].nameTrick = NameTrick.namedTricks.ToLower();
-        return curMission[d].nameTrick;
+        curMission[place].nameTrick = NameTrick.namedTricks.ToLower();
+        return curMission[place].nameTrick;
     }
 
     /// <summary>
@@ -788,23 +788,23 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                 sumCompleted++;
             }
 
-            var _switch9 = curMission[i].typeMission % 10;
-            if (_switch9 == 0)
+            var kind = curMission[i].typeMission % 10;
+            if (kind == 0)
             {
                 text[i].text = "Do a " + this.Named(i);
             }
             else {
-                if (_switch9 == 1)
+                if (kind == 1)
                 {
                     text[i].text = "Do a " + curMission[i].bestScore + " point trick";
                 }
                 else {
-                    if (_switch9 == 2)
+                    if (kind == 2)
                     {
                         text[i].text = "Score " + curMission[i].scoreOnLevel + " points";
                     }
                     else {
-                        if (_switch9 == 3)
+                        if (kind == 3)
                         {
                             // No space is added between the trick name and the count, so the
                             // number follows the name directly.
@@ -847,12 +847,12 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
     /// <summary>
     /// This clears 10 slots, so every mission's trick array must hold at least 10 entries.
     /// </summary>
-    public virtual void NullArray(int d)
+    public virtual void NullArray(int place)
     {
         var i = 0;
         while (i < 10)
         {
-            curMission[d].trick[i] = 0;
+            curMission[place].trick[i] = 0;
             i++;
         }
     }
