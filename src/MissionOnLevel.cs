@@ -333,18 +333,17 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                     // Range(1, 7) gives 1 to 6. The draws 3, 4 and 5 are remapped to other trick
                     // codes, and the rest are kept as they are.
                     ran = UnityEngine.Random.Range(1, 7);
-                    var _switch2 = ran;
-                    if (_switch2 == 3)
+                    if (ran == 3)
                     {
                         ran = 16;
                     }
                     else {
-                        if (_switch2 == 4)
+                        if (ran == 4)
                         {
                             ran = 10;
                         }
                         else {
-                            if (_switch2 == 5)
+                            if (ran == 5)
                             {
                                 ran = 12;
                             }
@@ -367,18 +366,17 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                     }
 
                     ran = UnityEngine.Random.Range(1, 7);
-                    var _switch3 = ran;
-                    if (_switch3 == 3)
+                    if (ran == 3)
                     {
                         ran = 16;
                     }
                     else {
-                        if (_switch3 == 4)
+                        if (ran == 4)
                         {
                             ran = 10;
                         }
                         else {
-                            if (_switch3 == 5)
+                            if (ran == 5)
                             {
                                 ran = 12;
                             }
@@ -411,23 +409,22 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                                 }
                             }
 
-                            var _switch4 = ran;
-                            if (_switch4 == 1)
+                            if (ran == 1)
                             {
                                 ran = 15;
                             }
                             else {
-                                if (_switch4 == 8)
+                                if (ran == 8)
                                 {
                                     ran = 16;
                                 }
                                 else {
-                                    if (_switch4 == 9)
+                                    if (ran == 9)
                                     {
                                         ran = 21;
                                     }
                                     else {
-                                        if (_switch4 == 13)
+                                        if (ran == 13)
                                         {
                                             ran = 12;
                                         }
@@ -448,23 +445,22 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                             while (i < 2)
                             {
                                 ran = UnityEngine.Random.Range(1, 14);
-                                var _switch5 = ran;
-                                if (_switch5 == 1)
+                                if (ran == 1)
                                 {
                                     ran = 15;
                                 }
                                 else {
-                                    if (_switch5 == 8)
+                                    if (ran == 8)
                                     {
                                         ran = 16;
                                     }
                                     else {
-                                        if (_switch5 == 9)
+                                        if (ran == 9)
                                         {
                                             ran = 21;
                                         }
                                         else {
-                                            if (_switch5 == 13)
+                                            if (ran == 13)
                                             {
                                                 ran = 12;
                                             }
@@ -508,18 +504,17 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                                         }
                                     }
 
-                                    var _switch6 = ran;
-                                    if (_switch6 == 1)
+                                    if (ran == 1)
                                     {
                                         ran = 13;
                                     }
                                     else {
-                                        if (_switch6 == 8)
+                                        if (ran == 8)
                                         {
                                             ran = 16;
                                         }
                                         else {
-                                            if (_switch6 == 9)
+                                            if (ran == 9)
                                             {
                                                 ran = 21;
                                             }
@@ -565,18 +560,17 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                                             }
                                         }
 
-                                        var _switch7 = ran;
-                                        if (_switch7 == 1)
+                                        if (ran == 1)
                                         {
                                             ran = 13;
                                         }
                                         else {
-                                            if (_switch7 == 8)
+                                            if (ran == 8)
                                             {
                                                 ran = 41;
                                             }
                                             else {
-                                                if (_switch7 == 15)
+                                                if (ran == 15)
                                                 {
                                                     ran = 21;
                                                 }
@@ -628,18 +622,17 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
                                         while (i < 3)
                                         {
                                             ran = UnityEngine.Random.Range(1, 16);
-                                            var _switch8 = ran;
-                                            if (_switch8 == 1)
+                                            if (ran == 1)
                                             {
                                                 ran = 13;
                                             }
                                             else {
-                                                if (_switch8 == 8)
+                                                if (ran == 8)
                                                 {
                                                     ran = 41;
                                                 }
                                                 else {
-                                                    if (_switch8 == 15)
+                                                    if (ran == 15)
                                                     {
                                                         ran = 21;
                                                     }
