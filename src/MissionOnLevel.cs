@@ -35,7 +35,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         if (!System.IO.File.Exists(UnityEngine.Application.persistentDataPath + "/game.kod") || !UnityEngine.PlayerPrefs.HasKey("DeleteComboMission"))
         {
             i = 0;
-            while (i < UnityScript.Lang.Extensions.get_length(completedMission))
+            while (i < completedMission.Length)
             {
                 this.GenerateTypeMission(i);
                 this.GenerateMission(i, (int)Player.raiting);
@@ -43,7 +43,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             }
 
             i = 0;
-            while (i < UnityScript.Lang.Extensions.get_length(completedMission))
+            while (i < completedMission.Length)
             {
                 // Fresh missions take their score targets from PlayerPrefs. Missing keys read as
                 // 0, so the first kind-1 or kind-2 goal is 25 or 200.
@@ -59,7 +59,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         this.loadMission();
         this.SumCompleted();
         i = 0;
-        while (i < UnityScript.Lang.Extensions.get_length(completedMission))
+        while (i < completedMission.Length)
         {
             // On a launch where the key is still unset, combo missions are turned into plain trick
             // missions. The loop runs after loadMission, so it works on the values read from the
@@ -91,7 +91,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         this.SumCompleted();
         if (this.sumCompleted == 4)
         {
-            for (var i = 0; i < UnityScript.Lang.Extensions.get_length(completedMission); i++)
+            for (var i = 0; i < completedMission.Length; i++)
             {
                 if (completedMission[i])
                 {
@@ -122,7 +122,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         var i = 0;
         // This count includes slot `place` itself, so the new value just drawn is compared against
         // the kinds already held by the other missions.
-        while (i < UnityScript.Lang.Extensions.get_length(curMission))
+        while (i < curMission.Length)
         {
             if (curMission[i].typeMission % 10 == 1)
             {
@@ -187,8 +187,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         var str = new string[1];
         str[0] = "<?xml version='1.0'?><settings>";
         var i = 0;
-        i = 0;
-        while (i < UnityScript.Lang.Extensions.get_length(curMission))
+        while (i < curMission.Length)
         {
             var tricks = curMission[i].trick[0] + string.Empty;
             int j;
@@ -245,7 +244,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         var str = Crypt.Decrypt(load_from_file.text);
         UnityEngine.Debug.Log("Mission xml   " + str);
         doc.LoadXml(str);
-        for (var i = 0; i < UnityScript.Lang.Extensions.get_length(curMission); i++)
+        for (var i = 0; i < curMission.Length; i++)
         {
             // Any value other than 1, including a blank, loads as not completed.
             if (UnityScript.Lang.UnityBuiltins.parseInt(doc.SelectSingleNode("/settings/mission[@num=\"" + i + "\"]/completed").InnerText) == 1)
@@ -269,7 +268,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             // their old values, and a list longer than the trick array would overrun it.
             string[] codes = tricks.Split(new string[]{ "|" }, System.StringSplitOptions.None);
             var j = 0;
-            while (j < UnityScript.Lang.Extensions.get_length(codes))
+            while (j < codes.Length)
             {
                 curMission[i].trick[j] = UnityScript.Lang.UnityBuiltins.parseInt(codes[j]);
                 j++;
@@ -671,7 +670,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
         {
             curMission[place].bestScore = curMission[place].bestScore + 25;
             var j = 0;
-            while (j < UnityScript.Lang.Extensions.get_length(curMission))
+            while (j < curMission.Length)
             {
                 curMission[j].bestScore = curMission[place].bestScore;
                 j++;
@@ -682,7 +681,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
             {
                 curMission[place].scoreOnLevel = curMission[place].scoreOnLevel + 200;
                 var j = 0;
-                while (j < UnityScript.Lang.Extensions.get_length(curMission))
+                while (j < curMission.Length)
                 {
                     curMission[j].scoreOnLevel = curMission[place].scoreOnLevel;
                     j++;
@@ -773,8 +772,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
     {
         this.sumCompleted = 0;
         var i = 0;
-        i = 0;
-        while (i < UnityScript.Lang.Extensions.get_length(completedMission))
+        while (i < completedMission.Length)
         {
             if (completedMission[i])
             {
@@ -823,8 +821,7 @@ public class MissionOnLevel : UnityEngine.MonoBehaviour
     public virtual void VisibleCompleted()
     {
         var i = 0;
-        i = 0;
-        while (i < UnityScript.Lang.Extensions.get_length(completedMission))
+        while (i < completedMission.Length)
         {
             if (!completedMission[i])
             {
