@@ -199,13 +199,13 @@ public class parse : MonoBehaviour
         	loadLevelData = Application.streamingAssetsPath + "/LevelsData/" + NameBase + ".data";
 		else
 			loadLevelData = "file://" + Application.streamingAssetsPath + "/LevelsData/" + NameBase + ".data";
-        var _WWW = new WWW(loadLevelData);
+        var www = new WWW(loadLevelData);
 
-		yield return _WWW;
+		yield return www;
 
         // Records are split by " !" rather than by lines. Text after the last marker becomes one
         // more record starting with the newline, and there are no bounds checks against result.
-        string[] textResult = _WWW.text.Split(new string[] { " !" }, StringSplitOptions.None);
+        string[] textResult = www.text.Split(new string[] { " !" }, StringSplitOptions.None);
         for (var i = 0; i < textResult.Length; i++)
         {
             // Column order: trigger, the two ground flags, the two rpm values, forkRotZ, ride,
@@ -238,11 +238,11 @@ public class parse : MonoBehaviour
 			loadLevelData = Application.streamingAssetsPath + "/LevelsData/" + NameCam + ".data";
 		else
 			loadLevelData = "file://" + Application.streamingAssetsPath + "/LevelsData/" + NameCam + ".data";
-		WWW _WWW = new WWW(loadLevelData);
+		WWW www = new WWW(loadLevelData);
 
-		yield return _WWW;
+		yield return www;
 
-		string[] textResult = _WWW.text.Split(new string[] { " !" }, StringSplitOptions.None);
+		string[] textResult = www.text.Split(new string[] { " !" }, StringSplitOptions.None);
 		for (var i = 0; i < textResult.Length; i++)
 		{
 			var numbers = textResult[i].Split(new string[] { " " }, StringSplitOptions.None); 
@@ -256,8 +256,7 @@ public class parse : MonoBehaviour
 	} 
 	public virtual void write()
     {
-        string filePath = null;
-		filePath = Application.streamingAssetsPath + "/LevelsData/" + NameBase + ".data";
+        string filePath = Application.streamingAssetsPath + "/LevelsData/" + NameBase + ".data";
         string[] contentResult = new string[content.Length];
 
 		// File.Create returns an open stream; it is disposed right away so WriteAllLines can open
@@ -312,8 +311,7 @@ public class parse : MonoBehaviour
 	/// </summary>
 	public virtual void writeCam()
 	{
-		string filePath = null;
-		filePath = Application.streamingAssetsPath + "/LevelsData/" + NameCam + ".data";
+		string filePath = Application.streamingAssetsPath + "/LevelsData/" + NameCam + ".data";
 		string[] contentResult = new string[contentCam.Length];
 
 		if(!System.IO.File.Exists(filePath))
