@@ -20,15 +20,15 @@ public class AudioChangeTrack : MonoBehaviour {
 	public int GenerateNumTrack (){
 		if (!PlayerPrefs.HasKey("NumTrack"))
 			PlayerPrefs.SetInt("NumTrack", 0);
-		var elTracka = UnityEngine.Random.Range(0, track.Length);
+		var trackIndex = UnityEngine.Random.Range(0, track.Length);
 		
 		// With one track this never ends, because the only index always matches the stored one.
-		while (elTracka == PlayerPrefs.GetInt("NumTrack")){
-			elTracka = UnityEngine.Random.Range(0, track.Length);
+		while (trackIndex == PlayerPrefs.GetInt("NumTrack")){
+			trackIndex = UnityEngine.Random.Range(0, track.Length);
 		}	
-		Debug.Log("Sound: " + elTracka);
-		PlayerPrefs.SetInt("NumTrack", elTracka);
+		Debug.Log("Sound: " + trackIndex);
+		PlayerPrefs.SetInt("NumTrack", trackIndex);
 		
-		return elTracka;
+		return trackIndex;
 	}
 }

@@ -33,8 +33,8 @@ public class AudioControl : MonoBehaviour {
 	/// Turns both sound settings on or off together and spawns or destroys the music object tagged
 	/// Music.
 	/// </summary>
-	public void CheckAllSound (bool b){
-		if (b){
+	public void CheckAllSound (bool soundOn){
+		if (soundOn){
 			PlayerPrefs.SetInt("BGMusic", 1);
 			PlayerPrefs.SetInt("Music", 1);
 			Instantiate<GameObject>(MusicPrefab);

@@ -21,14 +21,14 @@ public float lastDelta;
 		}
 		else
 		  	{
-			var degree1=platformRotation.transform.localRotation.eulerAngles.y-lastDelta;
-			var localRot1 = platformRotation.transform.localRotation;
-			var rot1 = localRot1.eulerAngles;
-			rot1.y = degree1;
-			localRot1.eulerAngles=rot1;
+			var degree=platformRotation.transform.localRotation.eulerAngles.y-lastDelta;
+			var localRot = platformRotation.transform.localRotation;
+			var rot = localRot.eulerAngles;
+			rot.y = degree;
+			localRot.eulerAngles=rot;
 
 
-			platformRotation.transform.localRotation = localRot1;
+			platformRotation.transform.localRotation = localRot;
 			lastDelta=Mathf.Lerp(lastDelta,0,Time.deltaTime*5);
 			}
  }

@@ -95,13 +95,13 @@ public class Restart : MonoBehaviour
 		
 		
 		string pos = "0";
-		string ev = "0";
+		string tricks = "0";
 		// Entries start at index 1; index 0 is written as the leading "0". GOBJPosData must be at
 		// least as long as GOBTrickData.
 		for(int frameSave = 1; frameSave < cont.GOBTrickData.Length; frameSave ++)
 		{
 		pos += "|"+cont.GOBJPosData[frameSave];
-		ev += "|"+cont.GOBTrickData[frameSave];
+		tricks += "|"+cont.GOBTrickData[frameSave];
 		}
 		
 		
@@ -119,10 +119,10 @@ public class Restart : MonoBehaviour
 		
 		
 		PlayerPrefs.SetString("PrevCompletedMission",stateMission);
-		PlayerPrefs.SetString("RepeatTrick",ev);	
+		PlayerPrefs.SetString("RepeatTrick",tricks);	
 		PlayerPrefs.SetString("RepeatJoyPos",pos);	
 		PlayerPrefs.SetInt("PrevioseEnergy",(int)cont.E.difEnergy);	
-		PlayerPrefs.SetInt("PrevioseStartEnergy",(int)cont.E.startEnergy);
+		PlayerPrefs.SetInt("PrevioseStartEnergy",cont.E.startEnergy);
 		
 		dmg.UpdateDamage();		
 		// The loader prefab reloads the level, which reads these saved values back.

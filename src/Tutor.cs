@@ -55,11 +55,11 @@ public class Tutor : MonoBehaviour
     }
 
     /// <summary>
-    /// btw is always true, so case 3 only checks that ScreenShots is set.
+    /// screenShotsWanted is always true, so case 3 only checks that ScreenShots is set.
     /// </summary>
     public virtual void Update()
     {
-        var btw = true;
+        var screenShotsWanted = true;
         switch (curRect)
         {
             case 0:
@@ -111,7 +111,7 @@ public class Tutor : MonoBehaviour
             case 3:
                 // Passes only when the trick reached position 7 while ScreenShots was still set;
                 // otherwise trick progress is reset each frame, so it must be done in one go.
-                if (cont.jPositionTrick == 7 && cont.ScreenShots == btw)
+                if (cont.jPositionTrick == 7 && cont.ScreenShots == screenShotsWanted)
                 {
                     rectTutor[curRect].SetActive(false);
 					cont.ScreenShots = false;

@@ -20,10 +20,10 @@ public virtual void Open()
 
 }//end open
 
-public virtual void CloseTrick(int num)
+public virtual void CloseTrick(int trick)
 {
    // The fifth child of each trick entry is its closed overlay.
-   content.GetChild(num).GetChild(4).gameObject.SetActive(true);
+   content.GetChild(trick).GetChild(4).gameObject.SetActive(true);
 }//end close trick
 
 }//end uiclosedtrickpause

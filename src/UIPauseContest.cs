@@ -11,20 +11,20 @@ public class UIPauseContest: MonoBehaviour {
 
 	public virtual void Start() {
 		if (PlayerPrefs.HasKey("ContestID")) {
-			string n = null;
+			string stage = null;
 			if (PlayerPrefs.GetInt("Launguage") == 0) {
 				var pr = PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_PROGRESS");
-				if (pr == 1) n = "Квалификация";
-				else if (pr == 2) n = "Полуфинал";
-				else if (pr == 3) n = "Финал";
-				this.infoContest.text = n + "\nВаша цель: " + PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_TARGET") + " очков";
+				if (pr == 1) stage = "Квалификация";
+				else if (pr == 2) stage = "Полуфинал";
+				else if (pr == 3) stage = "Финал";
+				this.infoContest.text = stage + "\nВаша цель: " + PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_TARGET") + " очков";
 			}
 			else {
 				var pr = PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_PROGRESS");
-				if (pr == 1) n = "Qualification";
-				else if (pr == 2) n = "Semifinal";
-				else if (pr == 3) n = "Final";
-				this.infoContest.text = n + "\nYour target: " + PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_TARGET") + " scores";
+				if (pr == 1) stage = "Qualification";
+				else if (pr == 2) stage = "Semifinal";
+				else if (pr == 3) stage = "Final";
+				this.infoContest.text = stage + "\nYour target: " + PlayerPrefs.GetInt("Contest_" + PlayerPrefs.GetInt("ContestID") + "_TARGET") + " scores";
 			}
 			this.typeContest.text = "Contest";
 		}

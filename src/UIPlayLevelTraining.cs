@@ -4,8 +4,8 @@ public class UIPlayLevelTraining: MonoBehaviour {
 	public UIPlayLevelTraining() {
 	}
 
-	public virtual void Play(int num) {
-		PlayerPrefs.SetInt("LevelForLoad", num);
+	public virtual void Play(int level) {
+		PlayerPrefs.SetInt("LevelForLoad", level);
 		Application.LoadLevelAsync("splash");
 	}
 }

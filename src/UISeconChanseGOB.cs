@@ -29,8 +29,8 @@ public class UISeconChanseGOB : MonoBehaviour
 		// itself.
 		if (interval <=0)
 		{
-			Score killCam = (Score)cont.gameObject.GetComponent("Score");
-			killCam.GOBSecondChance_DontAgree();
+			Score score = (Score)cont.gameObject.GetComponent("Score");
+			score.GOBSecondChance_DontAgree();
 			GameObject.Destroy(gameObject);
 		}
 	}
