@@ -25,26 +25,23 @@ public class UICheckMission : MonoBehaviour {
             if (script.completedMission[i] == true)
             {
                 //Элемент становится ярким
-				int t = 1;
 				Color color = img[i].color;
-				color.a = t;
+				color.a = 1;
 				img[i].color = color;
             }
             //Если миссия не выполнена
             else
             {
                 //Элемент становится полупрозрачным
-				float t = 0.3f;
 				Color color = img[i].color;
-				color.a = t;
+				color.a = 0.3f;
 				img[i].color = color;
             }
 			if (scr != null)
 				if (scr.completedOnGame[i])
 				{
-					int t = 1;
 					Color color = img[i].color;
-					color.a = t;
+					color.a = 1;
 					img[i].color = color;
 				}
 		}
