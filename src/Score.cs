@@ -198,8 +198,8 @@ public partial class Score : MonoBehaviour {
 
     public virtual void CurrentScore() {
     #region jamp
-        // Jump points are added once per airtime, guarded by jumpScored. For example, countScore[0] = 2
-        // gives 180 points.
+        // Jump points are added once per airtime, guarded by jumpScored. For example,
+        // countScore[0] = 2 gives 180 points.
         if (cont.num_spin == 10 && !jumpScored) {
             curScore += countScore[0] * 90;
             jumpScored = true;
