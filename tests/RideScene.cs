@@ -1,7 +1,7 @@
 // A level scene (2 City, 3 Crane, 4 Port, 5 Port_2) as the host builds it, for the riding tests:
 // `RideScene.Build(level)` loads the scene by its index, then creates what the scene holds with its
 // Inspector fields: "Level" with Restart, its child "GUI" (tag GUI) with ControllerStates, Score,
-// Damage, SkillOnGame, MissionOnLevel, Energy, parse (3000-entry arrays), ab and the panels
+// Damage, SkillOnGame, MissionOnLevel, Energy, parse (3000-entry arrays), ManualBalance and the panels
 // (DoubleEnergy, pause, results `UIResults`, death, Tutor); the seven bikes (the one PlayerPrefs "Bike"
 // chooses is whole: wheels, Dead, RigidbodyBike, Trick with its BipedIK and Target_trick blocks and
 // targets; the others are bare, as ChangeBike destroys them before they are switched on); the
@@ -175,7 +175,7 @@ public class RideScene
 		s.damage.collisionsVelocity = new float[4];
 		cont.skill = gui.AddComponent<SkillOnGame>();
 		cont.skill.sc = score;
-		gui.AddComponent<ab>().cont = cont;
+		gui.AddComponent<ManualBalance>().cont = cont;
 
 		var e = s.energy = cont.E = gui.AddComponent<Energy>();
 		e.cont = cont;

@@ -161,7 +161,7 @@ public class RideTests
 		RideScene s = RideScene.Build(2).StartRide();
 		ControllerStates cont = s.cont;
 		Trick tr = s.trick;
-		ab nose = cont.GetComponent<ab>();
+		ManualBalance nose = cont.GetComponent<ManualBalance>();
 		// A nose manual lifts the front to its balance; let go and pressed again, it lifts again.
 		Input.keys.Add(KeyCode.Z);
 		Assert.True(s.Ride(() => nose.speed == 11, 60));

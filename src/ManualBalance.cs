@@ -4,7 +4,7 @@ using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 [System.Serializable]
-public class ab : MonoBehaviour
+public class ManualBalance : MonoBehaviour
 {
     public ControllerStates cont;
 	private float startPos=39.392f;
