@@ -21,8 +21,6 @@ public class Target_trick
 	/// </summary>
 	public Transform[] ad;private int[] targetState = new int[7];
 	public string[] targetNames = new string[]{string.Empty,string.Empty,string.Empty,string.Empty,string.Empty,string.Empty,string.Empty};
-	// The same array as targetNames, under the name Trick reads and clears it by (a cleared entry restarts that limb's fade).
-	public string[] b { get { return targetNames; } }
 	
 	/// <summary>
 	/// Every target must be non-null, because each limb reads pos.name. The head is driven only

@@ -113,10 +113,10 @@ public class Trick : MonoBehaviour
             opobarspin.nullB();
             barspin.nullB();
         }
-        barspin.b[0] = string.Empty;
-        barspin.b[1] = string.Empty;
-        opobarspin.b[0] = string.Empty;
-        opobarspin.b[1] = string.Empty;
+        barspin.targetNames[0] = string.Empty;
+        barspin.targetNames[1] = string.Empty;
+        opobarspin.targetNames[0] = string.Empty;
+        opobarspin.targetNames[1] = string.Empty;
         superman.nullB();
         sprman = 0;
         tailwhip.nullB();
@@ -162,37 +162,37 @@ public class Trick : MonoBehaviour
         if (last_trick != 0)
         {
             NullB();
-            // Code 41 is the second superman variant. It skips clearing the def.b slots, because
+            // Code 41 is the second superman variant. It skips clearing the def.targetNames slots, because
             // Superman(2) already called def.nullB() on its way back.
             if(last_trick != 41)
             {
-                // Each of these four conditions clears one def.b slot, except after the listed
+                // Each of these four conditions clears one def.targetNames slot, except after the listed
                 // tricks, which leave that slot as they set it. The lists differ per slot, so
                 // adding a trick code means checking all four.
                 if (last_trick != -1 && last_trick != 9 && last_trick != 2 && last_trick != 3  && last_trick != 7  && last_trick != 10 && last_trick != 4 && last_trick != 11 && last_trick != 13 && last_trick != 14  && last_trick != 15 && last_trick != 16)
                 {
-                    def.b[0] = string.Empty;
+                    def.targetNames[0] = string.Empty;
                 }
                 if (last_trick != -1 && last_trick != 9 && last_trick != 2 && last_trick != 3 && last_trick != 7 && last_trick != 5   && last_trick != 4 && last_trick != 41 && last_trick != 10 && last_trick != 11 && last_trick != 13 && last_trick != 14  && last_trick != 15 && last_trick != 16)
                 {
-                    def.b[1] = string.Empty;
+                    def.targetNames[1] = string.Empty;
                 }
                 // After a can-can (16), slot 2 is cleared only when cont.standLeg is 2 and slot 3
                 // only when it is 1: the slot of the leg that stayed on the bike is kept.
                 if (last_trick != -1 && last_trick != 5 && last_trick != 7 && last_trick != 6  && last_trick != 1  && last_trick != 3 && last_trick != 10 && last_trick != 11 && last_trick != 14 && last_trick != 15 && last_trick != 16 || cont.standLeg == 2 && last_trick == 16)
                 {
-                    def.b[2] = string.Empty;
+                    def.targetNames[2] = string.Empty;
                 }
                 if (last_trick != -1 && last_trick != 9 && last_trick != 5  && last_trick != 7 &&  last_trick != 6 && last_trick != 1  && last_trick != 3 && last_trick != 10 &&  last_trick != 14  && last_trick != 15 && last_trick != 16 || cont.standLeg == 1 && last_trick == 16)
                 {
-                    def.b[3] = string.Empty;
+                    def.targetNames[3] = string.Empty;
                 }
-                def.b[4] = string.Empty;
-                def.b[5] = string.Empty;
+                def.targetNames[4] = string.Empty;
+                def.targetNames[5] = string.Empty;
                 // A manual (-1) keeps slot 6. Every other trick clears it.
                 if (last_trick != -1)
                 {
-                    def.b[6] = string.Empty;
+                    def.targetNames[6] = string.Empty;
                 }
             }
             // Code 2 is set during the last part of a tailwhip spin. Hands go straight back to
@@ -580,7 +580,7 @@ public class Trick : MonoBehaviour
     /// </summary>
     public virtual void Manual()
     {
-        // -1 makes TargetDefault keep def.b slots 0, 1 and 6 after a manual.
+        // -1 makes TargetDefault keep def.targetNames slots 0, 1 and 6 after a manual.
         last_trick = -1;
         if (cont.manualState == 1 && !(IK2.solvers.pelvis.positionWeight >= 0.5f))
         {
@@ -711,12 +711,12 @@ public class Trick : MonoBehaviour
     {
         if (cont.num_spin == 10 && cont.angle_spin_v > 40 || cont.num_spin == 100 && !(cont.angle_spin_v <= 40))
         {
-            // On the first frame the head is taken over, def.b[6] is cleared once. head_def false
+            // On the first frame the head is taken over, def.targetNames[6] is cleared once. head_def false
             // also tells TargetDefault not to drive the head.
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             def.HEAD(def.ad[1], 0.1f);
         }
@@ -725,7 +725,7 @@ public class Trick : MonoBehaviour
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             // 0.1 × 4 / 3 ≈ 0.133 is a faster head turn than vertical spins. 2/3 and 1/3 of 0.1
             // slow it for the flat spins.
@@ -736,7 +736,7 @@ public class Trick : MonoBehaviour
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             def.HEAD(def.ad[3], 0.1f * 2 / 3);
         }
@@ -745,7 +745,7 @@ public class Trick : MonoBehaviour
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             def.HEAD(def.ad[5], 0.1f * 2 / 3);
         }
@@ -754,7 +754,7 @@ public class Trick : MonoBehaviour
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             if (cont.standLeg == 1) def.HEAD(def.ad[4], 0.1f * 1 / 3);
             else def.HEAD(def.ad[7], 0.1f * 1 / 3);
@@ -764,7 +764,7 @@ public class Trick : MonoBehaviour
             if (head_def)
             {
                 head_def = false;
-                def.b[6] = string.Empty;
+                def.targetNames[6] = string.Empty;
             }
             def.HEAD(def.ad[4], 0.1f);
             if (cont.standLeg == 1) crank[0].localRotation = Quaternion.Lerp(crank[0].localRotation, Quaternion.Euler(215, 0, 0), 0.2f * superman.speed * Time.deltaTime);
@@ -796,9 +796,9 @@ public class Trick : MonoBehaviour
             {
                 cancan.HEAD(cancan.head, 0.008f * cancan.speed); cancan.SPINE(cancan.spine, 0.008f * cancan.speed); cancan.PELVIS(cancan.pelvis, 0.008f * cancan.speed);
                 def.R_F(def.R_leg, 1);
-                // The leg swings out only until its IK weight passes 0.3, or until b shows the leg
+                // The leg swings out only until its IK weight passes 0.3, or until targetNames shows the leg
                 // target already set. After that it returns to its pedal.
-                if(cancan.b[3] != cancan.L_leg.name && can == 0)
+                if(cancan.targetNames[3] != cancan.L_leg.name && can == 0)
                 {
                     cancan.L_F(cancan.ad[0], 0.045f * cancan.speed);
                     if (!(IK2.solvers.leftFoot.IKPositionWeight <= 0.3f))    can = 1;                    
@@ -833,7 +833,7 @@ public class Trick : MonoBehaviour
             {
                 cancan.HEAD(cancan.ad[1], 0.008f*cancan.speed); cancan.SPINE(cancan.ad[2], (0.008f * cancan.speed)); cancan.PELVIS(cancan.ad[3], 0.008f * cancan.speed);
                 def.L_F(def.L_leg, 1);
-                if(cancan.b[2] != cancan.R_leg.name && can == 0)
+                if(cancan.targetNames[2] != cancan.R_leg.name && can == 0)
                 {
                     cancan.R_F(cancan.ad[0], 0.045f*cancan.speed);
                     if (!(IK2.solvers.rightFoot.IKPositionWeight <= 0.3f)) can = 1;                   
@@ -1162,8 +1162,8 @@ public class Trick : MonoBehaviour
             nacnac.L_F(nacnac.L_leg, (1 / Time.deltaTime));
             nacnac.HEAD(nacnac.head, 0.008f * nacnac.speed); nacnac.SPINE(nacnac.spine, 0.008f * nacnac.speed); nacnac.PELVIS(nacnac.pelvis, 0.008f * nacnac.speed);
             // The free foot swings out to ad[0] until its weight reaches 0.5 or its target is
-            // recorded in b. After that it returns to the pedal.
-            if (!(nacnac.IK.solvers.rightFoot.IKPositionWeight >= 0.5f) && nacnac.b[2] != nacnac.R_leg.name) nacnac.R_F(nacnac.ad[0], 0.035f * nacnac.speed); else nacnac.R_F(nacnac.R_leg, (0.008f * nacnac.speed));
+            // recorded in targetNames. After that it returns to the pedal.
+            if (!(nacnac.IK.solvers.rightFoot.IKPositionWeight >= 0.5f) && nacnac.targetNames[2] != nacnac.R_leg.name) nacnac.R_F(nacnac.ad[0], 0.035f * nacnac.speed); else nacnac.R_F(nacnac.R_leg, (0.008f * nacnac.speed));
         }
         else
         {
@@ -1180,7 +1180,7 @@ public class Trick : MonoBehaviour
             }
             nacnac.R_F(def.R_leg, (1 / Time.deltaTime));
             nacnac.HEAD(nacnac.head, 0.008f * nacnac.speed); nacnac.SPINE(nacnac.spine, 0.008f * nacnac.speed); nacnac.PELVIS(nacnac.pelvis, 0.008f * nacnac.speed);
-            if (!(nacnac.IK.solvers.leftFoot.IKPositionWeight >= 0.5f) && nacnac.b[3] != nacnac.ad[2].name) nacnac.L_F(nacnac.ad[1], 0.035f * nacnac.speed); else nacnac.L_F(nacnac.ad[2], (0.008f * nacnac.speed));
+            if (!(nacnac.IK.solvers.leftFoot.IKPositionWeight >= 0.5f) && nacnac.targetNames[3] != nacnac.ad[2].name) nacnac.L_F(nacnac.ad[1], 0.035f * nacnac.speed); else nacnac.L_F(nacnac.ad[2], (0.008f * nacnac.speed));
         }
     }
 
@@ -1547,8 +1547,8 @@ public class Trick : MonoBehaviour
             {
                 barspin.R_H(barspin.R_hand, 0.001f * barspinSpeed, 2);
                 def.L_H(def.L_hand, 1 / Time.deltaTime, 4);
-                def.b[0] = "0";
-                def.b[1] = "0";
+                def.targetNames[0] = "0";
+                def.targetNames[1] = "0";
                 // barspinSpeed is an int, so each MoveTowards result is truncated. Speed changes
                 // in whole steps.
                 barspinSpeed = (int)Mathf.MoveTowards(barspinSpeed, barspin.speed, 15 * (barspin.speed / 100) * 60 * Time.deltaTime);
