@@ -28,7 +28,7 @@ public class Target_trick
 	/// </summary>
 	public virtual void play(bool head_target, double s, int bend)
 	{
-		var useHead = true;R_H(R_hand, s, bend);
+		R_H(R_hand, s, bend);
 		
 		L_H(L_hand, s, bend);
 		
@@ -40,7 +40,7 @@ public class Target_trick
 		
 		SPINE(spine, s);
 		
-		if (head_target == useHead) HEAD(head, s);
+		if (head_target) HEAD(head, s);
 	}
 	
 	public virtual void R_H(Transform pos, double s, int bend)
