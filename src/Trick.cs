@@ -453,12 +453,11 @@ public class Trick : MonoBehaviour
             if (cont.trigger != 11 )
             {
                 cont.rbody.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationZ;
-                int hz = 0;
-                Quaternion temp1 = cont.rbody.GetComponent<Rigidbody>().transform.localRotation;
-                Vector3 temp2 = temp1.eulerAngles;
-                temp2.z = hz;
-                temp1.eulerAngles = temp2;
-                cont.rbody.GetComponent<Rigidbody>().transform.localRotation = temp1;
+                Quaternion rotation = cont.rbody.GetComponent<Rigidbody>().transform.localRotation;
+                Vector3 euler = rotation.eulerAngles;
+                euler.z = 0;
+                rotation.eulerAngles = euler;
+                cont.rbody.GetComponent<Rigidbody>().transform.localRotation = rotation;
             }
            
         }
@@ -469,8 +468,7 @@ public class Trick : MonoBehaviour
     /// </summary>
     public virtual void CheckTrick()
     {
-        bool speedr = true;
-        if (cont.START == speedr && !cont.RGround && trick == 0 && last_trick == 0)
+        if (cont.START && !cont.RGround && trick == 0 && last_trick == 0)
         {
             // Tailwhips and barspins flip direction with stance: num_trick 4 or 2 plays the normal
             // direction for stance 1 and the opposite one for stance 2, and 41 or 21 does the
