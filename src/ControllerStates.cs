@@ -315,11 +315,11 @@ public class ControllerStates    : MonoBehaviour
 			rbody.transform.transform.rotation = Quaternion.Lerp(rbody.transform.transform.rotation ,Quaternion.Euler(Parse.result[currentFrame].bikeRot.x, Parse.result[currentFrame].bikeRot.y, Parse.result[currentFrame].bikeRot.z) , Time.deltaTime*10);
 		if (FGround)
 		{
-			Quaternion fr = tr.fork.localRotation;
-			Vector3 fr2 = fr.eulerAngles;
-			fr2.z = Parse.result[currentFrame].forkRotZ;
-			fr.eulerAngles = fr2; 
-			tr.fork.localRotation = fr; 
+			Quaternion forkRotation = tr.fork.localRotation;
+			Vector3 forkEuler = forkRotation.eulerAngles;
+			forkEuler.z = Parse.result[currentFrame].forkRotZ;
+			forkRotation.eulerAngles = forkEuler; 
+			tr.fork.localRotation = forkRotation; 
 		}
 		velocity = Parse.result[currentFrame].velocity;
 		camView.position = Vector3.Lerp(camView.position, Parse.resultCam[currentFrame].pos , Time.deltaTime*10);
@@ -345,11 +345,11 @@ public class ControllerStates    : MonoBehaviour
 		// The division is integer division, done before the result becomes a float, so an odd air
 		// length loses half a frame. For example, 41 frames gives half = 20.
 		float half = _countAirFrame / 2;
-		float cfframe = currentFrame - _startAirFrame;
+		float airFrame = currentFrame - _startAirFrame;
 		// _delta climbs from 0 at takeoff to 1 at mid-air, then falls back toward 0. With 40 air
 		// frames, frame 10 and frame 30 both give 0.5.
-		_delta = cfframe / half;
-		if (cfframe > half)
+		_delta = airFrame / half;
+		if (airFrame > half)
 			_delta = 1 - _delta + 1;
 		// This writes into the shared recording itself, so it runs at most once per frame number.
 		// Without this guard, the same frame would be raised again on every update that stays on
