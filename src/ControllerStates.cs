@@ -399,7 +399,7 @@ public class ControllerStates    : MonoBehaviour
 				num_spin = 10;
 			else
 				E.Low();
-			angle_spin_v = 360 + (float)(angle_back);
+			angle_spin_v = 360 + angle_back;
 			// Rotation speed is the number of turns times (10 - distance_jump). With angle_back 30
 			// and distance_jump 4, the result is 390 / 360 * 6 = 6.5.
 			speed_spin_v = angle_spin_v / 360 * (10 - distance_jump);
@@ -410,7 +410,7 @@ public class ControllerStates    : MonoBehaviour
 				num_spin = 100;
 			else
 				E.Low();
-			angle_spin_v = 720 + (float)(angle_back);
+			angle_spin_v = 720 + angle_back;
 			speed_spin_v = angle_spin_v / 360 * (10 - distance_jump);
 			// A double flip faster than the flip skill allows is clamped to the cap for that
 			// skill, and spinDeath is set. Because of spinDeath, touching down afterwards kills
@@ -437,7 +437,7 @@ public class ControllerStates    : MonoBehaviour
 				num_spin = 11;
 			else
 				E.Low();
-			angle_spin_v = 360 + (float)(angle_front);
+			angle_spin_v = 360 + angle_front;
 			// Front flips use a negative speed, so they rotate in the opposite direction to back
 			// flips.
 			speed_spin_v = -(angle_spin_v / 360) * (10 - distance_jump);
@@ -448,7 +448,7 @@ public class ControllerStates    : MonoBehaviour
 				num_spin = 110;
 			else
 				E.Low();
-			angle_spin_v = 720 + (float)(angle_front);
+			angle_spin_v = 720 + angle_front;
 			speed_spin_v = -(angle_spin_v / 360) * (10 - distance_jump);
 			if (speed_spin_v < -5.5 && skill.flip < 5)
 			{
