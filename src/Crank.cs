@@ -16,10 +16,10 @@ public class Crank : MonoBehaviour {
 	public void Update(){
 		// Cranks turn only on the rear wheel, either in trigger state 2 without Wrap or during
 		// Wrap playback with ride set to 1.
-		if(cont.trigger==2&&cont.RGround && !cont.Wrap || cont.Wrap && cont.RGround && cont.ride==1) Fensanix();
+		if(cont.trigger==2&&cont.RGround && !cont.Wrap || cont.Wrap && cont.RGround && cont.ride==1) TurnCrank();
 		}
 	
-	public void Fensanix () {
+	public void TurnCrank () {
 		// WheelCollider rpm times 6 gives degrees per second, so multiplying by deltaTime yields
 		// degrees for this frame.
 		rpm=cont.WheelR.rpm*6*Time.deltaTime;
