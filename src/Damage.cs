@@ -11,19 +11,19 @@ public class Damage : MonoBehaviour {
 		cont=(ControllerStates)GameObject.FindWithTag("GUI").GetComponent("ControllerStates");
 	}
 	
-	void bd () {
+	void CountDamage () {
 		curDamage=0;
 		// Damage is the plain sum of the recorded collision speeds, and an empty array gives 0.
-		for (var a=0;a<collisionsVelocity.Length;a++) curDamage+=collisionsVelocity[a];
+		for (var i=0;i<collisionsVelocity.Length;i++) curDamage+=collisionsVelocity[i];
 		var dicEx = new Dictionary<string, System.Object> ();
 		// The figure reported to analytics is a fifth of that sum.
 		dicEx.Add ("Damage bike", curDamage/5);
 		if(Application.isMobilePlatform)UnityEngine.Analytics.Analytics.CustomEvent("Damage", dicEx);
 		}
 		
-	// The callers' name for bd(), which nothing called: UpdateDamage was left empty.
+	// The callers' name for CountDamage(), which nothing called: UpdateDamage was left empty.
 	public virtual void UpdateDamage () {
-		bd();
+		CountDamage();
 	}
 		
 }

@@ -81,29 +81,29 @@ public class Dead : MonoBehaviour {
 		ReplacementMan[16].GetComponent<Rigidbody>().velocity = cont.velocity;
 		ReplacementMan[19].GetComponent<Rigidbody>().velocity = cont.velocity;
 		ReplacementMan[20].GetComponent<Rigidbody>().velocity = cont.velocity;
-		var a=0;
+		var i=0;
 		// The first five replacement bike parts get the same velocity.
-		for(a=0;a<5;a++){
-			ReplacementBike[a].GetComponent<Rigidbody>().velocity = cont.velocity;
+		for(i=0;i<5;i++){
+			ReplacementBike[i].GetComponent<Rigidbody>().velocity = cont.velocity;
 			}
 	}
 	
 	public virtual void Replace(){
-		var a=0;
+		var i=0;
 		// Slots 22 and 23 of the man array and slot 5 of the bike array are only activated, not
 		// posed, so man needs at least 23 entries and bike at least 5.
 		ReplacementMan[22].gameObject.SetActive(true);
 		ReplacementMan[23].gameObject.SetActive(true);
 		ReplacementBike[5].gameObject.SetActive(true);
-		for(a=0;a<23;a++){
-		ReplacementMan[a].transform.position=man[a].transform.position;
-		ReplacementMan[a].transform.rotation=man[a].transform.rotation;
+		for(i=0;i<23;i++){
+		ReplacementMan[i].transform.position=man[i].transform.position;
+		ReplacementMan[i].transform.rotation=man[i].transform.rotation;
 		}
-		for(a=0;a<5;a++){
-		ReplacementBike[a].transform.position=bike[a].transform.position;
+		for(i=0;i<5;i++){
+		ReplacementBike[i].transform.position=bike[i].transform.position;
 		// Bike 3 keeps the replacement parts' own rotations and copies only their positions.
 		if(cont.currentBike !=3)
-			ReplacementBike[a].transform.rotation=bike[a].transform.rotation;
+			ReplacementBike[i].transform.rotation=bike[i].transform.rotation;
 		}
 	}
 }
