@@ -32,8 +32,8 @@ public class DoubleEnergy : MonoBehaviour {
 	public virtual void Buy(int num){
 		// typeBuy 0 pays in cash and 1 in gold; any other value, or a failed purchase, buys
 		// nothing.
-		var a=((energytics[num].typeBuy == 0 && Player.buyItemByCash (energytics[num].cost)) ||  (energytics[num].typeBuy == 1 && Player.buyItemByGold (energytics[num].cost)));
-		if(a){
+		var bought=((energytics[num].typeBuy == 0 && Player.buyItemByCash (energytics[num].cost)) ||  (energytics[num].typeBuy == 1 && Player.buyItemByGold (energytics[num].cost)));
+		if(bought){
 			// Energy capacity becomes 100 plus the bought value.
 			cont.E.EnableDoubleEnergy(energytics[num].value);
 			cont.ContinueRide();

@@ -11,7 +11,7 @@ public class Energy : MonoBehaviour {
 	public bool low;
 	public Image image;
 	public Image imageRed;
-	private int @fixed;
+	private int flashTick;
 	private float startTime;
 	public void Start () {
 		// Bonus energy doubles the cap to 200.
@@ -54,9 +54,9 @@ public class Energy : MonoBehaviour {
 				}
 			else{
 					if(low){
-						if(@fixed % 10==0)imageRed.gameObject.SetActive(true);
-						else if(@fixed % 5==0)imageRed.gameObject.SetActive(false);
-						@fixed++;
+						if(flashTick % 10==0)imageRed.gameObject.SetActive(true);
+						else if(flashTick % 5==0)imageRed.gameObject.SetActive(false);
+						flashTick++;
 						}
 				}
 		}
