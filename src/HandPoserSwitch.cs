@@ -71,17 +71,17 @@ public class TargetPoser{
 	public Transform rightTarget;
 	public Transform leftTarget;
 	public float speed;
-	private int[] bl=new int[2];
-	private string[] tr=new string[]{"",""};
+	private int[] blendState=new int[2];
+	private string[] trickNames=new string[]{"",""};
 		
 	public virtual void R (string nameTrick, float s){
 		// A new trick name resets the blend: its first call zeroes the weight and later calls ease
 		// toward 1.
-		if(tr[0]!=nameTrick && bl[0]==1)bl[0]=0;
-		tr[0]=nameTrick;
-		if(bl[0]==0){
+		if(trickNames[0]!=nameTrick && blendState[0]==1)blendState[0]=0;
+		trickNames[0]=nameTrick;
+		if(blendState[0]==0){
 			right.weight=0;
-			bl[0]=1;
+			blendState[0]=1;
 		}
 		else{
 			right.poseRoot=rightTarget;
@@ -90,11 +90,11 @@ public class TargetPoser{
 	}
 	
 	public virtual void L (string nameTrick, float s){
-		if(tr[1]!=nameTrick && bl[1]==1)bl[1]=0;
-		tr[1]=nameTrick;
-		if(bl[1]==0){
+		if(trickNames[1]!=nameTrick && blendState[1]==1)blendState[1]=0;
+		trickNames[1]=nameTrick;
+		if(blendState[1]==0){
 			left.weight=0;
-			bl[1]=1;
+			blendState[1]=1;
 		}
 		else{
 			left.poseRoot=leftTarget;
@@ -103,7 +103,7 @@ public class TargetPoser{
 	}
 	
 	public virtual void NullB(){
-			tr[0]="";
-			tr[1]="";
+			trickNames[0]="";
+			trickNames[1]="";
 		}
 }

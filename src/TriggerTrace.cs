@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class TriggerTrace : MonoBehaviour {
 
-	private TraceManager cont;
-	private ControllerStates c;
+	private TraceManager trace;
+	private ControllerStates cont;
 
 	public int state;
 	public float angle;
@@ -11,17 +11,17 @@ public class TriggerTrace : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		cont = (TraceManager) GameObject.FindWithTag("GUI").GetComponent("TraceManager");
-		c = (ControllerStates) GameObject.FindWithTag("GUI").GetComponent("ControllerStates");
+		trace = (TraceManager) GameObject.FindWithTag("GUI").GetComponent("TraceManager");
+		cont = (ControllerStates) GameObject.FindWithTag("GUI").GetComponent("ControllerStates");
 	}
 	
 	void OnTriggerEnter (Collider bike) {
-		cont.traceState = state;
-        if (c.currentLevel == 1)
-            cont.traceAngle = angle;
+		trace.traceState = state;
+        if (cont.currentLevel == 1)
+            trace.traceAngle = angle;
         else
-            cont.traceAngle = gameObject.transform.rotation.eulerAngles.y;
-		cont.tracePos = pos;
+            trace.traceAngle = gameObject.transform.rotation.eulerAngles.y;
+		trace.tracePos = pos;
 	}
 
 	void OnTriggerExit (Collider bike) {
