@@ -42,11 +42,11 @@ public class RigidbodyBike : MonoBehaviour
 				// axis, written to the fork's local z.
 				float steerAngle = cont.WheelF.steerAngle+2*Input.GetAxis("Horizontal");
 		
-				var tmp = fork.transform.localRotation;
-				var vec = tmp.eulerAngles;
-				vec.z = steerAngle;
-				tmp.eulerAngles = vec;
-				fork.transform.localRotation = tmp;
+				var forkRotation = fork.transform.localRotation;
+				var forkEuler = forkRotation.eulerAngles;
+				forkEuler.z = steerAngle;
+				forkRotation.eulerAngles = forkEuler;
+				fork.transform.localRotation = forkRotation;
 				}
 		}
 		
