@@ -42,10 +42,9 @@ public class SetPointsToTrace : MonoBehaviour
                 {
                     if (axis == 0)
                     {
-                        float cachedValue = value;
                         Quaternion cachedQuaternion = point.localRotation;
                         Vector3 cachedEulerAngles = cachedQuaternion.eulerAngles;
-                        cachedEulerAngles.x = cachedValue;
+                        cachedEulerAngles.x = value;
                         cachedQuaternion.eulerAngles = cachedEulerAngles;
                         point.localRotation = cachedQuaternion;
                     }
@@ -53,10 +52,9 @@ public class SetPointsToTrace : MonoBehaviour
                     {
                         if (axis == 1)
                         {
-                            float cachedValue1 = value;
                             Quaternion cachedQuaternion1 = point.localRotation;
                             Vector3 cachedEulerAngles1 = cachedQuaternion1.eulerAngles;
-                            cachedEulerAngles1.y = cachedValue1;
+                            cachedEulerAngles1.y = value;
                             cachedQuaternion1.eulerAngles = cachedEulerAngles1;
                             point.localRotation = cachedQuaternion1;
                         }
@@ -64,10 +62,9 @@ public class SetPointsToTrace : MonoBehaviour
                         {
                             if (axis == 2)
                             {
-                                float cachedValue2 = value;
                                 Quaternion cachedQuaternion2 = point.localRotation;
                                 Vector3 cachedEulerAngles2 = cachedQuaternion2.eulerAngles;
-                                cachedEulerAngles2.z = cachedValue2;
+                                cachedEulerAngles2.z = value;
                                 cachedQuaternion2.eulerAngles = cachedEulerAngles2;
                                 point.localRotation = cachedQuaternion2;
                             }
@@ -80,27 +77,24 @@ public class SetPointsToTrace : MonoBehaviour
                     {
                         if (axis == 0)
                         {
-                            float cachedValue3 = value;
                             Vector3 cachedPosition = point.position;
-                            cachedPosition.x = cachedValue3;
+                            cachedPosition.x = value;
                             point.position = cachedPosition;
                         }
                         else
                         {
                             if (axis == 1)
                             {
-                                float cachedValue4 = value;
                                 Vector3 cachedPosition1 = point.position;
-                                cachedPosition1.y = cachedValue4;
+                                cachedPosition1.y = value;
                                 point.position = cachedPosition1;
                             }
                             else
                             {
                                 if (axis == 2)
                                 {
-                                    float cachedValue5 = value;
                                     Vector3 cachedPosition2 = point.position;
-                                    cachedPosition2.z = cachedValue5;
+                                    cachedPosition2.z = value;
                                     point.position = cachedPosition2;
                                 }
                             }
