@@ -35,7 +35,7 @@ public class HandSetData : MonoBehaviour
             for (int i = 0; i < Parse.result.Length; i++)
             {
                 Parse.content[i] = Parse.result[i];
-                GameObject go = (GameObject)Instantiate(prefab);
+                GameObject go = Instantiate(prefab);
                 // Marker names equal the frame indexes only while curFrame starts at 0. The
                 // markers parse these names in Start.
                 go.name = string.Empty + curFrame;
@@ -51,7 +51,7 @@ public class HandSetData : MonoBehaviour
                 for (int i = 0; i < Parse.resultCam.Length; i++)
                 {
                     Parse.contentCam[i] = Parse.resultCam[i];
-                    GameObject go = (GameObject)Instantiate(prefabCam);
+                    GameObject go = Instantiate(prefabCam);
                     go.name = string.Empty + curFrame;
                     curFrame++;
                 }
