@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using Object = System.Object;
 using Array = System.Array;
-using Enumerable = Boo.Lang.List;
 
 [System.Serializable]
 public class ControllerStates    : MonoBehaviour 
