@@ -96,10 +96,10 @@ public class Contest : MonoBehaviour
             ((Text)transform.Find("podium/1/cash/value").GetComponent(typeof(Text))).text = xml.getAttributes("/data/contest[@id=\"" + idContest + "\"]/BotList/login[@num=\"" + 0 + "\"]", "prize");
             ((Text)transform.Find("podium/2/cash/value").GetComponent(typeof(Text))).text = xml.getAttributes("/data/contest[@id=\"" + idContest + "\"]/BotList/login[@num=\"" + 1 + "\"]", "prize");
             ((Text)transform.Find("podium/3/cash/value").GetComponent(typeof(Text))).text = xml.getAttributes("/data/contest[@id=\"" + idContest + "\"]/BotList/login[@num=\"" + 2 + "\"]", "prize");
-            int param;
+            int stage;
             // Progress 1, 2 and 3 pick the qualification, semifinal and final target. Any other
             // value leaves target at its previous value, 0 on a fresh card.
-            switch (param = UnityBuiltins.parseInt(xml.getValue("/data/contest[@id=\"" + idContest + "\"]/progress")))
+            switch (stage = UnityBuiltins.parseInt(xml.getValue("/data/contest[@id=\"" + idContest + "\"]/progress")))
             {
                 case 1:
                 {
@@ -120,7 +120,7 @@ public class Contest : MonoBehaviour
                 }
             }
             // The markers then encode the stage, which checkProgress later reads back.
-            setPLine(param);
+            setPLine(stage);
             ((Text)transform.Find("point/name").GetComponent(typeof(Text))).text = string.Empty + target + " SCORES";
             transform.Find("active").gameObject.active = isPlayed;
             return false;
@@ -135,15 +135,15 @@ public class Contest : MonoBehaviour
     /// Stage 2 lights the qualification marker and stage 3 lights qualification and semifinal. Any
     /// other value lights nothing. Markers are only ever switched on here.
     /// </summary>
-    private void setPLine(int p)
+    private void setPLine(int stage)
     {
-        if (p == 2)
+        if (stage == 2)
         {
             progress.qualif.active = true;
         }
         else
         {
-            if (p == 3)
+            if (stage == 3)
             {
                 progress.qualif.active = true;
                 progress.semifinal.active = true;

@@ -6,7 +6,7 @@ using Boo.Lang;
 /// </summary>
 public static class ContestData
 {
-    public static void Result(int id, int Result)
+    public static void Result(int id, int score)
     {
         Debug.Log("Result");
         string isPlayed = "false";
@@ -26,7 +26,7 @@ public static class ContestData
         else
         {
             // Reaching the target advances one stage; missing it closes the contest.
-            if (Result >= target)
+            if (score >= target)
             {
                 progress++;
             }

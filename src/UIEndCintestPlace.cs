@@ -12,7 +12,7 @@ public Text textPrize;
 public Text[] botLogins;
 public Text[] botScore;
 public Score scr;
-private Text t;
+private Text scoreText;
 
 public UIEndCintestPlace() {
 curPlace = -1;
@@ -37,8 +37,8 @@ if(curPlace > 3)
  {
   // curPlace must be at least 1 here; it stays -1 only if loadContestInfo found no place.
   imagePlace[curPlace-1].SetActive(true);
-  t = (Text)imagePlace[curPlace-1].transform.GetChild(1).GetComponent(typeof(Text));
-  t.text = playerScore+"";
+  scoreText = (Text)imagePlace[curPlace-1].transform.GetChild(1).GetComponent(typeof(Text));
+  scoreText.text = playerScore+"";
  }//end if else
 
 textPrize.text = "0";

@@ -54,9 +54,9 @@ parse.setXml(data);
 
   // The data must carry a count attribute that parses as an int; one contest entry is built per
   // index.
-  int len1= int.Parse(parse.getAttributes("/data","count"));
+  int count= int.Parse(parse.getAttributes("/data","count"));
 
- for(int i = 0; i < len1; i++)
+ for(int i = 0; i < count; i++)
  {
   if(Server.isConnect)((IContest)go.GetComponent(typeof(IContest))).createContest(data, i);
 

@@ -52,47 +52,47 @@ public class UILocalContest: MonoBehaviour {
 		names = Resources.Load("bot_name_base_local") as TextAsset;
 		var xml = new XMLParse();
 		string content = null;
-		var randomizerName = Random.Range(1000, 1500);
+		var prizeBase = Random.Range(1000, 1500);
 		if (xml.setXml(names.text)) {
 			var countNames = int.Parse(xml.getValue("/data/info/count"));
 			var targetPlus = new int[20];
 			targetPlus[0] = maxTarget + Random.Range(-70, 100);
 			for (var i = 0; i < countBots; i++) {
-				var randkName = Random.Range(0, countNames);
-				var prize = (int) Mathf.Abs(Mathf.Floor(randomizerName / (i + 1)) + Random.Range(-80, 80));
+				var nameIndex = Random.Range(0, countNames);
+				var prize = (int) Mathf.Abs(Mathf.Floor(prizeBase / (i + 1)) + Random.Range(-80, 80));
 				prize = prize / 10;
 				prize = prize * 10;
 				if (i > 0) targetPlus[i] = targetPlus[i - 1] - targetPlus[i - 1] / countBots + Random.Range(-50, 50);
 				var score = targetPlus[i];
-				content += "<login num=\"" + i + "\" prize=\"" + prize + "\" score=\"" + score + "\">" + xml.getValue("/data/login/name[@num=\"" + randkName + "\"]") + "</login>";
+				content += "<login num=\"" + i + "\" prize=\"" + prize + "\" score=\"" + score + "\">" + xml.getValue("/data/login/name[@num=\"" + nameIndex + "\"]") + "</login>";
 			}
 		}
 		return content;
 	}
 
-	private int getTarget(int p, int numLocation) {
+	private int getTarget(int stage, int numLocation) {
 		var lvl = Player.raiting + 2;
 		var _numlocation = numLocation;
-        float r = default;
+        float baseScore = default;
 		switch (_numlocation) {
 			case 2:
-				r = 7000;
+				baseScore = 7000;
 				break;
 			case 3:
-				r = 10000;
+				baseScore = 10000;
 				break;
 			case 4:
-				r = 17000;
+				baseScore = 17000;
 				break;
 			case 5:
-				r = 10000;
+				baseScore = 10000;
 				break;
 		}
-		var multpl = r * 0.6f;
+		var multpl = baseScore * 0.6f;
 		var time = (Mathf.Sqrt(lvl) * 11 + this.rnd) / 100;
-		var target = (int) (r * 0.1f + multpl * time);
-		var _p = p;
-		switch (_p) {
+		var target = (int) (baseScore * 0.1f + multpl * time);
+		var _stage = stage;
+		switch (_stage) {
 			case 1:
 				target = (int) (target * 0.7f);
 				break;
@@ -116,19 +116,19 @@ public class UILocalContest: MonoBehaviour {
 		doc.setXml(Crypt.Decrypt(www.text));
 		this.count = int.Parse(doc.getAttributes("/data", "count"));
 		
-		var cc = 0;
+		var playedCount = 0;
 		int n;
-		for (n = 0; n < this.count; n++) if (doc.getValue("/data/contest[@id=\"" + (n + 1) + "\"]/isPlayed") == "true") cc++;
+		for (n = 0; n < this.count; n++) if (doc.getValue("/data/contest[@id=\"" + (n + 1) + "\"]/isPlayed") == "true") playedCount++;
 		var doc2 = new XMLParse();
 		doc2.setXml(Crypt.Decrypt(www.text));
-		if (cc == this.count || doc2.getValue("/data/contest[@id=\"" + 1 + "\"]/nameLocation") == "Dirtpark" || doc2.getValue("/data/contest[@id=\"" + 2 + "\"]/nameLocation") == "Dirtpark" || doc2.getValue("/data/contest[@id=\"" + 3 + "\"]/nameLocation") == "Dirtpark") this.createContest();
+		if (playedCount == this.count || doc2.getValue("/data/contest[@id=\"" + 1 + "\"]/nameLocation") == "Dirtpark" || doc2.getValue("/data/contest[@id=\"" + 2 + "\"]/nameLocation") == "Dirtpark" || doc2.getValue("/data/contest[@id=\"" + 3 + "\"]/nameLocation") == "Dirtpark") this.createContest();
 		else {
 			for (var i = 0; i < this.count; i++) {
-				var itch = Instantiate(this.prefab);
-				itch.transform.SetParent(transform, true);
-				(itch.GetComponent<RectTransform>() as RectTransform).anchoredPosition = new Vector2(i * 800 + 610, 0);
-				itch.GetComponent<RectTransform>().transform.localScale = new Vector3(1.361471f, 1.361471f, 1.361471f);
-				(itch.GetComponent<Contest>() as Contest).createContest(Crypt.Decrypt(www.text), i + 1);
+				var card = Instantiate(this.prefab);
+				card.transform.SetParent(transform, true);
+				(card.GetComponent<RectTransform>() as RectTransform).anchoredPosition = new Vector2(i * 800 + 610, 0);
+				card.GetComponent<RectTransform>().transform.localScale = new Vector3(1.361471f, 1.361471f, 1.361471f);
+				(card.GetComponent<Contest>() as Contest).createContest(Crypt.Decrypt(www.text), i + 1);
 
 			}
 		}
