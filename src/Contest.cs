@@ -61,7 +61,7 @@ public class Contest : MonoBehaviour
                 // -45.
                 if (i > 0)
                 {
-                    cLogin = ((GameObject)Instantiate(login));
+                    cLogin = Instantiate(login);
                     // SetParent keeps the world transform, so the scale is reset to 1 after
                     // parenting.
                     cLogin.transform.SetParent(parent.transform, true);
@@ -179,8 +179,7 @@ public class Contest : MonoBehaviour
     /// </summary>
     public virtual void Play()
     {
-        UITrainig uiTraining = null;
-        uiTraining = (UITrainig)GameObject.Find("Training").GetComponent("UITrainig");
+        UITrainig uiTraining = (UITrainig)GameObject.Find("Training").GetComponent("UITrainig");
         if (uiTraining.lowEnergy.Check())
         {
             UISlides slides = (UISlides)GameObject.Find("Slides").GetComponent("UISlides");

@@ -60,7 +60,7 @@ public class IContest : MonoBehaviour
 		{
 			return false;
 		}
-		((Text) ((Component) transform.Find("title/Text")).GetComponent(typeof(Text))).text = xml.getValue("/data/NAME");
+		((Text) transform.Find("title/Text").GetComponent(typeof(Text))).text = xml.getValue("/data/NAME");
 		id = UnityBuiltins.parseInt(xml.getValue("/data/ID"));
 		int first;
 		first = UnityBuiltins.parseInt(xml.getValue("/data/F_PRIZE"));
@@ -74,36 +74,36 @@ public class IContest : MonoBehaviour
 		fifth = UnityBuiltins.parseInt(xml.getValue("/data/SS_PRIZE"));
 		int sixth;
 		sixth = UnityBuiltins.parseInt(xml.getValue("/data/TS_PRIZE"));
-		((Text) ((Component) transform.Find("podium/1/cash/value")).GetComponent(typeof(Text))).text = xml.getValue("/data/F_PRIZE");
-		((Text) ((Component) transform.Find("podium/2/cash/value")).GetComponent(typeof(Text))).text = xml.getValue("/data/S_PRIZE");
-		((Text) ((Component) transform.Find("podium/3/cash/value")).GetComponent(typeof(Text))).text = xml.getValue("/data/T_PRIZE");
-		((Text) ((Component) transform.Find("podium/second/1/prize_value")).GetComponent(typeof(Text))).text = xml.getValue("/data/FS_PRIZE");
-		((Text) ((Component) transform.Find("podium/second/2/prize_value")).GetComponent(typeof(Text))).text = xml.getValue("/data/SS_PRIZE");
-		((Text) ((Component) transform.Find("podium/second/3/prize_value")).GetComponent(typeof(Text))).text = xml.getValue("/data/TS_PRIZE");
-		((Text) ((Component) transform.Find("result/name")).GetComponent(typeof(Text))).text = xml.getValue("/data/bestResult") + " SCORES";
+		((Text) transform.Find("podium/1/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/F_PRIZE");
+		((Text) transform.Find("podium/2/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/S_PRIZE");
+		((Text) transform.Find("podium/3/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/T_PRIZE");
+		((Text) transform.Find("podium/second/1/prize_value").GetComponent(typeof(Text))).text = xml.getValue("/data/FS_PRIZE");
+		((Text) transform.Find("podium/second/2/prize_value").GetComponent(typeof(Text))).text = xml.getValue("/data/SS_PRIZE");
+		((Text) transform.Find("podium/second/3/prize_value").GetComponent(typeof(Text))).text = xml.getValue("/data/TS_PRIZE");
+		((Text) transform.Find("result/name").GetComponent(typeof(Text))).text = xml.getValue("/data/bestResult") + " SCORES";
 		// Best result and place are cached under keys built from the contest id, so the id must be
 		// read first.
 		PlayerPrefs.SetInt("IContest_" + id + "_BESTRESULT", UnityBuiltins.parseInt(xml.getValue("/data/bestResult")));
 		if (xml.getValue("/data/countGames") != string.Empty)
 		{
-			((Text) ((Component) transform.Find("count_games/name")).GetComponent(typeof(Text))).text = xml.getValue("/data/countGames");
+			((Text) transform.Find("count_games/name").GetComponent(typeof(Text))).text = xml.getValue("/data/countGames");
 		}
 		else
 		{
-			((Text) ((Component) transform.Find("count_games/name")).GetComponent(typeof(Text))).text = "-";
+			((Text) transform.Find("count_games/name").GetComponent(typeof(Text))).text = "-";
 		}
 		// A selfplace of 0 means the player has no place. The label then shows "-", and that label
 		// text is what gets cached.
 		int selfplace;
 		selfplace = UnityBuiltins.parseInt(xml.getAttributes("/data/players", "selfplace"));
-		((Text) ((Component) transform.Find("player_place/name")).GetComponent(typeof(Text))).text = selfplace + string.Empty;
+		((Text) transform.Find("player_place/name").GetComponent(typeof(Text))).text = selfplace + string.Empty;
 		if (selfplace == 0)
 		{
-			((Text) ((Component) transform.Find("player_place/name")).GetComponent(typeof(Text))).text = "-";
+			((Text) transform.Find("player_place/name").GetComponent(typeof(Text))).text = "-";
 		}
-		PlayerPrefs.SetString("IContest_" + id + "_PLACE", ((Text) ((Component) transform.Find("player_place/name")).GetComponent(typeof(Text))).text);
+		PlayerPrefs.SetString("IContest_" + id + "_PLACE", ((Text) transform.Find("player_place/name").GetComponent(typeof(Text))).text);
 		location = xml.getValue("/data/LOCATION");
-		((Text) ((Component) transform.Find("location/name")).GetComponent(typeof(Text))).text = location;
+		((Text) transform.Find("location/name").GetComponent(typeof(Text))).text = location;
 		string count;
 		count = xml.getAttributes("/data/players", "count");
 		int i;
@@ -116,13 +116,13 @@ public class IContest : MonoBehaviour
 			// reused row loses a colour from an earlier fill.
 			if (login == Player.login)
 			{
-				((Graphic) players[i].login).color = new Color32(154, 222, 40, 255);
-				((Graphic) players[i].score).color = new Color32(154, 222, 40, 255);
+				players[i].login.color = new Color32(154, 222, 40, 255);
+				players[i].score.color = new Color32(154, 222, 40, 255);
 			}
 			else
 			{
-				((Graphic) players[i].login).color = new Color32(255, 255, 255, 255);
-				((Graphic) players[i].score).color = new Color32(255, 255, 255, 255);
+				players[i].login.color = new Color32(255, 255, 255, 255);
+				players[i].score.color = new Color32(255, 255, 255, 255);
 			}
 			players[i].number.text = string.Empty + (i+1);
 			players[i].login.text = login;
@@ -131,7 +131,7 @@ public class IContest : MonoBehaviour
 		RectTransform rect;
 		// The list container sits three levels above the first login text. Its height is 17.07 per
 		// row, e.g. 10 players give 170.7.
-		rect = (RectTransform) ((Component) players[0].login).gameObject.transform.parent.parent.parent.gameObject.GetComponent(typeof(RectTransform));
+		rect = (RectTransform) players[0].login.gameObject.transform.parent.parent.parent.gameObject.GetComponent(typeof(RectTransform));
 		rect.sizeDelta = new Vector2(388, 17.07f*UnityBuiltins.parseInt(count));
 		int time;
 		time = UnityBuiltins.parseInt(xml.getValue("/data/time"));
@@ -147,8 +147,8 @@ public class IContest : MonoBehaviour
 		if (time < 1 && awarded == 0)
 		{
 			waitResult = true;
-			((Component) resultPanel.transform.Find("WaitResult")).gameObject.active = true;
-			((Component) resultPanel.transform.Find("bg (1)")).gameObject.active = true;
+			resultPanel.transform.Find("WaitResult").gameObject.active = true;
+			resultPanel.transform.Find("bg (1)").gameObject.active = true;
 		}
 		else if (awarded == 1 && time < 1 && selfplace > 0)
 		{
@@ -194,7 +194,7 @@ public class IContest : MonoBehaviour
 		{
 			endedPanel.active = true;
 			Debug.Log("ХЕР");
-			((Component) resultPanel.transform.Find("bg (1)")).gameObject.active = true;
+			resultPanel.transform.Find("bg (1)").gameObject.active = true;
 		}
 		return false;
 	}
@@ -210,34 +210,34 @@ public class IContest : MonoBehaviour
 	public virtual void showAdward( int prize, int place )
 	{
 		resultPanel.SetActive(true);
-		((Component) resultPanel.transform.Find("results")).gameObject.active = true;
-		((Component) resultPanel.transform.Find("bg (1)")).gameObject.active = true;
+		resultPanel.transform.Find("results").gameObject.active = true;
+		resultPanel.transform.Find("bg (1)").gameObject.active = true;
 		waitResult = false;
-		((Component) resultPanel.transform.Find("WaitResult")).gameObject.active = false;
+		resultPanel.transform.Find("WaitResult").gameObject.active = false;
 		if (place > 100)
 		{
-			((Text) ((Component) resultPanel.transform.Find("results/Award/medal/place")).GetComponent(typeof(Text))).text = place + string.Empty;
-			((Component) resultPanel.transform.Find("results/podium/lose")).gameObject.active = true;
-			((Component) resultPanel.transform.Find("results")).gameObject.active = true;
+			((Text) resultPanel.transform.Find("results/Award/medal/place").GetComponent(typeof(Text))).text = place + string.Empty;
+			resultPanel.transform.Find("results/podium/lose").gameObject.active = true;
+			resultPanel.transform.Find("results").gameObject.active = true;
 			waitResult = false;
 		}
 		else if (place < 4)
 		{
-			((Component) resultPanel.transform.Find("results")).gameObject.active = true;
-			((Component) resultPanel.transform.Find("results/Award/" + place)).gameObject.active = true;
-			((Component) resultPanel.transform.Find("results/podium/prize")).gameObject.active = true;
-			((Text) ((Component) resultPanel.transform.Find("results/podium/prize")).GetComponent(typeof(Text))).text = prize + string.Empty;
+			resultPanel.transform.Find("results").gameObject.active = true;
+			resultPanel.transform.Find("results/Award/" + place).gameObject.active = true;
+			resultPanel.transform.Find("results/podium/prize").gameObject.active = true;
+			((Text) resultPanel.transform.Find("results/podium/prize").GetComponent(typeof(Text))).text = prize + string.Empty;
 			Player.check();
 			waitResult = false;
 		}
 		else
 		{
-			((Component) resultPanel.transform.Find("results")).gameObject.active = true;
-			((Component) resultPanel.transform.Find("results/Award/medal")).gameObject.active = true;
-			((Component) resultPanel.transform.Find("results/Award/medal/place")).gameObject.active = true;
-			((Text) ((Component) resultPanel.transform.Find("results/Award/medal/place")).GetComponent(typeof(Text))).text = place + string.Empty;
-			((Component) resultPanel.transform.Find("results/podium/prize")).gameObject.active = true;
-			((Text) ((Component) resultPanel.transform.Find("results/podium/prize")).GetComponent(typeof(Text))).text = prize + string.Empty;
+			resultPanel.transform.Find("results").gameObject.active = true;
+			resultPanel.transform.Find("results/Award/medal").gameObject.active = true;
+			resultPanel.transform.Find("results/Award/medal/place").gameObject.active = true;
+			((Text) resultPanel.transform.Find("results/Award/medal/place").GetComponent(typeof(Text))).text = place + string.Empty;
+			resultPanel.transform.Find("results/podium/prize").gameObject.active = true;
+			((Text) resultPanel.transform.Find("results/podium/prize").GetComponent(typeof(Text))).text = prize + string.Empty;
 			Player.check();
 			waitResult = false;
 		}

@@ -48,8 +48,7 @@ public class UILocalContest: MonoBehaviour {
 	}
 
 	private string createBotList(int countBots, int maxTarget) {
-		TextAsset names = null;
-		names = Resources.Load("bot_name_base_local") as TextAsset;
+		TextAsset names = Resources.Load("bot_name_base_local") as TextAsset;
 		var xml = new XMLParse();
 		string content = null;
 		var prizeBase = Random.Range(1000, 1500);
@@ -72,9 +71,8 @@ public class UILocalContest: MonoBehaviour {
 
 	private int getTarget(int stage, int numLocation) {
 		var lvl = Player.raiting + 2;
-		var _numlocation = numLocation;
         float baseScore = default;
-		switch (_numlocation) {
+		switch (numLocation) {
 			case 2:
 				baseScore = 7000;
 				break;
@@ -91,8 +89,7 @@ public class UILocalContest: MonoBehaviour {
 		var multpl = baseScore * 0.6f;
 		var time = (Mathf.Sqrt(lvl) * 11 + this.rnd) / 100;
 		var target = (int) (baseScore * 0.1f + multpl * time);
-		var _stage = stage;
-		switch (_stage) {
+		switch (stage) {
 			case 1:
 				target = (int) (target * 0.7f);
 				break;
@@ -126,9 +123,9 @@ public class UILocalContest: MonoBehaviour {
 			for (var i = 0; i < this.count; i++) {
 				var card = Instantiate(this.prefab);
 				card.transform.SetParent(transform, true);
-				(card.GetComponent<RectTransform>() as RectTransform).anchoredPosition = new Vector2(i * 800 + 610, 0);
+				card.GetComponent<RectTransform>().anchoredPosition = new Vector2(i * 800 + 610, 0);
 				card.GetComponent<RectTransform>().transform.localScale = new Vector3(1.361471f, 1.361471f, 1.361471f);
-				(card.GetComponent<Contest>() as Contest).createContest(Crypt.Decrypt(www.text), i + 1);
+				card.GetComponent<Contest>().createContest(Crypt.Decrypt(www.text), i + 1);
 
 			}
 		}
