@@ -109,11 +109,11 @@ public class UISearchPlayers : MonoBehaviour
 		XmlDocument xmlDocument = new XmlDocument();
 		xmlDocument.XmlResolver = null;
 		xmlDocument.LoadXml(response);
-		int num = UnityBuiltins.parseInt(xmlDocument.SelectSingleNode("/data/count").InnerText);
+		int count = UnityBuiltins.parseInt(xmlDocument.SelectSingleNode("/data/count").InnerText);
 		int i = 0;
 		// The count comes from the server, and each index i is used directly in UITextResult and
 		// resultSearch, so the loop stops at the end of either.
-		while (i < num && i < this.UITextResult.Length && i < this.gob.resultSearch.Length)
+		while (i < count && i < this.UITextResult.Length && i < this.gob.resultSearch.Length)
 		{
 			this.UITextResult[i].text = string.Empty;
 			this.gob.resultSearch[i].login = string.Empty;

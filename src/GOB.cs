@@ -219,7 +219,7 @@ public class GOB : MonoBehaviour
 				PlayerPrefs.SetInt("LocationGOB", int.Parse(xml.SelectSingleNode("/data/location").InnerText));
 				// currentTrick is a "|"-separated list of ints, or "NULL" when no trick is set;
 				// the trick array is zeroed first so a shorter trick leaves no old entries.
-				string[] t = xml.SelectSingleNode("/data/currentTrick").InnerText.Split("|"[0]);
+				string[] trickParts = xml.SelectSingleNode("/data/currentTrick").InnerText.Split("|"[0]);
 				PlayerPrefs.SetString("TrickForGOB", xml.SelectSingleNode("/data/currentTrick").InnerText);
 				for (int k = 0; k < trick.Length; k++)
 				{
@@ -227,9 +227,9 @@ public class GOB : MonoBehaviour
 				}
 				if (PlayerPrefs.GetString("TrickForGOB") != "NULL")
 				{
-					for (int l = 0; l < t.Length; l++)
+					for (int l = 0; l < trickParts.Length; l++)
 					{
-						trick[l] = int.Parse(t[l]);
+						trick[l] = int.Parse(trickParts[l]);
 					}
 				}
 				VisibleTrick();
@@ -237,13 +237,13 @@ public class GOB : MonoBehaviour
 		}
 		else if (enabledBot)
 		{
-			int over = 1;
-			while (over < 4)
+			int seat = 1;
+			while (seat < 4)
 			{
-				dataRoom[over].login = string.Empty;
-				dataRoom[over].agree = 0;
-				dataRoom[over].score = 0;
-				over++;
+				dataRoom[seat].login = string.Empty;
+				dataRoom[seat].agree = 0;
+				dataRoom[seat].score = 0;
+				seat++;
 			}
 			count = BOT.logins.length;
 			Debug.Log("CountBOT: " + count);
@@ -424,15 +424,15 @@ public class GOB : MonoBehaviour
 	/// </summary>
 	public virtual bool CheckEndGame()
 	{
-		int agree_score = 0;
+		int outCount = 0;
 		for (int i = 0; i < count; i++)
 		{
 			if (dataRoom[i].score > 3)
 			{
-				agree_score++;
+				outCount++;
 			}
 		}
-		return (agree_score == count - 1 && count > 1) ? true : false;
+		return (outCount == count - 1 && count > 1) ? true : false;
 	}
 	
 	/// <summary>
@@ -440,14 +440,14 @@ public class GOB : MonoBehaviour
 	/// </summary>
 	public virtual int CheckWinNum()
 	{
-		int num = 0;
-		while (num < count)
+		int seat = 0;
+		while (seat < count)
 		{
-			if (dataRoom[num].score < 4)
+			if (dataRoom[seat].score < 4)
 			{
-				return num;
+				return seat;
 			}
-			num++;
+			seat++;
 		}
 		return 0;
 	}
@@ -527,10 +527,10 @@ public class GOB : MonoBehaviour
 		}
 	}
 	
-	public virtual void DeletePlayer(int g)
+	public virtual void DeletePlayer(int seat)
 	{
-		Server.GOBApi.deletePlayer(dataRoom[g].ID);
-		Debug.Log(dataRoom[g].ID);
+		Server.GOBApi.deletePlayer(dataRoom[seat].ID);
+		Debug.Log(dataRoom[seat].ID);
 		getInfo();
 		VisibleDelButton();
 	}

@@ -33,7 +33,7 @@ public class GOBot : MonoBehaviour {
 		BOT.players.Add("1");
 		BOT.players.Add(SystemInfo.deviceUniqueIdentifier);
 
-		BOT.logins.Add(setBotName());
+		BOT.logins.Add(getBotName());
 		BOT.logins.Add(Player.login);
 
 		BOT.agree[0] = 1;
@@ -68,7 +68,7 @@ public class GOBot : MonoBehaviour {
 		isSet = true;
 	}
 		 
-	private string setBotName() {
+	private string getBotName() {
       	// The integer Random.Range excludes its upper bound, so num runs from 1 to 2331, matching
       	// the num attributes in the name file.
       	int num = UnityEngine.Random.Range(1, 2332);		
@@ -163,19 +163,19 @@ public class GOBot : MonoBehaviour {
 	}
 
 	public int nextRun(int RunNow){
-		int valRun = 1;
-		int falseRun = 0;
+		int step = 1;
+		int found = 0;
 		int countPlayers = BOT.players.length;
 
-		while(falseRun == 0){					
+		while(found == 0){					
 			// Seats with four letters are out and skipped (scores, not the players' ids, hold the
 			// letters), and the index wraps around the player count.
-			if(object.Equals(BOT.scores[(RunNow + valRun) % countPlayers], 4)) valRun++;
+			if(object.Equals(BOT.scores[(RunNow + step) % countPlayers], 4)) step++;
 
-			else falseRun = 1;
+			else found = 1;
 		}
 
-		return (RunNow + valRun) % countPlayers;
+		return (RunNow + step) % countPlayers;
 	}
 
 	//-----

@@ -124,10 +124,10 @@ public class UIGOB : MonoBehaviour {
 		string[] words = dat.Split(new string[]{"_"}, 3, StringSplitOptions.None);
 
 		dataGCM = words[1];
-		string yourLogin = words[2];
+		string inviterLogin = words[2];
 		Text textInvite = (Text)notificationRect.transform.GetChild(0).GetComponent(typeof(Text));
 
-		textInvite.text = textInvite.text.Replace("*", yourLogin);
+		textInvite.text = textInvite.text.Replace("*", inviterLogin);
 		notificationRect.SetActive(true);
 	}
 
@@ -188,9 +188,9 @@ public class UIGOB : MonoBehaviour {
 				xmlparse.loadXml("file:///" + Application.persistentDataPath + "/gob.kod");
 
 			// Rooms in the file are numbered from 1, while array slots start at 0.
-			int tmp = int.Parse(  xmlparse.getAttributes("/data", "count")  );
+			int roomCount = int.Parse(  xmlparse.getAttributes("/data", "count")  );
 
-			for(int i=0; i<tmp; i++){
+			for(int i=0; i<roomCount; i++){
 
 				data[i].ID = xmlparse.getValue("/data/room[@num=\"" + (i+1) + "\"]/ID");
 

@@ -88,9 +88,9 @@ public class UISearch : MonoBehaviour
         {
             parse.setXml(data);
 
-            int l   = UnityBuiltins.parseInt(parse.getValue("/data/count"));
+            int count   = UnityBuiltins.parseInt(parse.getValue("/data/count"));
 
-            for (int i = 0; i < l && countResults < logins.Length; i++)
+            for (int i = 0; i < count && countResults < logins.Length; i++)
             {
                 string login    = parse.getValue("/data/login[@num=\"" + i + "\"]");
 
