@@ -313,7 +313,7 @@ public class GOB : MonoBehaviour
 				scoreText[i].text = VisibleScore(dataRoom[i].score);
 				if (run == i)
 				{
-					loginText[i].color = new Color((float)0, (float)0.89f, (float)0.89f);
+					loginText[i].color = new Color(0, 0.89f, 0.89f);
 				}
 				else
 				{
@@ -432,7 +432,7 @@ public class GOB : MonoBehaviour
 				outCount++;
 			}
 		}
-		return (outCount == count - 1 && count > 1) ? true : false;
+		return outCount == count - 1 && count > 1;
 	}
 	
 	/// <summary>

@@ -254,7 +254,7 @@ public class UIGOB : MonoBehaviour {
 	public void InstanceRooms() {
 		
 		for(int i=0; i<limitRoom; i++){
-			var instance =  Instantiate(prefab) as GameObject;
+			var instance =  Instantiate(prefab);
 			instance.transform.SetParent(mask.transform, true);
 			
 			// Rooms are stacked 145 units apart starting at y 145. Update slides the mask to 145 *
