@@ -50,12 +50,12 @@ public class AnimUI : MonoBehaviour
 			float x = Mathf.MoveTowards(this.objectAnimation.anchoredPosition.x, this.endPosition.x, this.speed * 5f * Time.deltaTime);
 			Vector2 anchoredPosition = this.objectAnimation.anchoredPosition;
 			Vector2 anchoredPosition2;
-			float num2;
+			float y;
 			anchoredPosition.x = x;
 			this.objectAnimation.anchoredPosition = anchoredPosition;
-			num2 = Mathf.MoveTowards(this.objectAnimation.anchoredPosition.y, this.endPosition.y, this.speed * 5f * Time.deltaTime);
+			y = Mathf.MoveTowards(this.objectAnimation.anchoredPosition.y, this.endPosition.y, this.speed * 5f * Time.deltaTime);
 			anchoredPosition2 = this.objectAnimation.anchoredPosition;
-			anchoredPosition2.y = num2;
+			anchoredPosition2.y = y;
 			this.objectAnimation.anchoredPosition = anchoredPosition2;
 			// Both axes are compared after rounding to whole units. That way the animation stops
 			// even if MoveTowards leaves a fractional remainder.
@@ -164,16 +164,16 @@ public class XMLParse : MonoBehaviour
 
 	public virtual void loadXml(string path)
 	{
-		WWW wWW = new WWW(path);
+		WWW www = new WWW(path);
 		// This blocks the calling thread by busy-waiting until the request completes, and the
 		// frame stalls for that time.
 		do
 		{
 		}
-		while (!wWW.isDone);
+		while (!www.isDone);
 		// The file content is decrypted first. setXml ignores any result that does not start with
 		// "<?xml", leaving the previous document in place.
-		this.setXml(Crypt.Decrypt(wWW.text));
+		this.setXml(Crypt.Decrypt(www.text));
 	}
 
 	private bool isXml(string data)
@@ -245,17 +245,17 @@ public class loadClothes : MonoBehaviour
 		// never saved keeps the material's current texture.
 		if (PlayerPrefs.HasKey("fullhelmet"))
 		{
-			string texName2 = Crypt.Decrypt(PlayerPrefs.GetString("fullhelmet"));
-			object mainTexture2 = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName2));
-			this.fullface_mat.mainTexture = mainTexture2 as Texture;
+			string texName = Crypt.Decrypt(PlayerPrefs.GetString("fullhelmet"));
+			object mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName));
+			this.fullface_mat.mainTexture = mainTexture as Texture;
 		}
 		if (PlayerPrefs.HasKey("tshirt"))
 		{
 			Debug.Log("loadTSHIRT");
-			string texName3 = Crypt.Decrypt(PlayerPrefs.GetString("tshirt"));
-			Debug.Log(texName3);
-			object mainTexture3 = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName3));
-			this.tshirt_mat.mainTexture = mainTexture3 as Texture;
+			string texName = Crypt.Decrypt(PlayerPrefs.GetString("tshirt"));
+			Debug.Log(texName);
+			object mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName));
+			this.tshirt_mat.mainTexture = mainTexture as Texture;
 		}
 	}
 
@@ -297,15 +297,15 @@ public class AddItems : MonoBehaviour
 		// The catalog must be read from disk before the count and item lookups below, because they
 		// all query the loaded document.
 		this.shop.loadLocalCatalog();
-		Items[] array = new Items[this.shop.getCountItems()];
+		Items[] items = new Items[this.shop.getCountItems()];
 		ControlPrefabItem controlPrefabItem = null;
 		this.contentRect = (RectTransform)this.transform.GetComponent(typeof(RectTransform));
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < items.Length; j++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.prefabItem);
-			gameObject.transform.parent = this.transform;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			controlPrefabItem = (ControlPrefabItem)gameObject.GetComponent("ControlPrefabItem");
+			GameObject itemObject = UnityEngine.Object.Instantiate<GameObject>(this.prefabItem);
+			itemObject.transform.parent = this.transform;
+			itemObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			controlPrefabItem = (ControlPrefabItem)itemObject.GetComponent("ControlPrefabItem");
 			// Catalog slots are numbered from 1 while j starts at 0. The slot number is mapped to
 			// an item ID and the image is looked up by that ID; the price is looked up by the slot,
 			// as getItemPrice reads it (asked with the ID, a card showed another item's price).
@@ -319,24 +319,24 @@ public class AddItems : MonoBehaviour
 			// Items are laid out in rows of three. Column c = j % 3 is offset by 0.088*W +
 			// (0.088*W + imageWidth)*c. For example, with W = 1000 and an image width of 200, the
 			// columns sit at +88, +376 and +664.
-			float num2 = gameObject.transform.position.x + ((float)Screen.width * 0.088f + ((float)Screen.width * 0.088f + imageRect.rect.width) * (float)(j % 3));
-			Vector3 position = gameObject.transform.position;
-			position.x = num2;
-			gameObject.transform.position = position;
+			float x = itemObject.transform.position.x + ((float)Screen.width * 0.088f + ((float)Screen.width * 0.088f + imageRect.rect.width) * (float)(j % 3));
+			Vector3 position = itemObject.transform.position;
+			position.x = x;
+			itemObject.transform.position = position;
 			// Each row of three moves down 300 units, so with integer division items 0–2 are at 0,
 			// items 3–5 at -300, and so on.
-			float num4 = gameObject.transform.position.y - (float)(300 * (j / 3));
-			Vector3 position2 = gameObject.transform.position;
-			position2.y = num4;
-			gameObject.transform.position = position2;
+			float y = itemObject.transform.position.y - (float)(300 * (j / 3));
+			Vector3 position2 = itemObject.transform.position;
+			position2.y = y;
+			itemObject.transform.position = position2;
 			Debug.Log((string)RuntimeServices.op_Addition("ID slot shop: ", itemID));
 		}
-		if (array.Length > 3)
+		if (items.Length > 3)
 		{
 			// The scroll content height grows by 160 for each full row. With 7 items, 7/3 = 2
 			// gives a height of 520. With three items or fewer, the height set in the editor is
 			// kept.
-			this.contentRect.sizeDelta = new Vector2(0f, (float)(200 + 160 * (array.Length / 3)));
+			this.contentRect.sizeDelta = new Vector2(0f, (float)(200 + 160 * (items.Length / 3)));
 		}
 	}
 
@@ -510,14 +510,14 @@ public class Shop : MonoBehaviour
 
 	public virtual object updateCatalog()
 	{
-		string contents = Server.ShopApi.updateCatalog();
-		string[] contents2 = new string[]
+		string catalog = Server.ShopApi.updateCatalog();
+		string[] lines = new string[]
 		{
-			contents
+			catalog
 		};
 		// The server response overwrites ShopCatalog.xml in persistent storage, and
 		// loadLocalCatalog reads it back from there.
-		File.WriteAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/ShopCatalog.xml"), contents2);
+		File.WriteAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/ShopCatalog.xml"), lines);
 		return null;
 	}
 
@@ -540,11 +540,11 @@ public class Shop : MonoBehaviour
 
 	public virtual Texture2D getItemSource(string id)
 	{
-		string value = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["CATEGORY"].Value;
-		string value2 = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["FORMAT"].Value;
+		string category = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["CATEGORY"].Value;
+		string format = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["FORMAT"].Value;
 		// The texture path is built from the item's CATEGORY and ID plus "texture" followed by
 		// FORMAT, for example /data/Shop/items/<category>/<id>/texture<format>.
-		return Server.getTexture((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/Shop/items/", value), "/"), id), "/texture"), value2));
+		return Server.getTexture((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/Shop/items/", category), "/"), id), "/texture"), format));
 	}
 
 	public virtual string getItemPrice(string num)
@@ -559,8 +559,8 @@ public class Shop : MonoBehaviour
 
 	public virtual Texture2D getItemImage(string id)
 	{
-		string value = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["CATEGORY"].Value;
-		return Server.getTexture((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/Shop/items/", value), "/"), id), "/card.png"));
+		string category = this.xml.SelectSingleNode((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/items/item[@ID=\"", id), "\"]")).Attributes["CATEGORY"].Value;
+		return Server.getTexture((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("/data/Shop/items/", category), "/"), id), "/card.png"));
 	}
 
 	public virtual void Update()

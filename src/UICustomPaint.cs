@@ -94,26 +94,26 @@ private void createShop () {
  float widthItem = itemPrefab.GetComponent<RectTransform>().rect.width;
  //вычисляем размер отступа
  float widhtBack = GetComponent<RectTransform>().rect.width/Mathf.Floor(GetComponent<RectTransform>().rect.width/widthItem)-widthItem;
- for(int visibleItemsCount = 0; visibleItemsCount < items.Length; visibleItemsCount++)
+ for(int i = 0; i < items.Length; i++)
   {
   //заносим в префаб нужные фигурки
-  GameObject obj = Instantiate (itemPrefab) as GameObject;
-  obj.transform.SetParent(transform,true);
-  obj.GetComponent<RectTransform>().localScale =  new Vector3(0.95f,0.95f,0.95f);
+  GameObject itemObject = Instantiate (itemPrefab) as GameObject;
+  itemObject.transform.SetParent(transform,true);
+  itemObject.GetComponent<RectTransform>().localScale =  new Vector3(0.95f,0.95f,0.95f);
   //размещаем по определённым координатам
-  obj.GetComponent<RectTransform>().anchoredPosition =  new Vector2 ((widthItem+widhtBack-1)*visibleItemsCount+65,0);
-  obj.transform.GetComponent<ItemButton>().num = visibleItemsCount;
-  obj.transform.Find("title").GetComponent<Text>().text = items[visibleItemsCount].name;
-  obj.transform.Find("bg").GetComponent<Image>().sprite = items[visibleItemsCount].imageItem;
-  obj.transform.Find("lock/buy/price").GetComponent<Text>().text = items[visibleItemsCount].price;
+  itemObject.GetComponent<RectTransform>().anchoredPosition =  new Vector2 ((widthItem+widhtBack-1)*i+65,0);
+  itemObject.transform.GetComponent<ItemButton>().num = i;
+  itemObject.transform.Find("title").GetComponent<Text>().text = items[i].name;
+  itemObject.transform.Find("bg").GetComponent<Image>().sprite = items[i].imageItem;
+  itemObject.transform.Find("lock/buy/price").GetComponent<Text>().text = items[i].price;
   //Включаем элементы в общий список
-  items[visibleItemsCount].select = obj.transform.Find("active").gameObject;
-  items[visibleItemsCount].@lock = obj.transform.Find("lock").gameObject;
+  items[i].select = itemObject.transform.Find("active").gameObject;
+  items[i].@lock = itemObject.transform.Find("lock").gameObject;
 	
   // An item the player already owns starts unlocked.
-  if(Player.checkBArticle(items[visibleItemsCount].article))
+  if(Player.checkBArticle(items[i].article))
   {
-   items[visibleItemsCount].@lock.SetActive(false);
+   items[i].@lock.SetActive(false);
   }//end if
 
   //Задаём размеры панели в которой хранится список

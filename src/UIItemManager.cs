@@ -143,7 +143,7 @@ public class UIItemManager: MonoBehaviour {
 
 	private void createShop() {
 		var itemWidth = this.itemPrefab.GetComponent<RectTransform>().rect.width;
-		var yy = GetComponent<RectTransform>().rect.width / Mathf.Floor(GetComponent<RectTransform>().rect.width / itemWidth) - itemWidth;
+		var spacing = GetComponent<RectTransform>().rect.width / Mathf.Floor(GetComponent<RectTransform>().rect.width / itemWidth) - itemWidth;
 
 
 		for (var i = 0; i < items.Length; i++) {
@@ -151,7 +151,7 @@ public class UIItemManager: MonoBehaviour {
 			item.transform.SetParent(transform, true);
 			item.GetComponent<RectTransform>().transform.localScale = new Vector3(0.95f, 0.95f, 0.95f);
 
-			item.GetComponent<RectTransform>().anchoredPosition = new Vector2((i * (itemWidth + yy - 1)) + 65, 0);
+			item.GetComponent<RectTransform>().anchoredPosition = new Vector2((i * (itemWidth + spacing - 1)) + 65, 0);
 			item.transform.GetComponent<ItemButton>().num = i;
 
 			item.transform.Find("title").GetComponent<Text>().text = items[i].name;
@@ -166,10 +166,10 @@ public class UIItemManager: MonoBehaviour {
 
 			}
 
-			var gm2 = this.gameObject.GetComponent<RectTransform>() as RectTransform;
+			var rect = this.gameObject.GetComponent<RectTransform>() as RectTransform;
 			this.gameObject.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(60 + 100 * this.visibleItemInRaw, 86.16f);
 			if (items.Length > this.visibleItemInRaw) {
-				gm2.sizeDelta = new Vector2(110 * items.Length, 74);
+				rect.sizeDelta = new Vector2(110 * items.Length, 74);
 				this.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(55 * items.Length - 5, 45);
 			}
 			else {
