@@ -238,24 +238,21 @@ public class loadClothes : MonoBehaviour
 			string texName = Crypt.Decrypt(PlayerPrefs.GetString("helmet"));
 			// The saved value is decrypted first and then used as a path under Resources/cshop. If
 			// no asset is found there, the "as Texture" cast leaves mainTexture set to null.
-			object mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName));
-			this.helemet_mat.mainTexture = mainTexture as Texture;
+			this.helemet_mat.mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName)) as Texture;
 		}
 		// Each clothing slot is loaded only when its PlayerPrefs key exists, so a slot that was
 		// never saved keeps the material's current texture.
 		if (PlayerPrefs.HasKey("fullhelmet"))
 		{
 			string texName = Crypt.Decrypt(PlayerPrefs.GetString("fullhelmet"));
-			object mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName));
-			this.fullface_mat.mainTexture = mainTexture as Texture;
+			this.fullface_mat.mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName)) as Texture;
 		}
 		if (PlayerPrefs.HasKey("tshirt"))
 		{
 			Debug.Log("loadTSHIRT");
 			string texName = Crypt.Decrypt(PlayerPrefs.GetString("tshirt"));
 			Debug.Log(texName);
-			object mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName));
-			this.tshirt_mat.mainTexture = mainTexture as Texture;
+			this.tshirt_mat.mainTexture = Resources.Load((string)RuntimeServices.op_Addition("cshop/", texName)) as Texture;
 		}
 	}
 
@@ -315,7 +312,7 @@ public class AddItems : MonoBehaviour
 			controlPrefabItem.image = Sprite.Create(texture, new Rect(0f, 0f, (float)texture.width, (float)texture.height), new Vector2(0.5f, 0.5f));
 			controlPrefabItem.price = UnityBuiltins.parseInt(this.shop.getItemPrice((j + 1).ToString()));
 			RectTransform imageRect = (RectTransform)controlPrefabItem.imageBox.transform.GetComponent(typeof(RectTransform));
-			Debug.Log((string)RuntimeServices.op_Addition(string.Empty, imageRect.rect.width));
+			Debug.Log(RuntimeServices.op_Addition(string.Empty, imageRect.rect.width));
 			// Items are laid out in rows of three. Column c = j % 3 is offset by 0.088*W +
 			// (0.088*W + imageWidth)*c. For example, with W = 1000 and an image width of 200, the
 			// columns sit at +88, +376 and +664.
@@ -329,7 +326,7 @@ public class AddItems : MonoBehaviour
 			Vector3 position2 = itemObject.transform.position;
 			position2.y = y;
 			itemObject.transform.position = position2;
-			Debug.Log((string)RuntimeServices.op_Addition("ID slot shop: ", itemID));
+			Debug.Log(RuntimeServices.op_Addition("ID slot shop: ", itemID));
 		}
 		if (items.Length > 3)
 		{

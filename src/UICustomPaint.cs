@@ -97,7 +97,7 @@ private void createShop () {
  for(int i = 0; i < items.Length; i++)
   {
   //заносим в префаб нужные фигурки
-  GameObject itemObject = Instantiate (itemPrefab) as GameObject;
+  GameObject itemObject = Instantiate (itemPrefab);
   itemObject.transform.SetParent(transform,true);
   itemObject.GetComponent<RectTransform>().localScale =  new Vector3(0.95f,0.95f,0.95f);
   //размещаем по определённым координатам

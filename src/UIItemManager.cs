@@ -37,8 +37,7 @@ public class UIItemManager: MonoBehaviour {
 
 	public virtual void Start() {
 		createShop();
-		var ltypeHelmet = PlayerPrefs.GetInt("TypeHelmet");
-		PlayerPrefs.SetInt("LastTypeHelmet",ltypeHelmet);
+		PlayerPrefs.SetInt("LastTypeHelmet",PlayerPrefs.GetInt("TypeHelmet"));
 	}
 
 	public virtual void Update() {
@@ -166,14 +165,14 @@ public class UIItemManager: MonoBehaviour {
 
 			}
 
-			var rect = this.gameObject.GetComponent<RectTransform>() as RectTransform;
+			var rect = this.gameObject.GetComponent<RectTransform>();
 			this.gameObject.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(60 + 100 * this.visibleItemInRaw, 86.16f);
 			if (items.Length > this.visibleItemInRaw) {
 				rect.sizeDelta = new Vector2(110 * items.Length, 74);
 				this.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(55 * items.Length - 5, 45);
 			}
 			else {
-				var scroll = this.gameObject.transform.parent.parent.GetComponent<ScrollRect>() as ScrollRect;
+				var scroll = this.gameObject.transform.parent.parent.GetComponent<ScrollRect>();
 				scroll.enabled = false;
 			}
 		}
@@ -189,10 +188,10 @@ public class UIItemManager: MonoBehaviour {
 	public virtual void ClampPos() {
 		var res = 5000f;
 		for (var i = 0; i < items.Length; i++) {
-			if (Mathf.Abs(55 - (110 * (-5 + i)) - (this.gameObject.GetComponent<RectTransform>() as RectTransform).anchoredPosition.x + (items.Length % 2 - 1) * -55) < Mathf.Abs(res)) this.nearItem = i;
-			res = Mathf.Abs(55 - (110 * (-5 + i)) - (this.gameObject.GetComponent<RectTransform>() as RectTransform).anchoredPosition.x + (items.Length % 2 - 1) * -55);
+			if (Mathf.Abs(55 - (110 * (-5 + i)) - this.gameObject.GetComponent<RectTransform>().anchoredPosition.x + (items.Length % 2 - 1) * -55) < Mathf.Abs(res)) this.nearItem = i;
+			res = Mathf.Abs(55 - (110 * (-5 + i)) - this.gameObject.GetComponent<RectTransform>().anchoredPosition.x + (items.Length % 2 - 1) * -55);
 		}
-		(this.gameObject.GetComponent<RectTransform>() as RectTransform).anchoredPosition = Vector2.Lerp((this.gameObject.GetComponent<RectTransform>() as RectTransform).anchoredPosition, new Vector2(55 - (110 * (-5 + this.nearItem)) - 5 + (items.Length % 2 - 1) * -55, 45), 5 * Time.deltaTime);
+		this.gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(this.gameObject.GetComponent<RectTransform>().anchoredPosition, new Vector2(55 - (110 * (-5 + this.nearItem)) - 5 + (items.Length % 2 - 1) * -55, 45), 5 * Time.deltaTime);
 	}
 
 	public virtual int SwitchShopToPrefs(int num) {
