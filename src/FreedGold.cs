@@ -50,12 +50,12 @@ public class FreedGold : MonoBehaviour
     }
     public virtual void CheckTimer(){
 		if(PlayerPrefs.HasKey("timer_"+goldTimer.type+"_start")){
-		int time1=PlayerPrefs.GetInt("timer_"+goldTimer.type+"_start");
-		int time2=goldTimer.getUpTime();
+		int startTime=PlayerPrefs.GetInt("timer_"+goldTimer.type+"_start");
+		int upTime=goldTimer.getUpTime();
 		int interval=PlayerPrefs.GetInt("timer_"+goldTimer.type+"_interval");
 
-		if((interval-(time2-time1))>0){
-		goldTimer.startTimerType(interval-(time2-time1));
+		if((interval-(upTime-startTime))>0){
+		goldTimer.startTimerType(interval-(upTime-startTime));
 		
 		goldTimer.transform.parent.gameObject.SetActive(true);
 		}
@@ -73,8 +73,8 @@ public class FreedGold : MonoBehaviour
 	if(Player.deltaGoldAds!=0)
 	    {
 	    System.DateTime currentTime = System.DateTime.Now;
-	    int currentSecond = currentTime.Day;
-	    PlayerPrefs.SetInt("FGData",currentSecond);
+	    int currentDay = currentTime.Day;
+	    PlayerPrefs.SetInt("FGData",currentDay);
 	    PlayerPrefs.SetInt("FG",1);
             goldTimer.transform.parent.gameObject.SetActive(true);
 	    goldTimer.startTimerType(Player.deltaGoldAds);

@@ -9,12 +9,12 @@ public class MenuCamera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num;
+		float pointIndex;
 		// The viewpoint changes every 3 seconds and wraps. At 10 s with 3 points, 3.33 % 3 picks
 		// point 0.
-		num = (Time.time/3)%points.Length;
-		transform.position = Vector3.Lerp(transform.position, ((Transform) points[(int) num]).position, Time.deltaTime*speed);
-		transform.rotation = Quaternion.Lerp(transform.rotation, ((Transform) points[(int) num]).rotation, Time.deltaTime*speed);
+		pointIndex = (Time.time/3)%points.Length;
+		transform.position = Vector3.Lerp(transform.position, ((Transform) points[(int) pointIndex]).position, Time.deltaTime*speed);
+		transform.rotation = Quaternion.Lerp(transform.rotation, ((Transform) points[(int) pointIndex]).rotation, Time.deltaTime*speed);
 	}
 
 	public virtual void Main()

@@ -73,9 +73,9 @@ public class TestUI : MonoBehaviour
 		Server.checkConnect();
 		if (Server.isConnect)
 		{
-			UnityAds Ads;
-			Ads = (UnityAds) GameObject.Find("Ads").GetComponent("UnityAds");
-			Ads.ShowRewardedAd();
+			UnityAds ads;
+			ads = (UnityAds) GameObject.Find("Ads").GetComponent("UnityAds");
+			ads.ShowRewardedAd();
 			yield return new WaitForSeconds(1);
 			if (Advertisement.isShowing)
 			{

@@ -33,18 +33,18 @@ public virtual void StartCheck()
   if(Player.raiting < levelForOpen && PlayerPrefs.HasKey("OpenLevel "+curLevel) == false)
   {
     close.SetActive(true);
-    Text t = (Text)close.transform.GetChild(0).GetComponent(typeof(Text));
-    t.text = levelForOpen+"";
+    Text levelText = (Text)close.transform.GetChild(0).GetComponent(typeof(Text));
+    levelText.text = levelForOpen+"";
 
-   Text t2 =(Text)info.transform.GetChild(1).GetComponent(typeof(Text)); 
-   t2.text = t2.text.Replace("*",levelForOpen+"");
+   Text infoText =(Text)info.transform.GetChild(1).GetComponent(typeof(Text)); 
+   infoText.text = infoText.text.Replace("*",levelForOpen+"");
    
   }
   else if(Player.raiting >= levelForOpen && PlayerPrefs.HasKey("OpenLevel "+curLevel) == false)
   {
    opened.SetActive(true);
-   Text t = (Text)opened.transform.GetChild(0).GetComponent(typeof(Text));
-   t.text = levelForOpen+"";
+   Text levelText = (Text)opened.transform.GetChild(0).GetComponent(typeof(Text));
+   levelText.text = levelForOpen+"";
 
 
   }

@@ -17,14 +17,14 @@ curDays = 1;
 
 public virtual void Start () {
 
-   DateTime _NowD= DateTime.Now;
+   DateTime now= DateTime.Now;
 	
 Debug.Log("Delta Time for start Pc "+((int)Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime")));
 
 // Skips the bonus when it was already given on this day of the month, or when less than 12 hours
 // (43200 s) have passed on the uptime clock since the last one. The clock checks need a saved
 // uptime, the uptime to have grown since that save and to be over one hour.
-if(PlayerPrefs.GetInt("DayilyLastDay") == _NowD.Day || 
+if(PlayerPrefs.GetInt("DayilyLastDay") == now.Day || 
    PlayerPrefs.HasKey("DayilyLastUpTime") && 
    Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime") <= 43200 && 
    Environment.TickCount/1000 > PlayerPrefs.GetInt("DayilyLastUpTime") && 
@@ -36,10 +36,10 @@ if(PlayerPrefs.GetInt("DayilyLastDay") == _NowD.Day ||
     { 
     // The streak resets to day 1 unless the last claim was on the previous day number. Day numbers
     // wrap at the month's end, so the 31st followed by the 1st also resets.
-    if(PlayerPrefs.GetInt("DayilyLastDay")+1 != _NowD.Day || !PlayerPrefs.HasKey("DayBonus"))
+    if(PlayerPrefs.GetInt("DayilyLastDay")+1 != now.Day || !PlayerPrefs.HasKey("DayBonus"))
     PlayerPrefs.SetInt("DayBonus",1);
 
-    PlayerPrefs.SetInt("DayilyLastDay",_NowD.Day);
+    PlayerPrefs.SetInt("DayilyLastDay",now.Day);
     PlayerPrefs.SetInt("DayilyLastUpTime",(int)Environment.TickCount/1000);
     curDays = PlayerPrefs.GetInt("DayBonus");
     // The streak cycles 1 to 5 and then starts again at 1.
@@ -62,22 +62,22 @@ if(PlayerPrefs.GetInt("DayilyLastDay") == _NowD.Day ||
 	if(bonusType == 0)
          { 
              daysObject[0].SetActive(true);
-             Text t = (Text)daysObject[0].transform.GetChild(0).GetComponent(typeof(Text));
-             t.text = ""+bonus[curDays-1].cash;
+             Text valueText = (Text)daysObject[0].transform.GetChild(0).GetComponent(typeof(Text));
+             valueText.text = ""+bonus[curDays-1].cash;
 
          }else if(bonusType == 1)
          {
             daysObject[1].SetActive(true);
-            Text t = (Text)daysObject[1].transform.GetChild(0).GetComponent(typeof(Text));
-             t.text = ""+bonus[curDays-1].gold;
+            Text valueText = (Text)daysObject[1].transform.GetChild(0).GetComponent(typeof(Text));
+             valueText.text = ""+bonus[curDays-1].gold;
 
          }else if(bonusType == 2)
          {
              daysObject[2].SetActive(true);
-             Text t = (Text)daysObject[2].transform.GetChild(0).GetComponent(typeof(Text));
-             t.text = ""+bonus[curDays-1].gold;
-             Text t2 = (Text)daysObject[2].transform.GetChild(1).GetComponent(typeof(Text));
-             t2.text = ""+bonus[curDays-1].cash;
+             Text valueText = (Text)daysObject[2].transform.GetChild(0).GetComponent(typeof(Text));
+             valueText.text = ""+bonus[curDays-1].gold;
+             Text cashText = (Text)daysObject[2].transform.GetChild(1).GetComponent(typeof(Text));
+             cashText.text = ""+bonus[curDays-1].cash;
 
          }//end if else
 
