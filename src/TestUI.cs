@@ -43,7 +43,7 @@ public class TestUI : MonoBehaviour
 		FirstSetPrefs();
 		if (PlayerPrefs.GetInt("GOBPlay") == 1)
 		{
-			((Component) ((Component) UILoginText).transform.parent).gameObject.SetActive(false);
+			UILoginText.transform.parent.gameObject.SetActive(false);
 			gobObject.SetActive(true);
 		}
 		// Leg and Bike are stored 1-based, so they are shifted back to 0-based indices here.
@@ -73,8 +73,7 @@ public class TestUI : MonoBehaviour
 		Server.checkConnect();
 		if (Server.isConnect)
 		{
-			UnityAds ads;
-			ads = (UnityAds) GameObject.Find("Ads").GetComponent("UnityAds");
+			UnityAds ads = (UnityAds) GameObject.Find("Ads").GetComponent("UnityAds");
 			ads.ShowRewardedAd();
 			yield return new WaitForSeconds(1);
 			if (Advertisement.isShowing)
@@ -101,7 +100,7 @@ public class TestUI : MonoBehaviour
 		this.bike = j + 1;
 		PlayerPrefs.SetInt("Bike", this.bike);
 		int i;
-		for (i = 0; i < ((Array) bikes).Length; i++)
+		for (i = 0; i < bikes.Length; i++)
 		{
 			bikes[i].SetActive(false);
 		}
@@ -144,15 +143,15 @@ public class TestUI : MonoBehaviour
 	public virtual void VisibleLevel( int j )
 	{
 		int i;
-		for (i = 0; i < ((Array) levelText).Length; i++)
+		for (i = 0; i < levelText.Length; i++)
 		{
 			if (j != i)
 			{
-				((Graphic) levelText[i]).color = Color.red;
+				levelText[i].color = Color.red;
 			}
 			else
 			{
-				((Graphic) levelText[i]).color = Color.green;
+				levelText[i].color = Color.green;
 			}
 		}
 	}
@@ -160,15 +159,15 @@ public class TestUI : MonoBehaviour
 	public virtual void VisibleLeg( int j )
 	{
 		int i;
-		for (i = 0; i < ((Array) legText).Length; i++)
+		for (i = 0; i < legText.Length; i++)
 		{
 			if (j != i)
 			{
-				((Graphic) legText[i]).color = Color.red;
+				legText[i].color = Color.red;
 			}
 			else
 			{
-				((Graphic) legText[i]).color = Color.green;
+				legText[i].color = Color.green;
 			}
 		}
 	}

@@ -19,7 +19,7 @@ public virtual void Start () {
 
    DateTime now= DateTime.Now;
 	
-Debug.Log("Delta Time for start Pc "+((int)Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime")));
+Debug.Log("Delta Time for start Pc "+(Environment.TickCount/1000 - PlayerPrefs.GetInt("DayilyLastUpTime")));
 
 // Skips the bonus when it was already given on this day of the month, or when less than 12 hours
 // (43200 s) have passed on the uptime clock since the last one. The clock checks need a saved
@@ -40,7 +40,7 @@ if(PlayerPrefs.GetInt("DayilyLastDay") == now.Day ||
     PlayerPrefs.SetInt("DayBonus",1);
 
     PlayerPrefs.SetInt("DayilyLastDay",now.Day);
-    PlayerPrefs.SetInt("DayilyLastUpTime",(int)Environment.TickCount/1000);
+    PlayerPrefs.SetInt("DayilyLastUpTime",Environment.TickCount/1000);
     curDays = PlayerPrefs.GetInt("DayBonus");
     // The streak cycles 1 to 5 and then starts again at 1.
     if(curDays != 5)PlayerPrefs.SetInt("DayBonus",curDays+1); else PlayerPrefs.SetInt("DayBonus",1);

@@ -63,11 +63,11 @@ public class UISlides : MonoBehaviour
 		{
 			switch (contest[i].type) {
 			case 1:
-				miniIkon[4+i] = (GameObject)GameObject.Instantiate(prefabLocal);
+				miniIkon[4+i] = GameObject.Instantiate(prefabLocal);
 				break;
 				
 			case 2:
-				miniIkon[4+i] = (GameObject)GameObject.Instantiate(prefabGlobal);
+				miniIkon[4+i] = GameObject.Instantiate(prefabGlobal);
 				break;
 				
 			default:
