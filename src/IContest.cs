@@ -54,26 +54,19 @@ public class IContest : MonoBehaviour
 	/// </summary>
 	public virtual bool createContest( string data, int numContest )
 	{
-		XMLParse xml;
-		xml = new XMLParse();
+		XMLParse xml = new XMLParse();
 		if (!xml.setXml(data))
 		{
 			return false;
 		}
 		((Text) transform.Find("title/Text").GetComponent(typeof(Text))).text = xml.getValue("/data/NAME");
 		id = UnityBuiltins.parseInt(xml.getValue("/data/ID"));
-		int first;
-		first = UnityBuiltins.parseInt(xml.getValue("/data/F_PRIZE"));
-		int second;
-		second = UnityBuiltins.parseInt(xml.getValue("/data/S_PRIZE"));
-		int third;
-		third = UnityBuiltins.parseInt(xml.getValue("/data/T_PRIZE"));
-		int fourth;
-		fourth = UnityBuiltins.parseInt(xml.getValue("/data/FS_PRIZE"));
-		int fifth;
-		fifth = UnityBuiltins.parseInt(xml.getValue("/data/SS_PRIZE"));
-		int sixth;
-		sixth = UnityBuiltins.parseInt(xml.getValue("/data/TS_PRIZE"));
+		int first = UnityBuiltins.parseInt(xml.getValue("/data/F_PRIZE"));
+		int second = UnityBuiltins.parseInt(xml.getValue("/data/S_PRIZE"));
+		int third = UnityBuiltins.parseInt(xml.getValue("/data/T_PRIZE"));
+		int fourth = UnityBuiltins.parseInt(xml.getValue("/data/FS_PRIZE"));
+		int fifth = UnityBuiltins.parseInt(xml.getValue("/data/SS_PRIZE"));
+		int sixth = UnityBuiltins.parseInt(xml.getValue("/data/TS_PRIZE"));
 		((Text) transform.Find("podium/1/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/F_PRIZE");
 		((Text) transform.Find("podium/2/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/S_PRIZE");
 		((Text) transform.Find("podium/3/cash/value").GetComponent(typeof(Text))).text = xml.getValue("/data/T_PRIZE");
@@ -94,8 +87,7 @@ public class IContest : MonoBehaviour
 		}
 		// A selfplace of 0 means the player has no place. The label then shows "-", and that label
 		// text is what gets cached.
-		int selfplace;
-		selfplace = UnityBuiltins.parseInt(xml.getAttributes("/data/players", "selfplace"));
+		int selfplace = UnityBuiltins.parseInt(xml.getAttributes("/data/players", "selfplace"));
 		((Text) transform.Find("player_place/name").GetComponent(typeof(Text))).text = selfplace + string.Empty;
 		if (selfplace == 0)
 		{
@@ -104,14 +96,12 @@ public class IContest : MonoBehaviour
 		PlayerPrefs.SetString("IContest_" + id + "_PLACE", ((Text) transform.Find("player_place/name").GetComponent(typeof(Text))).text);
 		location = xml.getValue("/data/LOCATION");
 		((Text) transform.Find("location/name").GetComponent(typeof(Text))).text = location;
-		string count;
-		count = xml.getAttributes("/data/players", "count");
+		string count = xml.getAttributes("/data/players", "count");
 		int i;
 		// players must hold at least count entries, or indexing past the array throws.
 		for (i = 0; i < UnityBuiltins.parseInt(count); i++)
 		{
-			string login;
-			login = xml.getAttributes("/data/players/login[@num=\"" + (i+1) + "\"]", "login");
+			string login = xml.getAttributes("/data/players/login[@num=\"" + (i+1) + "\"]", "login");
 			// The current player's row turns green. Every other row is set back to white, so a
 			// reused row loses a colour from an earlier fill.
 			if (login == Player.login)
@@ -133,14 +123,12 @@ public class IContest : MonoBehaviour
 		// row, e.g. 10 players give 170.7.
 		rect = (RectTransform) players[0].login.gameObject.transform.parent.parent.parent.gameObject.GetComponent(typeof(RectTransform));
 		rect.sizeDelta = new Vector2(388, 17.07f*UnityBuiltins.parseInt(count));
-		int time;
-		time = UnityBuiltins.parseInt(xml.getValue("/data/time"));
+		int time = UnityBuiltins.parseInt(xml.getValue("/data/time"));
 		// The timer type is offset by the contest id, e.g. id 5 gives type 125.
 		timer.type = 120+id;
 		timer.startTimerType(time);
 		awarded = UnityBuiltins.parseInt(xml.getValue("/data/awarded"));
-		int prize;
-		prize = 0;
+		int prize = 0;
 		// A time below 1 means the contest is over. If it is not awarded yet, the waiting spinner
 		// shows. If it is awarded, the prize comes from the place: bands 1, 2, 3, 4-10, 11-50 and
 		// 51-100. Places above 100 get 0.
@@ -154,8 +142,7 @@ public class IContest : MonoBehaviour
 		{
 			if (selfplace < 4)
 			{
-				int place;
-				place = selfplace;
+				int place = selfplace;
 				if (place == 1)
 				{
 					prize = first;
@@ -266,8 +253,7 @@ public class IContest : MonoBehaviour
 			// dots is never changed.
 			if (fr%25 == 0)
 			{
-				string busy;
-				busy = waitResultBusy.text;
+				string busy = waitResultBusy.text;
 				if (busy == ".")
 				{
 					waitResultBusy.text = "..";
@@ -291,8 +277,7 @@ public class IContest : MonoBehaviour
 	public virtual void checkContest()
 	{
 		Debug.Log("Здрасьте");
-		string contest;
-		contest = Server.InternationalContest.checkContest(id + string.Empty);
+		string contest = Server.InternationalContest.checkContest(id + string.Empty);
 		createContest(contest, id);
 	}
 
