@@ -257,7 +257,7 @@ public class GOB : MonoBehaviour
 			run = BOT.run;
 			PlayerPrefs.SetString("TrickForGOB",BOT.currentTrick);
 			Debug.Log("Trick: " + BOT.currentTrick);
-			string[] myTrick = BOT.currentTrick.Split("|"[0]);
+			string[] trickParts = BOT.currentTrick.Split("|"[0]);
 			PlayerPrefs.SetString("RoomID","-1");
 			for (int n = 0; n < trick.Length; n++)
 			{
@@ -265,9 +265,9 @@ public class GOB : MonoBehaviour
 			}
 			if (PlayerPrefs.GetString("TrickForGOB") != "NULL")
 			{
-				for (int y = 0; y < myTrick.Length; y++)
+				for (int y = 0; y < trickParts.Length; y++)
 				{
-					trick[y] = int.Parse(myTrick[y]);
+					trick[y] = int.Parse(trickParts[y]);
 				}
 			}
 			VisibleTrick();
