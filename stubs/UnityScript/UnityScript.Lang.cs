@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime library: the dynamic Array, parseInt/parseFloat and the length extension.
+// Stand-in for the UnityScript runtime library: the dynamic Array and parseInt/parseFloat.
 using System.Collections;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -37,10 +37,5 @@ namespace UnityScript.Lang
 		}
 
 		public static float parseFloat(float value) { return value; }
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
 	}
 }
