@@ -223,7 +223,7 @@ public class ControllerStates    : MonoBehaviour
 				if (num_trick != 0 || spinDeath)
 					dead.death = true;
 				num_trick = 0;
-				CheckManual();	// the manual keys and stick are read on the ground; nothing else called it
+				CheckManual();	// the manual keys and stick are read on the ground
 				if (!Wrap)
 					Ride();
 			}

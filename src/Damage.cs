@@ -21,7 +21,7 @@ public class Damage : MonoBehaviour {
 		if(Application.isMobilePlatform)UnityEngine.Analytics.Analytics.CustomEvent("Damage", dicEx);
 		}
 		
-	// The callers' name for CountDamage(), which nothing called: UpdateDamage was left empty.
+	// The name the panels call CountDamage() by.
 	public virtual void UpdateDamage () {
 		CountDamage();
 	}

@@ -18,8 +18,8 @@ public class Dead : MonoBehaviour {
 		
 	public void Update () {
 		if(death)dead();
-		// Trigger state 1 with either manual state nonzero counts as a crash. Else: one crash a frame,
-		// both at once ran dead() twice (two crashes counted, double strength loss).
+		// Trigger state 1 with either manual state nonzero counts as a crash, one crash a
+		// frame however many hold.
 		else if(cont.trigger==1 && cont.manualState != 0 || cont.trigger==1 && cont.noseManualState != 0)dead();
 		speed=cont.velocity.magnitude;
 		}

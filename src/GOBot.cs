@@ -39,7 +39,7 @@ public class GOBot : MonoBehaviour {
 		BOT.agree[0] = 1;
 		BOT.scores[0] = 0;
 		BOT.scores[1] = 0;
-		// The room is the bot's from now on (GOB.Start, UIGOB.ChangeObject read EnableBot); nothing else set it.
+		// The room is the bot's from now on (GOB.Start, UIGOB.ChangeObject read EnableBot).
 		PlayerPrefs.SetInt("EnableBot", 1);
 
 		Debug.Log("Create room bot");

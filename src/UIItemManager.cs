@@ -42,7 +42,7 @@ public class UIItemManager: MonoBehaviour {
 
 	public virtual void Update() {
 		if (PlayerPrefs.HasKey("BuyingBMX24") && PlayerPrefs.HasKey("BMX24") && Crypt.Decrypt(PlayerPrefs.GetString("BMX24")) == "yes") {
-			// A click with BMX24 already set has added "70"; it was added here a second time.
+			// A click with BMX24 already set has added "70", so it is added only when missing.
 			if (!Player.checkBArticle("70")) Player.bArticle.Add("70");
 			items[this.VBikeNum].@lock.SetActive(false);
 			Player.buyItemByCash(0);
